@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Android.Graphics;
+using Android.Views;
+using Android.Widget;
+using Newtonsoft.Json;
+using RestSharp;
+using SISMobileAndroid.Assets;
+using SISMobileAndroid.Auth;
+using SISMobileAndroid.Models.Response;
+using SISMobileAndroid.Models.Response.SistemPoruka;
+
+namespace SISMobileAndroid.Adapters.Poruke
+{
+    public class PorukeViewHolder : Java.Lang.Object
+    {
+        public ImageView Slika { get; set; }
+        public TextView Naziv { get; set; }
+        public TextView Datum { get; set; }
+        public TextView Poruka { get; set; }
+    }
+    /// <summary>
+    /// Channel list showing the other member's name, the time of the last message and the member's
+    /// photo.
+    /// </summary>
+    public class PorukeListAdapter : BaseAdapter<KomunikacijskiKanaliListModelItem>
+    {
+        public List<KomunikacijskiKanaliListModelItem> Items { get; set; }
+        public string korisnickoIme { get; set; }
+
+        public PorukeListAdapter(List<KomunikacijskiKanaliListModelItem> items)
+        {
+            Items = items;
+        }
+        public PorukeListAdapter(List<KomunikacijskiKanaliListModelItem> items, string korisnickoIme)
+        {
+            Items = items;
+            this.korisnickoIme = korisnickoIme;
+        }
+
+        public override KomunikacijskiKanaliListModelItem this[int position]
+        {
+            get { return Items[position]; }
+        }
+
+        public override int Count
+        {
+            get { return Items.Count; }
+        }
+        public override long GetItemId(int position)
+        {
+            return position;
+        }
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            View view = convertView;
+            PorukeViewHolder holder;
+            if (view == null)
+            {
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.listitem_chat, parent, false);
+                TextView name = view.FindViewById<TextView>(Resource.Id.ListItem_Title);
+                TextView time = view.FindViewById<TextView>(Resource.Id.ListItem_Datetimecreated);
+                TextView message = view.FindViewById<TextView>(Resource.Id.tvp_Poruka);
+                ImageView sliika = view.FindViewById<ImageView>(Resource.Id.ListItem_Image);
+
+                view.Tag = new PorukeViewHolder
+                {
+                    Naziv = name,
+                    Datum = time,
+                    Poruka = message,
+                    Slika = sliika
+                };
+            }
+
+            holder = (PorukeViewHolder)view.Tag;
+            string imePrezime1 = "";
+            string korisnickoIme1 = "";
+            // Takes the first member whose username differs from the current one; if none does,
+            // the name stays empty.
+            foreach (var p in Items[position].Korisnici)
+            {
+                if (p.KorisnickoIme != korisnickoIme)
+                {
+                    imePrezime1 = p.ImePrezime;
+                    korisnickoIme1 = p.KorisnickoIme;
+
+                    break;
+                }
+            }
+            holder.Naziv.Text = imePrezime1;
+
+            string vrijeme1 = "";
+            // Today shows the time only, this year shows day and month, and anything older shows
+            // the full date. For example, a message from a past year gives "05. 03. 2019." in the
+            // pattern.
+            if (Items[position].VrijemeZadnjePoruke.HasValue)
+            {
+                if (Items[position].VrijemeZadnjePoruke.Value.Date == DateTime.Now.Date)
+                {
+                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("HH:mm");
+                }
+                else if (Items[position].VrijemeZadnjePoruke.Value.Year == DateTime.Now.Year)
+                {
+                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MMM");
+                }
+                else
+                {
+                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MM. yyyy.");
+                }
+            }
+            holder.Datum.Text = vrijeme1;
+            holder.Poruka.Text = Items[position].SadrzajZadnjePoruke;
+
+            // Fire and forget: the photo arrives later and is written to whichever item the holder
+            // shows by then, which may already be recycled for another row.
+            Task picTask = VratiIdSlike(holder, korisnickoIme1);
+
+            return view;
+        }
+
+        /// <summary>
+        /// Looks up the photo id by username, then loads the photo and sets a rounded copy; a
+        /// failed or empty response leaves the image unchanged.
+        /// </summary>
+        public async Task VratiIdSlike(PorukeViewHolder holder, string username)
+        {
+            var request = new ClientRequest("/korisnici/slika-korisnika", Method.GET);
+            request.AddParameter("korisnickoIme", username, ParameterType.QueryString);
+            ClientResponse response = await request.ExecuteAsync();
+
+            if (response.IsOkNotEmpty())
+            {
+                var result1 = JsonConvert.DeserializeObject<SlikaIdModel>(response.Content);
+                if (result1 != null)
+                {
+                    if (result1.SlikaId.HasValue)
+                    {
+                        AvatarImage avatarImage = new AvatarImage();
+                        var photo = await avatarImage.GetProfileImage(result1.SlikaId.Value);
+                        var rounded = avatarImage.CreateRoundedBitmap(photo);
+                        holder.Slika.SetImageBitmap(rounded);
+                    }
+                }
+
+            }
+        }
+    }
+}
