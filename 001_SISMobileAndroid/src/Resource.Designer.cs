@@ -2,7 +2,6 @@
 
 namespace SISMobileAndroid
 {
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "12.1.99.62")]
 	public partial class Resource
 	{
 		static Resource()

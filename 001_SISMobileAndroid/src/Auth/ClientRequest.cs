@@ -7,7 +7,7 @@ using RestSharp;
 using SISMobileAndroid.SignalR;
 using System;
 using System.Threading.Tasks;
-using static SISMobileAndroid.Constants;
+using SISMobileAndroid.Constants;
 
 namespace SISMobileAndroid.Auth
 {

@@ -1,4 +1,3 @@
-using Android.Speech.Tts;
 using Android.Widget;
 using RestSharp;
 using SISMobileAndroid.Constants;

@@ -12,7 +12,7 @@ namespace SISMobileAndroid.SignalR
         public SignalRConnection(string token)
         {
             connection = new HubConnectionBuilder()
-                .WithUrl("https://school-api.example/api/obavjestenjaHub",
+                .WithUrl(SISMobileAndroid.Auth.Configuration.ApiUrl + "/obavjestenjaHub",
                 options =>
                 {
                     // Sends the token in the X-Auth-Token header on hub requests.

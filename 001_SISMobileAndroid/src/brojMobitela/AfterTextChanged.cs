@@ -11,7 +11,6 @@ using Android.Widget;
 using Altatec.Web.Models.Request.BaseModule.Ucenik;
 using Altatec.Web.Models.Request.KorisnikModule.Korisnik.Korisnik;
 using Altatec.Web.Models.Request.SISMobile;
-using Altatec.Web.Models.Response.BaseModule.VrstaUloge;
 using Org.Json;
 using RestSharp;
 using RestSharp.Authenticators;

@@ -1,4 +1,4 @@
-using static SISMobileAndroid.Constants;
+using SISMobileAndroid.Constants;
 
 namespace SISMobileAndroid.Models.Request.Prisustvo
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using SISMobileAndroid.Models.Response.SaradnjaSaRoditeljima;
-using static SISMobileAndroid.Constants;
+using SISMobileAndroid.Constants;
 
 namespace SISMobileAndroid.Models.Request.SaradnjaSaRoditeljima
 {

@@ -1,5 +1,5 @@
 using SISMobileAndroid.Models.Response.SaradnjaSaRoditeljima;
-using static SISMobileAndroid.Constants;
+using SISMobileAndroid.Constants;
 
 namespace SISMobileAndroid.Models.Request.SaradnjaSaRoditeljima
 {

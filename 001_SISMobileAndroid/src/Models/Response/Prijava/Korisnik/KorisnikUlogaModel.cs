@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SISMobileAndroid.Models.Entity;
 using SISMobileAndroid.Constants;
 
 namespace SISMobileAndroid.Models.Response.Prijava.Korisnik

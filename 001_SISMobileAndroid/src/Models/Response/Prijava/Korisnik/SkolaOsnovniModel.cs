@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using SISMobileAndroid.Constants;
-using SISMobileAndroid.Models.Entity;
 namespace SISMobileAndroid.Models.Response.Prijava.Korisnik
 {
     public class SkolaOsnovniModel

@@ -1,5 +1,4 @@
 using Altatec.Web.Models.Request.KorisnikModule.Korisnik.Korisnik;
-using Altatec.Web.Models.Response.BaseModule.SkolskaGodinaModul;
 using System.Collections.Generic;
 
 
