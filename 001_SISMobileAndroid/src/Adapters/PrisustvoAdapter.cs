@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Android.Views;
 using Android.Widget;
 using SISMobileAndroid.Models.Response.Izostanci;
-using SISMobileAndroid.Utility;
 
 namespace SISMobileAndroid.Adapters
 {

@@ -11,17 +11,8 @@ using Android.Widget;
 using Altatec.Web.Models.Request.BaseModule.Ucenik;
 using Altatec.Web.Models.Request.KorisnikModule.Korisnik.Korisnik;
 using Altatec.Web.Models.Request.SISMobile;
-using Org.Json;
 using RestSharp;
 using RestSharp.Authenticators;
-using SISAPP.BaseViewModels;
-using SISAPP.Domain;
-using SISAPP.Helpers;
-using SISAPP.IoC;
-using SISAPP.Models.Responses.MobileModule.RequestResponse;
-using SISAPP.Util;
-using SISAPP.ViewModels;
-using SISMobile.Shared.Services.Api.Contracts;
 
 
 namespace brojMobitela

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform: a toast is recorded on the device when shown.
+// Stand-in for the Android platform: a toast is recorded on the device when shown; as on Android it needs a looper thread (the UI thread).
 namespace Android.Widget
 {
     public enum ToastLength
@@ -13,7 +13,16 @@ namespace Android.Widget
 
         public static Toast MakeText(Android.Content.Context context, string text, ToastLength duration)
         {
+            if (Android.Host.Device.Running && !Android.Host.Device.IsUiThread)
+            {
+                throw new Java.Lang.RuntimeException("Can't toast on a thread that has not called Looper.prepare()");
+            }
             return new Toast { Text = text };
+        }
+
+        public static Toast MakeText(Android.Content.Context context, int resId, ToastLength duration)
+        {
+            return MakeText(context, context.Resources.GetString(resId), duration);
         }
 
         public void Show()

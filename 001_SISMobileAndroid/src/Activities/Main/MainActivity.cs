@@ -432,7 +432,7 @@ namespace SISMobileAndroid.Activities.Main
         /// </summary>
         private void StartBackgroundDataRefreshService()
         {
-            Intent backgroundService = new Intent(ApplicationContext, typeof(BackgroundService.BackgroundService));
+            Intent backgroundService = new Intent(ApplicationContext, typeof(Helpers.BackgroundService.BackgroundService));
             backgroundService.PutExtra("token", ClientRequest.Token);
             backgroundService.PutExtra("uloga", uloga);
             backgroundService.PutExtra("korisnikJson", korisnikJson);
@@ -1306,6 +1306,7 @@ namespace SISMobileAndroid.Activities.Main
             // Stops the shared hub connection when this activity is destroyed, so hub callbacks
             // are not kept running for it.
             ClientRequest.signalRConnection.connection.StopAsync(default(System.Threading.CancellationToken));    // to stop it gracefully
+            StartBackgroundDataRefreshService();
             base.OnDestroy();
         }
         #endregion

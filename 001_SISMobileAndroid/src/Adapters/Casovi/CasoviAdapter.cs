@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using SISMobileAndroid.Constants;
-using SISMobileAndroid.Customization;
 using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response.Dashboard;
 using System.Collections.Generic;

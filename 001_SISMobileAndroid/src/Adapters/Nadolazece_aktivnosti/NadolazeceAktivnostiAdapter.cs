@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using SISMobileAndroid.Constants;
-using SISMobileAndroid.Customization;
 using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response.Dashboard;
 using System.Collections.Generic;
@@ -51,7 +50,7 @@ namespace SISMobileAndroid.Adapters.Nadolazece_aktivnosti
                 var mjesec = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesec);
                 var dan = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_dan);
                 var naslov = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_naslov);
-                var vrijeme = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_Vrijeme);
+                var vrijemeView = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_Vrijeme);
                 var vrsta = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_vrsta);
                 var mjesto = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesto);
                 var objectHolder = new NadolateceAktivnostiViewHolder 
@@ -59,7 +58,7 @@ namespace SISMobileAndroid.Adapters.Nadolazece_aktivnosti
                     Mjesec = mjesec,
                     Dan = dan,
                     Naslov = naslov,
-                    Vrijeme = vrijeme,
+                    Vrijeme = vrijemeView,
                     Vrsta = vrsta,
                     Mjesto = mjesto
                 };

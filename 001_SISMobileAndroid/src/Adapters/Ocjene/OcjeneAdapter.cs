@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-using SISMobileAndroid.Customization;
 using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response;
 using SISMobileAndroid.Models.Response.Ocjene;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Android.Widget;
-using SISMobileAndroid.HelperClasses;
 using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response.Dashboard;
-using SISMobileAndroid.Utility;
 
 namespace SISMobileAndroid.Adapters.Posljednje_aktivnosti
 {

@@ -97,8 +97,8 @@ namespace SISMobileAndroid.Adapters.Ucenici
                 // view.
                 image.Tag = Items[position].Pozicija;
                 var viseOpcijaBtn = view.FindViewById<ImageButton>(Resource.Id.viseOpcijaBtn);
-                var vladanje = view.FindViewById<TextView>(Resource.Id.txtVladanje);
-                view.Tag = new UceniciViewHolder() { ImePrezime = name, Slika = image, ViseOpcijaBtn = viseOpcijaBtn, Vladanje = vladanje };
+                var vladanjeView = view.FindViewById<TextView>(Resource.Id.txtVladanje);
+                view.Tag = new UceniciViewHolder() { ImePrezime = name, Slika = image, ViseOpcijaBtn = viseOpcijaBtn, Vladanje = vladanjeView };
             }
             UceniciViewHolder holder = (UceniciViewHolder)view.Tag;
 

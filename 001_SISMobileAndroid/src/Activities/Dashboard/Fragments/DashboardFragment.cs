@@ -25,7 +25,6 @@ using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response;
 using SISMobileAndroid.Models.Response.Dashboard;
 using SISMobileAndroid.Models.Response.Ucenici;
-using SISMobileAndroid.Models.Response.Prijava.Login;
 using SISMobileAndroid.Models.Response.Prijava.Korisnik;
 using SISMobileAndroid.Adapters;
 using SISMobileAndroid.Models.Response.Obavjestenja;

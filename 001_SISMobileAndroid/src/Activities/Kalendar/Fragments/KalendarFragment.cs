@@ -10,8 +10,6 @@ using Android.Support.V4.Widget;
 using Xamarin.Plugin.Calendar.Models;
 using static Android.Views.ViewGroup;
 using SISMobileAndroid.Activities.Main;
-using Plugin.LocalNotifications.Abstractions;
-using SISMobileAndroid.Models.Response.Kalendar.Dogadjaji;
 
 namespace SISMobileAndroid.Activities.Kalendar.Fragments
 {
@@ -70,6 +68,8 @@ namespace SISMobileAndroid.Activities.Kalendar.Fragments
             // calendar opens at the top.
             scrollView.Focusable = false;
             scrollView.SmoothScrollTo(0, 0);
+            var kalendarPage = Xamarin.Forms.Platform.Android.PageExtensions.CreateSupportFragment(new ContentPage.KalendarPage(), Activity);
+            ChildFragmentManager.BeginTransaction().Replace(Resource.Id.calendarHolder, kalendarPage).Commit();
 
             (Activity as MainActivity).SetTitle(Resource.String.menu_kalendar);
             string title = GetText(Resource.String.menu_kalendar);

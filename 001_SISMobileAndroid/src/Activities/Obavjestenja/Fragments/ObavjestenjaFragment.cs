@@ -8,7 +8,6 @@ using SISMobileAndroid.Activities.Main;
 using SISMobileAndroid.Activities.Ocjene.Fragments;
 using SISMobileAndroid.Adapters.Obavjestenja;
 using SISMobileAndroid.Auth;
-using SISMobileAndroid.Enum;
 using SISMobileAndroid.Helpers;
 using SISMobileAndroid.Models.Response.Obavjestenja;
 using SISMobileAndroid.Models.Response.Ucenici;
@@ -58,9 +57,9 @@ namespace SISMobileAndroid.Activities.Obavjestenja.Fragments
             ((MainActivity)Activity).SetTitle(Resource.String.Objave);
             // Moves the bottom navigation to the announcements tab when another tab is selected,
             // then pops the top back stack entry.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.tab_obavjestenja)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_dashboard)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.tab_obavjestenja;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_dashboard;
                 FragmentManager.PopBackStack();
             }
 

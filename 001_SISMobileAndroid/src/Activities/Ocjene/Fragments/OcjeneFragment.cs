@@ -108,9 +108,9 @@ namespace SISMobileAndroid.Activities.Ocjene.Fragments
 
             // Keeps the bottom navigation on the grades tab; after changing the selection the top
             // back stack entry is popped.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.tab_ocjene)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_grades)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.tab_ocjene;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_grades;
                 FragmentManager.PopBackStack();
             }
 

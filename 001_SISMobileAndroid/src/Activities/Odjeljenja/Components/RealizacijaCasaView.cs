@@ -61,7 +61,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Components
                 // unit is not in the list, and 0 when the list itself is null.
                 int idx = value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Id).ToList().IndexOf(value?.MetodskeJediniceLista?.PreporucenaMetodskaJedinica?.Id ?? 0) ?? 0;
 
-                mSpinner.SetItems(value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Naziv)?.ToList(), idx);
+                mSpinner.SetItems(value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Naziv)?.ToList(), idx, null);
                 // The selection is rebuilt from scratch, so units picked for a previous value do
                 // not carry over.
                 OdabraneMetodskeJedinice = new List<MetodskeJediniceListModelItem>();
@@ -69,6 +69,11 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Components
             }
         }
         public event EventHandler OnDodajMetodskuJedinicu;
+
+        public RealizacijaCasaView(Context context) : base(context)
+        {
+            Initialize();
+        }
 
         public RealizacijaCasaView(Context context, IAttributeSet attrs) : base(context, attrs)
         {

@@ -92,9 +92,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments
             ((MainActivity)Activity).SetToolbarBack(false, title);
             // If this fragment was shown without using the bottom navigation, the selected tab is
             // corrected. The entry that the tab change pushes is then popped.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_odjeljenja)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_classes)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_odjeljenja;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_classes;
                 FragmentManager.PopBackStack();
             }
 

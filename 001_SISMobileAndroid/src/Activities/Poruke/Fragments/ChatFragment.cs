@@ -7,6 +7,7 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
+using Microsoft.AspNetCore.SignalR.Client;
 using Newtonsoft.Json;
 using RestSharp;
 using SISMobileAndroid.Activities.Main;
@@ -103,9 +104,9 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
 
             // When another bottom tab is selected, this switches it to messages and pops one
             // back-stack entry.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.menu_poruke)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_messages)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.menu_poruke;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_messages;
                 FragmentManager.PopBackStack();
             }
 
@@ -149,7 +150,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
         public async Task VratiIdSlike()
         {
             ClientRequest getIdSlike = new ClientRequest("/korisnici/slika-korisnika", Method.GET);
-            getIdSlike.AddParameter("korisnickoIme", prijateljKorisnickoIme);
+            getIdSlike.AddParameter("korisnickoIme", prijateljKorisnickoIme, ParameterType.QueryString);
             ClientResponse clientResponse;
 
             clientResponse = await getIdSlike.ExecuteAsync();
@@ -207,9 +208,9 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
         public async Task VratiPoruke()
         {
             ClientRequest getPoruke = new ClientRequest("/poruka", Method.GET);
-            getPoruke.AddParameter("komunikacijskiKanalId", kanal.Id);
-            getPoruke.AddParameter("page", 1);
-            getPoruke.AddParameter("count", count);
+            getPoruke.AddParameter("komunikacijskiKanalId", kanal.Id, ParameterType.QueryString);
+            getPoruke.AddParameter("page", 1, ParameterType.QueryString);
+            getPoruke.AddParameter("count", count, ParameterType.QueryString);
             ClientResponse clientResponse;
 
             clientResponse = await getPoruke.ExecuteAsync();

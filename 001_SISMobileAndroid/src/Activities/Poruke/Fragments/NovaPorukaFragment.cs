@@ -11,13 +11,10 @@ using Android.Widget;
 using Newtonsoft.Json;
 using RestSharp;
 using SISMobileAndroid.Activities.Main;
-using SISMobileAndroid.Adapters.Novosti;
 using SISMobileAndroid.Adapters.Poruke;
 using SISMobileAndroid.Auth;
 using SISMobileAndroid.Helpers;
-using SISMobileAndroid.Models.Request.Novost;
 using SISMobileAndroid.Models.Request.SistemPoruka;
-using SISMobileAndroid.Models.Response.Novost;
 using SISMobileAndroid.Models.Response.Prijava.Korisnik;
 using SISMobileAndroid.Models.Response.SistemPoruka;
 using AlertDialog = Android.App.AlertDialog;
@@ -76,9 +73,9 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             var toolbar = GetText(Resource.String.poruka_new);
             ((MainActivity)Activity).SetToolbarBack(true, toolbar);
 
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.menu_poruke)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_messages)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.menu_poruke;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_messages;
                 FragmentManager.PopBackStack();
             }
 
@@ -91,7 +88,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             // An empty filter is sent as is. This is how the initial list is requested from
             // OnCreateView.
             string searchFilter = pretraga.Text;
-            getKorisnici.AddParameter("filter", searchFilter);
+            getKorisnici.AddParameter("filter", searchFilter, ParameterType.QueryString);
             ClientResponse clientResponse;
 
             clientResponse = await getKorisnici.ExecuteAsync();

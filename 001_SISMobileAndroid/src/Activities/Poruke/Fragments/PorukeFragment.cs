@@ -163,9 +163,9 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             // Keeps the bottom navigation in step when this fragment was reached some other way.
             // Setting SelectedItemId may itself load a new fragment, so the extra back stack entry
             // is popped.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_poruke)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_messages)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_poruke;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_messages;
                 FragmentManager.PopBackStack();
             }
 

@@ -97,9 +97,9 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             ((Activities.Main.MainActivity)Activity).SetTitle(Resource.String.Prisustvo);
             // Syncs the bottom navigation and pops the entry that the selection change can push,
             // as in the behaviour screen.
-            if (((Activities.Main.MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_prisustvo)
+            if (((Activities.Main.MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_absence)
             {
-                ((Activities.Main.MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_prisustvo;
+                ((Activities.Main.MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_absence;
                 FragmentManager.PopBackStack();
             }
             return view;
@@ -108,8 +108,8 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         public async Task VratiVladanjeUcenika()
         {
             ClientRequest webRequestt = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
-            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId);
+            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
@@ -136,10 +136,10 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         {
             ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
             // Month/day/year format, independent of the device culture.
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"));
-            webRequestt.AddParameter("sve", true);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId);
-            webRequestt.AddParameter("osobaId", 0);
+            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("osobaId", 0, RestSharp.ParameterType.QueryString);
 
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())

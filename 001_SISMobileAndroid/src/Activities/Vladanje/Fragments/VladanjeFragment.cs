@@ -103,9 +103,9 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             // Keeps the bottom navigation in step when this screen is reached another way.
             // Changing the selection can itself push this screen, so the extra back stack entry is
             // popped.
-            if (((Activities.Main.MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_vladanje)
+            if (((Activities.Main.MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_behaviour)
             {
-                ((Activities.Main.MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_vladanje;
+                ((Activities.Main.MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_behaviour;
                 FragmentManager.PopBackStack();
             }
             return view;
@@ -118,8 +118,8 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
         public async Task VratiVladanjeUcenika()
         {
             ClientRequest webRequestt = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
-            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId);
+            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
@@ -143,10 +143,10 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             // The date is sent as month/day/year, e.g. 03/09/2024 for 9 March, whatever the device
             // culture; the class name comes from the first lesson in the result.
             ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"));
-            webRequestt.AddParameter("sve", true);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId);
-            webRequestt.AddParameter("osobaId", 0);
+            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("osobaId", 0, RestSharp.ParameterType.QueryString);
 
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())

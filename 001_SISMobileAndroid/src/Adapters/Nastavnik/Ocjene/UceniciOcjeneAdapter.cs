@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
-using MaterialChipView.Widget;
 using Newtonsoft.Json;
 using SISMobileAndroid.Assets;
 using SISMobileAndroid.Auth;

@@ -6,7 +6,6 @@ using SISMobileAndroid.Models.Response.Izostanci;
 using SISMobileAndroid.Models.Response.Izostanci.Nastavnik;
 using Android.Support.V7.Widget;
 using SISMobileAndroid.Models.Response.Razredi;
-using SISMobileAndroid.Models.Response.Odjeljenja;
 using SISMobileAndroid.Models.Response;
 using SISMobileAndroid.Helpers;
 

@@ -193,7 +193,7 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                                                 .Select(x => x.Id).FirstOrDefault();
 
                     // If neither toggle was pressed the status is unexcused.
-                    StatusIzostanka status = opravdanButton.Checked ? StatusIzostanka.OpravdanIzostanak : StatusIzostanka.NeopravdanIzostanak;
+                    StatusIzostanka status = opravdanButton.Checked ? StatusIzostanka.Opravdan : StatusIzostanka.Neopravdan;
 
                     ObradiIzostanakRequestModel requestModel = new ObradiIzostanakRequestModel
                     {

@@ -174,18 +174,18 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             loader.BringToFront();
             var request = new ClientRequest($"cas/vrati-jedan-mobilna", Method.GET);
 
-            request.AddParameter("razredId", odjeljenje.Id);
-            request.AddParameter("grupaId", odjeljenje.GrupaId);
-            request.AddParameter("predmetId", odjeljenje.PredmetId);
-            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId);
+            request.AddParameter("razredId", odjeljenje.Id, ParameterType.QueryString);
+            request.AddParameter("grupaId", odjeljenje.GrupaId, ParameterType.QueryString);
+            request.AddParameter("predmetId", odjeljenje.PredmetId, ParameterType.QueryString);
+            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId, ParameterType.QueryString);
             // The month/day order is fixed, and literal slashes stop a culture-specific date
             // separator from being used.
-            request.AddParameter("datumRequesta", DateTime.Now.ToString("MM'/'dd'/'yyyy HH:mm:ss"));
-            request.AddParameter("casId", casId);
-            request.AddParameter("sve", true);
-            request.AddParameter("osobaId", null);
-            request.AddParameter("page", 1);
-            request.AddParameter("count", 1);
+            request.AddParameter("datumRequesta", DateTime.Now.ToString("MM'/'dd'/'yyyy HH:mm:ss"), ParameterType.QueryString);
+            request.AddParameter("casId", casId, ParameterType.QueryString);
+            request.AddParameter("sve", true, ParameterType.QueryString);
+            request.AddParameter("osobaId", null, ParameterType.QueryString);
+            request.AddParameter("page", 1, ParameterType.QueryString);
+            request.AddParameter("count", 1, ParameterType.QueryString);
             var vratiSveCasove = await request.ExecuteAsync();
             if (vratiSveCasove.IsOkNotEmpty())
             {

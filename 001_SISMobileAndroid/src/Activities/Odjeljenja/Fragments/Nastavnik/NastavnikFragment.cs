@@ -75,9 +75,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
 
             // Keeps the bottom navigation on home while this screen is open. If another item was
             // selected, it is switched and the back stack popped once.
-            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_home)
+            if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_classes)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_home;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_classes;
                 FragmentManager.PopBackStack();
             }
 

@@ -144,13 +144,13 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         public async Task VratiSveOcjene()
         {
             var request = new ClientRequest($"ocjeneudnevniku/", Method.GET);
-            request.AddParameter("predmetSemestraId", 0);
-            request.AddParameter("polugodisteId", 0);
-            request.AddParameter("razredId", odjeljenje.Id);
-            request.AddParameter("predmetId", odjeljenje.PredmetId);
-            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId);
-            request.AddParameter("razrednoOdjeljenje", false);
-            request.AddParameter("sve", true);
+            request.AddParameter("predmetSemestraId", 0, ParameterType.QueryString);
+            request.AddParameter("polugodisteId", 0, ParameterType.QueryString);
+            request.AddParameter("razredId", odjeljenje.Id, ParameterType.QueryString);
+            request.AddParameter("predmetId", odjeljenje.PredmetId, ParameterType.QueryString);
+            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId, ParameterType.QueryString);
+            request.AddParameter("razrednoOdjeljenje", false, ParameterType.QueryString);
+            request.AddParameter("sve", true, ParameterType.QueryString);
             var vratiOcjene = await request.ExecuteAsync();
             if (vratiOcjene.IsOkNotEmpty())
             {
@@ -171,13 +171,13 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         public async Task VratiModule()
         {
             var request = new ClientRequest($"ocjeneudnevniku/", Method.GET);
-            request.AddParameter("predmetSemestraId", 0);
-            request.AddParameter("polugodisteId", 0);
-            request.AddParameter("razredId", odjeljenje.Id);
-            request.AddParameter("predmetId", odjeljenje.PredmetId);
-            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId);
-            request.AddParameter("razrednoOdjeljenje", false);
-            request.AddParameter("sve", true);
+            request.AddParameter("predmetSemestraId", 0, ParameterType.QueryString);
+            request.AddParameter("polugodisteId", 0, ParameterType.QueryString);
+            request.AddParameter("razredId", odjeljenje.Id, ParameterType.QueryString);
+            request.AddParameter("predmetId", odjeljenje.PredmetId, ParameterType.QueryString);
+            request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId, ParameterType.QueryString);
+            request.AddParameter("razrednoOdjeljenje", false, ParameterType.QueryString);
+            request.AddParameter("sve", true, ParameterType.QueryString);
             var vratiModule = await request.ExecuteAsync();
             if (vratiModule.IsOkNotEmpty())
             {
@@ -203,7 +203,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
           public async Task VratiVrsteOcjena()
         {
             var request = new ClientRequest($"sifarnik/", Method.GET);
-            request.AddParameter("sifarnik", "VrstaOcjeneUDnevniku");
+            request.AddParameter("sifarnik", "VrstaOcjeneUDnevniku", ParameterType.QueryString);
             var vratiVrsteOcjena = await request.ExecuteAsync();
 
             if (vratiVrsteOcjena.IsOkNotEmpty())

@@ -253,6 +253,8 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             UcitajUcenike();
             if (response.IsOkNotEmpty())
             {
+                casoviDana = JsonConvert.DeserializeObject<UcenikZaEvidencijuIzostankaListModel>(response.Content).Items.SelectMany(x => x.Casovi).GroupBy(x => x.CasId)
+                    .Select(x => new CasModelMobile { Id = x.Key, UnesenoPrisustvo = x.Any(c => c.StatusPrisustva.GetValueOrDefault() != StatusPrisustva.Neodredeno) }).ToList();
                 if (casoviDana.Count > 0)
                 {
                     UcitajUcenike();

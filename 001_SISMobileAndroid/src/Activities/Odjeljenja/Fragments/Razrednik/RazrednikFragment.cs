@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using SISMobileAndroid.Activities.Main;
 using SISMobileAndroid.Models.Response.Izostanci.Nastavnik;
 using SISMobileAndroid.Models.Response.Prijava.Korisnik;
-using SISMobileAndroid.Models.Response.Raspored;
 using SISMobileAndroid.Models.Response.Razredi;
 using SISMobileAndroid.Models.Response.Ucenici;
 using SISMobileAndroid.Models.Response.Ucenici.Razrednik;
@@ -71,9 +70,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             ((MainActivity)Activity).SetToolbarBack(false, stringOdjeljenje);
             // When another bottom-navigation item is selected, home is reselected and the back
             // stack is popped once.
-            if(((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_home)
+            if(((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_classes)
             {
-                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_home;
+                ((MainActivity)Activity).navigation.SelectedItemId = Resource.Id.navigation_classes;
                 FragmentManager.PopBackStack();
             }
             //ViewPager

@@ -13,8 +13,6 @@ using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
 using RestSharp;
-using SISMobileAndroid.Activities.Odjeljenja.Dialogi;
-using SISMobileAndroid.Activities.Odjeljenja.Sr;
 using SISMobileAndroid.Adapters.SaradnjaSaRoditeljima;
 using SISMobileAndroid.Auth;
 using SISMobileAndroid.Constants;
@@ -141,7 +139,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                 var statusEditText = (Spinner)promptView.FindViewById(Resource.Id.status_edText);
                 var zapisnikEditText = (EditText)promptView.FindViewById(Resource.Id.zapisnik_editText);
 
-                var odabraniUcenici = (Components.MultiSpinner)promptView.FindViewById(Resource.Id.odabraniUcenici);
+                var odabraniUcenici = (SISMobileAndroid.Components.MultiSpinner)promptView.FindViewById(Resource.Id.odabraniUcenici);
                 // Rebuilds OdabranUcenici from the selection flags. Index i in the flags matches
                 // Ucenici.FilterLista[i], because SetItems below fills the spinner from that same
                 // list in the same order.

@@ -1,0 +1,10 @@
+// Stand-in for the Android platform: who owns a JNI reference handed to a peer.
+namespace Android.Runtime
+{
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer = 0,
+        TransferLocalRef = 1,
+        TransferGlobalRef = 2,
+    }
+}
