@@ -146,6 +146,13 @@ namespace Android.App
             Finish();
         }
 
+        /// <summary>The options menu is made again (OnCreateOptionsMenu) after the current work.</summary>
+        public void InvalidateOptionsMenu()
+        {
+            OptionsMenu = null;
+            Android.Host.Device.Post(CreateOptionsMenu);
+        }
+
         public virtual bool OnCreateOptionsMenu(IMenu menu)
         {
             return true;

@@ -55,7 +55,13 @@ namespace Android.Views
         {
             if (element.Name.LocalName == "include")
             {
-                View included = Inflate(AppResources.Id("layout", Attr(element, "layout", false).Substring(8)), parent, false);
+                int layout = AppResources.Id("layout", Attr(element, "layout", false).Substring(8));
+                if (AppResources.Xml(layout).Root.Name.LocalName == "merge")
+                {
+                    Inflate(layout, parent, true);
+                    return null;
+                }
+                View included = Inflate(layout, parent, false);
                 Apply(included, element, parent);
                 return included;
             }
@@ -77,7 +83,11 @@ namespace Android.Views
         {
             foreach (XElement child in element.Elements())
             {
-                parent.AddView(Create(child, parent));
+                View view = Create(child, parent);
+                if (view != null)
+                {
+                    parent.AddView(view);
+                }
             }
         }
 

@@ -118,9 +118,17 @@ namespace Android.Host
             Console.Error.WriteLine("FATAL EXCEPTION: main" + Environment.NewLine + e);
             WriteLog("E/AndroidRuntime: FATAL EXCEPTION: main " + e);
             KillProcess();
+        }
+
+        // The app's pending work goes (a new process starts empty); the device's own calls stay.
+        private static void DropAppWork()
+        {
             lock (gate)
             {
+                var system = queue.Where(w => w.System).ToList();
                 queue.Clear();
+                system.ForEach(queue.Enqueue);
+                traversalPending = false;
             }
         }
 

@@ -78,11 +78,7 @@ namespace Android.Host
             {
                 KillProcess();
                 Crash = null;
-                lock (gate)
-                {
-                    queue.Clear();
-                    traversalPending = false;
-                }
+                DropAppWork();
                 return 0;
             });
             var before = Call(Snapshot);

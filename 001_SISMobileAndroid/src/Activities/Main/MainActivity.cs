@@ -594,6 +594,10 @@ namespace SISMobileAndroid.Activities.Main
             if (response.IsOkNotEmpty())
             {
                 razredi = JsonConvert.DeserializeObject<RazrediNastavnikaRazrednika>(response.Content);
+                // The drawer menu may already be built without the classes: build it again.
+                navigationMenuKreiran = false;
+                navigationView.Menu.Clear();
+                InvalidateOptionsMenu();
             }
         }
 
