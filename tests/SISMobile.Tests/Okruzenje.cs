@@ -86,6 +86,7 @@ namespace SISMobile.Tests
         public string Prijavi(string korisnickoIme, string lozinka)
         {
             Pokreni();
+            Aktivnost("KantoniActivity");
             Device.Pick("spinner", 8);
             Device.Tap("nastaviBtn");
             Device.Type("korisnickoImeEditText", korisnickoIme);
