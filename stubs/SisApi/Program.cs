@@ -738,7 +738,8 @@ namespace SisApi
         public object DanasnjiCasovi()
         {
             var d = DatumQ("datumRequesta") ?? DateTime.Today;
-            return new { Items = CasoviZa(QI("skolaId"), QI("ucenikId")).Where(c => c.Datum.Date == d).OrderBy(c => c.Datum).Select(CasDto).ToList() };
+            // osobaId names the pupil (0: all of the user's own).
+            return new { Items = CasoviZa(QI("skolaId"), QI("ucenikId") ?? QI("osobaId")).Where(c => c.Datum.Date == d).OrderBy(c => c.Datum).Select(CasDto).ToList() };
         }
 
         DateTime Pocetak(Dogadjaj e)

@@ -243,7 +243,7 @@ namespace SISMobileAndroid.Activities.Ocjene.Fragments
 
             FragmentManager
                 .BeginTransaction()
-                .Replace(Resource.Id.homeFrameLayout, ocjenePredmeta, "ocjenePredmeta")
+                .Replace(Resource.Id.content_frame, ocjenePredmeta, "ocjenePredmeta")
                 .AddToBackStack("ocjenePredmeta")
                 .Commit();
         }

@@ -139,7 +139,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("osobaId", 0, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
 
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())
@@ -204,7 +204,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             nextFrag.Arguments = b;
 
             FragmentManager.BeginTransaction()
-                .Replace(Resource.Id.contentFrame, nextFrag, "izostanak")
+                .Replace(Resource.Id.content_frame, nextFrag, "izostanak")
                 .AddToBackStack("izostanak")
                 .Commit();
         }

@@ -146,7 +146,7 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("osobaId", 0, RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
 
             var response = await webRequestt.ExecuteAsync();
             if (response.IsOkNotEmpty())
