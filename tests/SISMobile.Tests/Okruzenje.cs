@@ -127,7 +127,8 @@ namespace SISMobile.Tests
         public void Dispose()
         {
             Device.Online = true;
-            Server.StopAsync().GetAwaiter().GetResult();
+            // An open hub connection would hold the server's stop for its whole timeout.
+            Server.StopAsync(new System.Threading.CancellationTokenSource(1000).Token).GetAwaiter().GetResult();
             if (pokrenuta)
             {
                 Assert.Null(Device.Crash);
