@@ -87,11 +87,15 @@ namespace Android.Host
             return Report(before, null);
         }
 
-        /// <summary>Taps the view with this id name (or, if no Resource.Id has that name, the view showing that text); with a position, the list row, tab, spinner item or the n-th such view.</summary>
+        /// <summary>Taps the view with this id name (or, if no Resource.Id has that name, the view showing that text, else a foreign view's element showing it); with a position, the list row, tab, spinner item or the n-th such view.</summary>
         public static string Tap(string name, int position = -1)
         {
             return Input(() =>
             {
+                if (position < 0 && ForeignTap(name) is Action element)
+                {
+                    return (element, null);
+                }
                 List<View> views = Find(name);
                 if (position >= 0 && views[0] is AdapterView list)
                 {
@@ -399,6 +403,16 @@ namespace Android.Host
             return found.Count > 0 ? found : throw new ArgumentException("No view " + name + " is shown" + (id == null ? " (and the app has no Resource.Id." + name + ")" : ""));
         }
 
+        // A tap on an element that a foreign view shows with this text, when no view of the app's own has this id name or text.
+        private static Action ForeignTap(string text)
+        {
+            if (windows.LastOrDefault() is PopupMenu || AppResources.TryId("id", text) != null || ShownTree(Top()).Any(v => v is TextView shown && shown.Text == text))
+            {
+                return null;
+            }
+            return ShownTree(Top()).OfType<IForeignView>().Select(v => v.Tap(text)).FirstOrDefault(tap => tap != null);
+        }
+
         private static View Top()
         {
             return (windows.LastOrDefault() as Dialog)?.Decor ?? CurrentActivity?.Decor ?? throw new InvalidOperationException("No activity is on the screen");
@@ -468,5 +482,12 @@ namespace Android.Host
             }
             return string.Join(Environment.NewLine, lines);
         }
+    }
+
+    /// <summary>A view of another stand-in (a Xamarin.Forms page's host) whose own elements a user taps by the text they show.</summary>
+    public interface IForeignView
+    {
+        /// <summary>The tap on the element showing this text, or null if none does.</summary>
+        Action Tap(string text);
     }
 }

@@ -36,9 +36,10 @@ namespace Xamarin.Forms.Platform.Android
 
     /// <summary>
     /// The page's native view: it keeps the page; its text is the text of the page's visible
-    /// labels, one a line, in tree order.
+    /// labels and buttons, one a line (a horizontal layout's on one line), in tree order. A user
+    /// taps a button by its text.
     /// </summary>
-    public class PageView : FrameLayout
+    public class PageView : FrameLayout, global::Android.Host.IForeignView
     {
         public PageView(Context context, Page page) : base(context)
         {
@@ -52,14 +53,37 @@ namespace Xamarin.Forms.Platform.Android
             return string.Join("\n", Tekstovi(Page));
         }
 
+        public System.Action Tap(string text)
+        {
+            Button dugme = Vidljivi(Page).OfType<Button>().FirstOrDefault(b => b.IsEnabled && b.Text == text);
+            return dugme == null ? null : dugme.SendClicked;
+        }
+
+        static IEnumerable<Element> Vidljivi(Element element)
+        {
+            if (element is VisualElement vidljiv && !vidljiv.IsVisible)
+            {
+                return Enumerable.Empty<Element>();
+            }
+            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Vidljivi));
+        }
+
         static IEnumerable<string> Tekstovi(Element element)
         {
             if (element is VisualElement vidljiv && !vidljiv.IsVisible)
             {
                 return Enumerable.Empty<string>();
             }
-            var tekst = element is Label label ? new[] { label.Text } : Enumerable.Empty<string>();
-            return tekst.Concat(((IElementController)element).LogicalChildren.SelectMany(Tekstovi));
+            if (element is Label label)
+            {
+                return new[] { label.Text };
+            }
+            if (element is Button dugme)
+            {
+                return new[] { dugme.Text };
+            }
+            var tekstovi = ((IElementController)element).LogicalChildren.SelectMany(Tekstovi);
+            return element is StackLayout { Orientation: StackOrientation.Horizontal } ? new[] { string.Join(" ", tekstovi) } : tekstovi;
         }
     }
 }

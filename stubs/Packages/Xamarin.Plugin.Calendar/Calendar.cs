@@ -1,8 +1,7 @@
-// Stand-in for Xamarin.Plugin.Calendar: Controls.Calendar, a month view that marks the days with
-// events and shows the selected day's events through EventTemplate.
+// Stand-in for Xamarin.Plugin.Calendar: Controls.Calendar, a month view (buttons for the month change and
+// the days) that marks the days with events and shows the selected day's events through EventTemplate.
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Plugin.Calendar.Models;
@@ -23,12 +22,13 @@ namespace Xamarin.Plugin.Calendar.Controls
         public static readonly BindableProperty EventTemplateProperty = Svojstvo(nameof(EventTemplate), typeof(DataTemplate), null);
 
         readonly Label naslov = new Label();
-        readonly Label dani = new Label();
+        readonly StackLayout dani = new StackLayout();
         readonly StackLayout dogadjaji = new StackLayout();
 
         public Calendar()
         {
-            Content = new StackLayout { Children = { naslov, dani, dogadjaji } };
+            var zaglavlje = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Button { Text = "<", Command = PrevMonthCommand }, naslov, new Button { Text = ">", Command = NextMonthCommand } } };
+            Content = new StackLayout { Children = { zaglavlje, dani, dogadjaji } };
             Prikazi();
         }
 
@@ -45,11 +45,9 @@ namespace Xamarin.Plugin.Calendar.Controls
         public ICommand PrevMonthCommand => new Command(() => PomjeriMjesec(-1));
         public ICommand NextMonthCommand => new Command(() => PomjeriMjesec(1));
 
-        /// <summary>
-        /// A finger on a day of the grid: selects it (within MinimumDate..MaximumDate), shows its
-        /// month and runs DayTappedCommand.
-        /// </summary>
-        public void TapDay(DateTime date)
+        // A finger on a day of the grid: selects it (within MinimumDate..MaximumDate), shows its
+        // month and runs DayTappedCommand.
+        void TapDay(DateTime date)
         {
             if (date.Date < MinimumDate.Date || date.Date > MaximumDate.Date)
             {
@@ -98,8 +96,20 @@ namespace Xamarin.Plugin.Calendar.Controls
         void Prikazi()
         {
             naslov.Text = new DateTime(Year, Month, 1).ToString("MMMM yyyy", Culture);
-            dani.Text = string.Join(" ", Enumerable.Range(1, DateTime.DaysInMonth(Year, Month))
-                .Select(d => Events != null && Events.ContainsKey(new DateTime(Year, Month, d)) ? d + "*" : d.ToString()));
+            // A row of buttons a week: a day with events is marked *, the selected day [ ].
+            dani.Children.Clear();
+            StackLayout sedmica = null;
+            for (var dan = new DateTime(Year, Month, 1); dan.Month == Month; dan = dan.AddDays(1))
+            {
+                if (sedmica == null || dan.DayOfWeek == (Culture ?? CultureInfo.CurrentCulture).DateTimeFormat.FirstDayOfWeek)
+                {
+                    sedmica = new StackLayout { Orientation = StackOrientation.Horizontal };
+                    dani.Children.Add(sedmica);
+                }
+                var datum = dan;
+                string tekst = dan.Day + (Events != null && Events.ContainsKey(dan) ? "*" : "");
+                sedmica.Children.Add(new Button { Text = dan == SelectedDate.Date ? "[" + tekst + "]" : tekst, Command = new Command(() => TapDay(datum)) });
+            }
             dogadjaji.Children.Clear();
             if (Events == null || EventTemplate == null || !Events.TryGetValue(SelectedDate.Date, out var dana))
             {

@@ -73,7 +73,8 @@ namespace SISMobileAndroid.Activities.Kalendar.ContentPage
             request.AddParameter("neradniDani", false, RestSharp.ParameterType.QueryStringWithoutEncode);
 
             var response = await request.ExecuteAsync();
-            if (response.IsOkNotEmpty())
+            // A month change sets Year and Month, each starting a load: only the shown month's answer counts.
+            if (response.IsOkNotEmpty() && datumOd == new DateTime(Year, Month, 1).ToString("yyyy-MM-dd"))
             {
                 List<KalendarModel> kalendar = JsonConvert.DeserializeObject<List<KalendarModel>>(response.Content);
                 Dictionary <DateTime, List<EventModel>> dictionaryKalendar = new Dictionary<DateTime, List<EventModel>>();
