@@ -440,19 +440,13 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                 // student's row.
                 Ocjene = JsonConvert.DeserializeObject<OcjenaUDnevnikuModel>(response.Content);
 
-                // Both loops run over ToArray copies, so adding to the live list does not
-                // invalidate the enumeration. A row receives the new grade only if it already
-                // holds a grade for that UcenikId in half-year p. The break stops it from being
-                // added once per existing grade.
+                // The loop runs over a ToArray copy. The pupil's row receives the new grade in
+                // half-year p, also when it held no grade there yet.
                 foreach (var item in Items.ToArray())
                 {
-                    foreach (var ocjene in item.Polugodista.Items[p].Ocjene.Items.ToArray())
+                    if (item.Id == Ocjene.UcenikId)
                     {
-                        if (ocjene.UcenikId == Ocjene.UcenikId)
-                        {
-                            item.Polugodista.Items[p].Ocjene.Items.Add(Ocjene);
-                            break;
-                        }
+                        item.Polugodista.Items[p].Ocjene.Items.Add(Ocjene);
                     }
                 }
 
