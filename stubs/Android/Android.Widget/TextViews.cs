@@ -265,9 +265,11 @@ namespace Android.Widget
             RequestLayout();
         }
 
+        // The image, else the background the code gave it (a grid's dot).
         internal override string Describe()
         {
-            return image == null ? null : "(" + image + ")";
+            string shown = image ?? (BackgroundResource == 0 ? null : Android.Host.AppResources.NameOf(BackgroundResource));
+            return shown == null ? null : "(" + shown + ")";
         }
     }
 
