@@ -101,6 +101,7 @@ namespace SisApi
             var b = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             b.WebHost.UseUrls(url);
             b.Logging.ClearProviders();
+            b.Services.Configure<HostOptions>(o => o.ShutdownTimeout = TimeSpan.FromSeconds(2));
             b.Services.AddSingleton(new Stanje { P = Podaci.Ucitaj(seedJson) });
             b.Services.AddSignalR().AddJsonProtocol(o => o.PayloadSerializerOptions.PropertyNamingPolicy = null);
             var app = b.Build();

@@ -219,6 +219,7 @@ namespace Android.Support.V4.App
             fragment.View = view;
             if (view != null)
             {
+                view.Covers = true;
                 container.AddView(view);
             }
             fragment.ChildManagerIfAny?.RestoreViews();

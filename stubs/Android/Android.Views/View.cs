@@ -66,6 +66,8 @@ namespace Android.Views
         public int MeasuredHeight { get; }
         public bool HasFocus { get; internal set; }
         internal ViewGroup ParentGroup { get; set; }
+        // A fragment's screen: in a FrameLayout or RelativeLayout it is drawn over the children added before it.
+        internal bool Covers { get; set; }
         internal int BackgroundResource { get; private set; }
         internal virtual bool FocusableInTouch => false;
 

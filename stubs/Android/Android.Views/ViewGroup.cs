@@ -81,6 +81,15 @@ namespace Android.Views
             bool attached = IsAttachedToWindow;
             if (attached)
             {
+                // As on Android, a focused view that leaves with this child loses focus, and its listener hears it.
+                for (View v = (Root as WindowDecor)?.Focused; v != null; v = v.ParentGroup)
+                {
+                    if (v == child)
+                    {
+                        ((WindowDecor)Root).Focused.ClearFocus();
+                        break;
+                    }
+                }
                 Attach(child, false);
             }
             children.RemoveAt(index);
@@ -114,7 +123,8 @@ namespace Android.Views
 
         internal override IEnumerable<View> Shown()
         {
-            return children.Where(c => c.Visibility == ViewStates.Visible);
+            int top = this is Android.Widget.FrameLayout || this is Android.Widget.RelativeLayout ? children.FindLastIndex(c => c.Covers && c.Visibility == ViewStates.Visible) : -1;
+            return children.Skip(System.Math.Max(top, 0)).Where(c => c.Visibility == ViewStates.Visible);
         }
 
         internal virtual LayoutParams GenerateDefaultLayoutParams()

@@ -43,6 +43,9 @@ namespace Android.Host
         /// <summary>A push message has come (customData, title, message); the App Center Push stand-in listens.</summary>
         public static event Action<IDictionary<string, string>, string, string> PushReceived;
 
+        /// <summary>A fresh process of the app begins: package stand-ins drop the static state the old one had.</summary>
+        public static event Action NewProcess;
+
         public static void ShowToast(string text)
         {
             lock (toasts)
@@ -77,6 +80,7 @@ namespace Android.Host
             Call(() =>
             {
                 KillProcess();
+                NewProcess?.Invoke();
                 Crash = null;
                 DropAppWork();
                 return 0;

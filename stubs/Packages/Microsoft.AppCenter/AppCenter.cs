@@ -6,6 +6,11 @@ namespace Microsoft.AppCenter
 {
     public static class AppCenter
     {
+        static AppCenter()
+        {
+            Android.Host.Device.NewProcess += () => Configured = false;
+        }
+
         public static bool Configured { get; private set; }
 
         public static void Start(string appSecret, params Type[] services)

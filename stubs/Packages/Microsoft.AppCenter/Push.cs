@@ -11,6 +11,7 @@ namespace Microsoft.AppCenter.Push
         {
             Android.Host.Device.PushReceived += (customData, title, message) =>
                 PushNotificationReceived?.Invoke(null, new PushNotificationReceivedEventArgs { Title = title, Message = message, CustomData = customData });
+            Android.Host.Device.NewProcess += () => PushNotificationReceived = null;
         }
 
         public static event EventHandler<PushNotificationReceivedEventArgs> PushNotificationReceived;

@@ -480,7 +480,7 @@ namespace SISMobileAndroid.Activities.Main
                     }
 
                     // While the "chat" fragment is visible, the unread count is not refreshed.
-                    var hasFrag = FragmentManager.FindFragmentByTag("chat");
+                    var hasFrag = SupportFragmentManager.FindFragmentByTag("chat");
                     if (hasFrag == null || (hasFrag != null && !hasFrag.IsVisible))
                     {
                         RunOnUiThread(() =>
@@ -494,7 +494,7 @@ namespace SISMobileAndroid.Activities.Main
                 {
                     // Chat notifications are suppressed while the chat screen is visible. The
                     // sender name is the title, and the text is the body.
-                    var hasFrag = FragmentManager.FindFragmentByTag("chat");
+                    var hasFrag = SupportFragmentManager.FindFragmentByTag("chat");
                     if (hasFrag == null || (hasFrag != null && !hasFrag.IsVisible))
                     {
                         var notificationHandler = new NotificationHandler();
