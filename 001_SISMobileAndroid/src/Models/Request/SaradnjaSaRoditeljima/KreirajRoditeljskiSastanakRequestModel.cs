@@ -22,5 +22,6 @@ namespace SISMobileAndroid.Models.Request.SaradnjaSaRoditeljima
         public string VrijemeDo { get; set; }
         public string Mjesto { get; set; }
         public string Naziv { get; set; }
+        public System.Collections.Generic.List<RoditeljskiUcenikPrisustvoModel> OdabraniUcenici { get; set; }
     }
 }

@@ -104,6 +104,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             roditeljskiListView = view.FindViewById<ListView>(Resource.Id.roditeljski_listView);
             informacijeListView = view.FindViewById<ListView>(Resource.Id.informacije_listView);
             dodajRoditeljskiBtn = view.FindViewById<Button>(Resource.Id.dodajRoditeljskiBtn);
+            dodajRoditeljskiBtn.Tag = odjeljenje.Id;
             dodajRoditeljskiBtn.Click += DodajRoditeljskiBtn_Click;
             // Both loads start without being awaited; each one fills its own list when its
             // response arrives.
@@ -274,6 +275,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                         Mjesto = pozivnoPismoEditText.Text,
                         VrijemeOd = VrijemeOd.ToString(@"hh\:mm"),
                         VrijemeDo = VrijemeDo.ToString(@"hh\:mm"),
+                        OdabraniUcenici = OdabranUcenici,
                     };
                     DodajRoditeljski(model);
                 }).SetNegativeButton(Context.GetString(Resource.String.otkazi), delegate
