@@ -28,8 +28,11 @@ namespace SISMobile.Tests
         private static Okruzenje Razrednik(int tab)
         {
             var okruzenje = new Okruzenje(Podaci);
-            okruzenje.Prijavi("razrednica", "r1");
-            Okruzenje.Aktivnost("MainActivity");
+            okruzenje.Pokreni();
+            Okruzenje.Aktivnost("KantoniActivity");
+            Device.Pick("spinner", 8);
+            Device.Tap("nastaviBtn");
+            Prijavi("razrednica", "r1");
             Okruzenje.Ekran("[0] \"VIII-5\"");
             Device.Menu("nav_item_razrednik", 0);
             Okruzenje.Ekran("tabs [Učenici]");
@@ -37,14 +40,20 @@ namespace SISMobile.Tests
             return okruzenje;
         }
 
+        // Okruzenje.Prijavi does not wait for the splash screen's routing, which runs on a worker task.
+        private static void Prijavi(string korisnickoIme, string lozinka)
+        {
+            Okruzenje.Aktivnost("PrijavaActivity");
+            Device.Type("korisnickoImeEditText", korisnickoIme);
+            Device.Type("lozinkaEditText", lozinka);
+            Device.Tap("prijavaBtn");
+            Okruzenje.Aktivnost("MainActivity");
+        }
+
         private static void PrijaviRoditelja(string meni)
         {
             Device.Menu("nav_item_odjava");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", "majka");
-            Device.Type("lozinkaEditText", "m1");
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("MainActivity");
+            Prijavi("majka", "m1");
             Okruzenje.Ekran("uceniciSpinner \"Kenan Zukić\"");
             Device.Menu(meni);
         }
