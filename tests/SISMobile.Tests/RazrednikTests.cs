@@ -40,7 +40,7 @@ namespace SISMobile.Tests
             return okruzenje;
         }
 
-        // Okruzenje.Prijavi does not wait for the splash screen's routing, which runs on a worker task.
+        // Logs in from the login screen, also after a logout.
         private static void Prijavi(string korisnickoIme, string lozinka)
         {
             Okruzenje.Aktivnost("PrijavaActivity");
