@@ -46,25 +46,9 @@ namespace SISMobile.Tests
             return ekran.Split(tekst).Length - 1;
         }
 
-        // As Okruzenje.Prijavi, but waiting for each screen (the splash may take longer than the device's quiet time).
-        private static void Prijavi(Okruzenje okruzenje, string korisnickoIme, string lozinka)
-        {
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", korisnickoIme);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-        }
-
         private static void PrijaviRoditelja(Okruzenje okruzenje)
         {
-            Prijavi(okruzenje, "roditelj", "tajna1");
-            Okruzenje.Ekran("izborSkole_nastavi_btn");
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             Sve(Pocetna);
         }
 
@@ -163,7 +147,7 @@ namespace SISMobile.Tests
         public void UcenikVidiObavjestenjaSvojeUloge_BezPrikaziViseKadIhJeCetiri()
         {
             using var okruzenje = new Okruzenje(Podaci);
-            Prijavi(okruzenje, "ucenik", "tajna2");
+            okruzenje.Prijavi("ucenik", "tajna2");
             Okruzenje.Aktivnost("MainActivity");
             string ekran = Sve("dobrodosli \"Dobrodošli, Dino Marić\"", "expand_parent_textview_obavjestenja \"O1\"", "txt_itemNaktivnost_naslov \"Izlet\"");
             Assert.DoesNotContain("\"O3\"", ekran);

@@ -25,27 +25,11 @@ namespace SISMobile.Tests
             return DateTime.Today.AddDays(dana).ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
         }
 
-        // As Okruzenje.Prijavi, waiting for each screen (a cold start can outlast the first input); the teacher has classes in two schools.
-        private static void Prijavi(Okruzenje okruzenje)
-        {
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", "nastavnik");
-            Device.Type("lozinkaEditText", "tajna3");
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("IzborSkoleActivity");
-        }
-
         // The teacher logs in, opens Odjeljenja and the taught class at that position; waits for its tab.
         private static Okruzenje OtvoriOdjeljenje(int pozicija, int tab)
         {
             var okruzenje = new Okruzenje(Dnevnik);
-            Prijavi(okruzenje);
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
+            okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
             Okruzenje.Ekran("navigation_classes");
             Device.Menu("navigation_classes");
             Okruzenje.Ekran("lblOdjeljenje \"VII-2\"");
@@ -59,10 +43,7 @@ namespace SISMobile.Tests
         private static string RoditeljVidi(string stavka, string tekst)
         {
             Device.Menu("nav_item_odjava");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", "roditelj");
-            Device.Type("lozinkaEditText", "tajna1");
-            Device.Tap("prijavaBtn");
+            Okruzenje.Unesi("roditelj", "tajna1");
             Okruzenje.Ekran("uceniciSpinner \"Emir Hodžić\"");
             Device.Menu(stavka);
             return Okruzenje.Ekran(tekst);
@@ -77,9 +58,7 @@ namespace SISMobile.Tests
         public void Odjeljenja_PredavanaIVodjenaOtvarajuNastavnikoveTabove()
         {
             using var okruzenje = new Okruzenje(Dnevnik);
-            Prijavi(okruzenje);
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
+            okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
             Okruzenje.Ekran("[1] \"VII-2 Matematika\"");
             Device.Menu("nav_item_odjeljenja", 0);
             Okruzenje.Ekran("Toolbar toolbar \"VI-1 Matematika\"");

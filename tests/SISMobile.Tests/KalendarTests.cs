@@ -55,27 +55,11 @@ namespace SISMobile.Tests
             Device.Tap(dan + "*");
         }
 
-        private static void PrijaviUSkolu(Okruzenje okruzenje, string korisnik, string lozinka)
-        {
-            // As Okruzenje.Prijavi does, waiting for each screen (SplashActivity decides on a worker thread).
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", korisnik);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("IzborSkoleActivity");
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
-        }
-
         [Fact]
         public void Roditelj_KalendarPokazujeMjesecDaneIDrugiMjesecSaServera()
         {
             using var okruzenje = new Okruzenje(Podaci);
-            PrijaviUSkolu(okruzenje, "roditelj", "tajna1");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             Device.Menu("navigation_calendar");
             string ekran = Ekran("Matematika\nVII-2, 08:50");
             Assert.Contains(Mjesec(Danas) + "\n", ekran);
@@ -110,7 +94,7 @@ namespace SISMobile.Tests
         public void Nastavnik_KalendarPokazujeSvojeCasove_KljucKalendarOtvaraIstiKalendar()
         {
             using var okruzenje = new Okruzenje(Podaci);
-            PrijaviUSkolu(okruzenje, "nastavnik", "tajna3");
+            okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
             Device.Menu("navigation_calendar");
             string ekran = Ekran("Matematika\nVII-2, 08:50");
             Assert.Contains(Mjesec(Danas) + "\n", ekran);
@@ -128,7 +112,7 @@ namespace SISMobile.Tests
         public void Roditelj_KljucKalendarOtvaraKalendar()
         {
             using var okruzenje = new Okruzenje(Podaci);
-            PrijaviUSkolu(okruzenje, "roditelj", "tajna1");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             OtvoriKljucKalendar();
             Ekran("ScrollView calendarHolder\n" + Mjesec(Danas));
             Dodirni(DanDogadjaja.Day);

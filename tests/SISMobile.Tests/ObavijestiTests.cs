@@ -10,7 +10,7 @@ namespace SISMobile.Tests
 
         private static void Roditelj(Okruzenje okruzenje)
         {
-            PorukeTests.Prijavi(okruzenje, "roditelj", "tajna1");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             Okruzenje.Ekran("== MainActivity: Početna ==");
         }
 

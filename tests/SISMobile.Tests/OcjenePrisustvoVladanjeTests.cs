@@ -24,27 +24,10 @@ namespace SISMobile.Tests
     { 'UcenikId': 3, 'PredmetId': 1, 'Datum': -3, 'Status': 2 }, { 'UcenikId': 3, 'PredmetId': 1, 'Datum': -4, 'Status': 1 }, { 'UcenikId': 3, 'PredmetId': 1, 'Datum': -5, 'Status': 1 } ],
   'Vladanja': [ { 'UcenikId': 1, 'VrstaId': 1, 'Datum': -30 }, { 'UcenikId': 4, 'VrstaId': 2, 'Datum': -30 }, { 'UcenikId': 3, 'VrstaId': 2, 'Komentar': 'Pričljiv na času', 'Datum': -30 } ] }";
 
-        // As Okruzenje.Prijavi, but waiting for each screen (the splash decides on a background task).
-        private static Okruzenje Prijavi(string korisnickoIme, string lozinka)
-        {
-            var okruzenje = new Okruzenje(Podaci);
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", korisnickoIme);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-            return okruzenje;
-        }
-
         private static Okruzenje PrijaviRoditelja()
         {
-            var okruzenje = Prijavi("roditelj", "tajna1");
-            Okruzenje.Aktivnost("IzborSkoleActivity");
-            Okruzenje.Ekran("izborSkole_nastavi_btn");
-            Device.Tap("izborSkole_nastavi_btn");
+            var okruzenje = new Okruzenje(Podaci);
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             Okruzenje.Ekran("uceniciSpinner \"Emir Hodžić\"");
             return okruzenje;
         }
@@ -112,7 +95,8 @@ namespace SISMobile.Tests
         [Fact]
         public void Vladanje_UcenikVidiSvojeVladanjeIBrojeveIzostanaka()
         {
-            using var okruzenje = Prijavi("ucenik", "tajna2");
+            using var okruzenje = new Okruzenje(Podaci);
+            okruzenje.Prijavi("ucenik", "tajna2");
             Okruzenje.Aktivnost("MainActivity");
             Okruzenje.Ekran("uceniciSpinner \"Dino Marić\"");
             Device.Menu("navigation_behaviour");
@@ -128,7 +112,8 @@ namespace SISMobile.Tests
         [Fact]
         public void BezMreze_NakonPosjeteOcjenePokazujuIsteOcjene()
         {
-            using var okruzenje = Prijavi("ucenik", "tajna2");
+            using var okruzenje = new Okruzenje(Podaci);
+            okruzenje.Prijavi("ucenik", "tajna2");
             Okruzenje.Aktivnost("MainActivity");
             Okruzenje.Ekran("uceniciSpinner \"Dino Marić\"");
             Device.Menu("navigation_grades");

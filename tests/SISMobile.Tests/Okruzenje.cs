@@ -89,6 +89,22 @@ namespace SISMobile.Tests
             Aktivnost("KantoniActivity");
             Device.Pick("spinner", 8);
             Device.Tap("nastaviBtn");
+            return Unesi(korisnickoIme, lozinka);
+        }
+
+        /// <summary>Logs in as Prijavi does and goes on past the choice of school to the main screen.</summary>
+        public void PrijaviUSkolu(string korisnickoIme, string lozinka)
+        {
+            Prijavi(korisnickoIme, lozinka);
+            Aktivnost("IzborSkoleActivity");
+            Device.Tap("izborSkole_nastavi_btn");
+            Aktivnost("MainActivity");
+        }
+
+        /// <summary>On the login screen (also after a logout): types the user and password and taps Prijava; returns what the login did.</summary>
+        public static string Unesi(string korisnickoIme, string lozinka)
+        {
+            Aktivnost("PrijavaActivity");
             Device.Type("korisnickoImeEditText", korisnickoIme);
             Device.Type("lozinkaEditText", lozinka);
             return Device.Tap("prijavaBtn");

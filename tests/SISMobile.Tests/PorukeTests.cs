@@ -40,25 +40,9 @@ namespace SISMobile.Tests
             Okruzenje.Cekaj(() => ClientRequest.signalRConnection?.connection.State == HubConnectionState.Connected, "hub connection");
         }
 
-        /// <summary>Logs in from a first start and goes on past the choice of school; Splash decides off the UI thread, so each screen is awaited.</summary>
-        internal static void Prijavi(Okruzenje okruzenje, string korisnickoIme, string lozinka)
-        {
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", korisnickoIme);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("IzborSkoleActivity");
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
-        }
-
         private static void Roditelj(Okruzenje okruzenje)
         {
-            Prijavi(okruzenje, "roditelj", "tajna1");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             Device.Menu("navigation_messages");
             Okruzenje.Ekran("== MainActivity: Poruke ==");
         }
@@ -104,7 +88,7 @@ namespace SISMobile.Tests
         public void NastavnikDobijaObavijestIKanalSaZadnjomPorukom()
         {
             using var okruzenje = new Okruzenje();
-            Prijavi(okruzenje, "nastavnik", "tajna3");
+            okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
             CekajHub();
 
             var roditelj = new DrugiKorisnik(okruzenje, "roditelj", "tajna1");

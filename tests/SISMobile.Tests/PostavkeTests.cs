@@ -15,16 +15,7 @@ namespace SISMobile.Tests
         public void PostavkeJeziciUsloviVerzijaIPomoc_NazadIJezikPriSljedecemPokretanju()
         {
             using var okruzenje = new Okruzenje(Faq);
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Device.Type("korisnickoImeEditText", "roditelj");
-            Device.Type("lozinkaEditText", "tajna1");
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("IzborSkoleActivity");
-            Device.Tap("izborSkole_nastavi_btn");
-            Okruzenje.Aktivnost("MainActivity");
+            okruzenje.PrijaviUSkolu("roditelj", "tajna1");
             var roditelj = okruzenje.Podaci.Korisnici.First(k => k.KorisnickoIme == "roditelj");
             roditelj.Jezik = 2;
 

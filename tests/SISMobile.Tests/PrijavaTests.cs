@@ -11,13 +11,6 @@ namespace SISMobile.Tests
     { 'Id': 2, 'Korisnik': 'roditelj', 'Poruka': 'Novi izostanak', 'Datum': -2 },
     { 'Id': 3, 'Korisnik': 'roditelj', 'Poruka': 'Stara', 'Otvorena': true, 'Datum': -3 } ] }";
 
-        private static void Unesi(string korisnickoIme, string lozinka)
-        {
-            Device.Type("korisnickoImeEditText", korisnickoIme);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-        }
-
         [Fact]
         public void KantonPrijavaIzborSkoleGlavniEkranIOdjava_Roditelj()
         {
@@ -34,13 +27,13 @@ namespace SISMobile.Tests
             Device.Tap("nastaviBtn");
             Okruzenje.Aktivnost("PrijavaActivity");
 
-            Unesi("roditelj", "kriva");
+            Okruzenje.Unesi("roditelj", "kriva");
             Okruzenje.Toast("Pogrešno korisničko ime ili lozinka");
-            Unesi("admin", "tajna4");
+            Okruzenje.Unesi("admin", "tajna4");
             Okruzenje.Toast("Morate biti nastavnik, roditelj ili učenik za pristup aplikaciji");
             Assert.Equal("PrijavaActivity", Device.CurrentActivity.GetType().Name);
 
-            Unesi("roditelj", "tajna1");
+            Okruzenje.Unesi("roditelj", "tajna1");
             Okruzenje.Ekran("[0 OŠ Prva | 1 OŠ Druga]");
             Device.Tap("izborSkole_nastavi_btn");
             Okruzenje.Aktivnost("MainActivity");

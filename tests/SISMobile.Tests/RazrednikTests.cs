@@ -28,11 +28,8 @@ namespace SISMobile.Tests
         private static Okruzenje Razrednik(int tab)
         {
             var okruzenje = new Okruzenje(Podaci);
-            okruzenje.Pokreni();
-            Okruzenje.Aktivnost("KantoniActivity");
-            Device.Pick("spinner", 8);
-            Device.Tap("nastaviBtn");
-            Prijavi("razrednica", "r1");
+            okruzenje.Prijavi("razrednica", "r1");
+            Okruzenje.Aktivnost("MainActivity");
             Okruzenje.Ekran("[0] \"VIII-5\"");
             Device.Menu("nav_item_razrednik", 0);
             Okruzenje.Ekran("tabs [Učenici]");
@@ -40,20 +37,11 @@ namespace SISMobile.Tests
             return okruzenje;
         }
 
-        // Logs in from the login screen, also after a logout.
-        private static void Prijavi(string korisnickoIme, string lozinka)
-        {
-            Okruzenje.Aktivnost("PrijavaActivity");
-            Device.Type("korisnickoImeEditText", korisnickoIme);
-            Device.Type("lozinkaEditText", lozinka);
-            Device.Tap("prijavaBtn");
-            Okruzenje.Aktivnost("MainActivity");
-        }
-
         private static void PrijaviRoditelja(string meni)
         {
             Device.Menu("nav_item_odjava");
-            Prijavi("majka", "m1");
+            Okruzenje.Unesi("majka", "m1");
+            Okruzenje.Aktivnost("MainActivity");
             Okruzenje.Ekran("uceniciSpinner \"Kenan Zukić\"");
             Device.Menu(meni);
         }

@@ -51,9 +51,7 @@ namespace SISMobile.Tests
             Okruzenje.Aktivnost("PrijavaActivity");
             Assert.Equal(new[] { 5 }, okruzenje.Podaci.Korisnici.Single(k => k.KorisnickoIme == "begic").Djeca);
 
-            Device.Type("korisnickoImeEditText", "begic");
-            Device.Type("lozinkaEditText", "lozinka7");
-            Device.Tap("prijavaBtn");
+            Okruzenje.Unesi("begic", "lozinka7");
             Okruzenje.Aktivnost("MainActivity");
             Okruzenje.Ekran("uceniciSpinner \"Tarik Begić\" of [0 Tarik Begić]");
         }
