@@ -52,6 +52,7 @@ namespace SISMobile.Tests
         /// <summary>Starts the server with the base seed and the test's own data (its arrays are added to the base's).</summary>
         public Okruzenje(string dodatak = null)
         {
+            Device.Uninstall();
             folder = Directory.CreateTempSubdirectory("sis").FullName;
             Environment.SetEnvironmentVariable("HOME", folder);
             Configuration.LocalDbPath = Path.Combine(folder, "sis_database.db3");

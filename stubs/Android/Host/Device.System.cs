@@ -343,6 +343,29 @@ namespace Android.Host
             alarm.Operation.Send();
         }
 
+        /// <summary>Removes the app: its process, notifications, channels and alarms go.</summary>
+        public static void Uninstall()
+        {
+            if (Running)
+            {
+                Call(() =>
+                {
+                    KillProcess();
+                    return 0;
+                });
+            }
+            lock (notifications)
+            {
+                notifications.Clear();
+                channels.Clear();
+            }
+            lock (alarms)
+            {
+                alarms.ForEach(a => a.Timer.Dispose());
+                alarms.Clear();
+            }
+        }
+
         private static void KillProcess()
         {
             foreach (Activity activity in stack)
