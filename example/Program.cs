@@ -14,7 +14,7 @@ namespace Primjer
             int api = Array.IndexOf(args, "--api");
             if (api < 0 || api + 1 >= args.Length)
             {
-                Console.Error.WriteLine("usage: dotnet run --project example -- --api http://127.0.0.1:5080/api");
+                Console.Error.WriteLine("usage: dotnet run --project example -- --api http://127.0.0.1:5080/api [--offline]");
                 return 2;
             }
             foreach (var kanton in Configuration.Kantoni)
@@ -23,6 +23,8 @@ namespace Primjer
             }
             // The app's data folder is $HOME.
             Configuration.LocalDbPath = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "sis_database.db3");
+            // The network is the phone's: --offline starts the app with it off.
+            Device.Online = Array.IndexOf(args, "--offline") < 0;
             Console.WriteLine(Device.Start(typeof(Configuration).Assembly));
             string line;
             while (Device.Crash == null && (line = Console.ReadLine()) != null)

@@ -78,7 +78,7 @@ namespace SISMobile.Tests
         }
 
         [Fact]
-        public void BezMrezePrijavaIGlavniEkranJavljajuIzvanmrezniRad()
+        public void BezMrezePrijavaIGlavniEkranJavljajuIzvanmrezniRad_PrijavaNeProlazi()
         {
             using var okruzenje = new Okruzenje();
             okruzenje.Prijavi("ucenik", "tajna2");
@@ -92,6 +92,12 @@ namespace SISMobile.Tests
             Okruzenje.Toast("Nema internet konekcije", toastova);
             okruzenje.Pokreni();
             Okruzenje.Toast("Uključen je izvanmrežni način rada", toastova);
+            Okruzenje.Unesi("ucenik", "tajna2");
+            Okruzenje.Toast("Pogrešno korisničko ime ili lozinka", toastova);
+            Assert.Equal("PrijavaActivity", Device.CurrentActivity.GetType().Name);
+            Device.Online = true;
+            Device.Tap("prijavaBtn");
+            Okruzenje.Aktivnost("MainActivity");
         }
     }
 }

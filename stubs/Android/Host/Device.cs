@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -19,8 +20,28 @@ namespace Android.Host
         private static readonly List<string> toasts = new List<string>();
         private static readonly List<string> logcat = new List<string>();
 
-        /// <summary>The network switch that ConnectivityManager reads; a user toggles it (offline / online).</summary>
-        public static bool Online { get; set; } = true;
+        private static bool online = true;
+        private static IWebProxy proxy;
+
+        /// <summary>The network switch that ConnectivityManager reads; a user toggles it (offline / online). Off, the web requests
+        /// (RestSharp's) go to a proxy that refuses them, so they fail as with no network; the hub's HttpClient is left as it is.</summary>
+        public static bool Online
+        {
+            get { return online; }
+            set
+            {
+                if (online && !value)
+                {
+                    proxy = WebRequest.DefaultWebProxy;
+                    WebRequest.DefaultWebProxy = new WebProxy("http://localhost:0");
+                }
+                else if (!online && value)
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+                online = value;
+            }
+        }
 
         /// <summary>Every toast shown so far, oldest first.</summary>
         public static IReadOnlyList<string> Toasts
