@@ -78,7 +78,7 @@ namespace SISMobile.Tests
         }
 
         [Fact]
-        public void BezMrezePrijavaIGlavniEkranJavljajuIzvanmrezniRad_PrijavaNeProlazi()
+        public void BezMrezePrijavaIGlavniEkranJavljajuIzvanmrezniRadAPrijavaNeProlazi()
         {
             using var okruzenje = new Okruzenje();
             okruzenje.Prijavi("ucenik", "tajna2");
