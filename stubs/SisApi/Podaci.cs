@@ -62,6 +62,9 @@ namespace SisApi
         public DateTime Datum;
         public bool Realizovano, UnesenoPrisustvo;
         public List<int> MetodskeJedinice = new List<int>();
+        // A lesson held without tracks keeps its group; one held with tracks, each track's units by track id.
+        public int? GrupaId;
+        public Dictionary<int, List<int>> SmjerMetodskeJedinice = new Dictionary<int, List<int>>();
     }
 
     public class Ocjena

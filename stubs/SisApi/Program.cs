@@ -719,7 +719,9 @@ namespace SisApi
                 ["NastavneCjeline"] = mj.Select(m => Cjelina(m.CjelinaId)?.Naziv).Distinct().ToList(), ["Odjeljenje"] = r.Naziv,
                 ["MetodskeJediniceId"] = c.MetodskeJedinice, ["MetodskeJedinice"] = mj.Select(m => m.Naziv).ToList(), ["Realizovano"] = c.Realizovano,
                 ["HoverCas"] = false, ["Klikan"] = false, ["RazredId"] = c.RazredId, ["NijeOdrzan"] = false, ["CasGodine"] = CasGodine(c),
-                ["SvrhaPredmeta"] = Svrha, ["SvrhaPredmetaId"] = 1, ["Nastavnik"] = Ime(c.Nastavnik)
+                ["SvrhaPredmeta"] = Svrha, ["SvrhaPredmetaId"] = 1, ["Nastavnik"] = Ime(c.Nastavnik), ["GrupaId"] = c.GrupaId,
+                ["SmjerMetodskeJedinice"] = c.SmjerMetodskeJedinice.Select(x => new { SmjerId = x.Key, Smjer = r.Smjerovi.FirstOrDefault(s => s.Id == x.Key)?.Naziv,
+                    MetodskeJediniceId = x.Value, MetodskeJedinice = mj.Where(m => x.Value.Contains(m.Id)).Select(m => m.Naziv).ToList() }).ToList()
             };
         }
 
@@ -1077,6 +1079,8 @@ namespace SisApi
             }
             c.Realizovano = true;
             c.MetodskeJedinice = ids;
+            c.GrupaId = T("GrupaId") == null ? null : I("GrupaId");
+            c.SmjerMetodskeJedinice = Niz(T("SmjerMetodskeJedinice")).ToDictionary(s => Br(Pr(s, "SmjerId")), s => Ids(Pr(s, "MetodskeJediniceId")));
             return true;
         }
 

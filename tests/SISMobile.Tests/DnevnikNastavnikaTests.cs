@@ -9,11 +9,14 @@ namespace SISMobile.Tests
     // The teacher's class book (J16–J19): classes, lessons, attendance and grades.
     public class DnevnikNastavnikaTests
     {
-        // One teaching unit in Razlomci, none yet in Geometrija; Emir has a grade in the first half-year, Dino in the second; day +2 is a holiday.
+        // One teaching unit in Razlomci, none yet in Geometrija; Emir has a grade in the first half-year, Dino in the second; day +2 is a holiday;
+        // the teacher's third class, VIII-3, has two tracks and its Historija two units.
         private const string Dnevnik = @"{
   'VrsteOcjena': [ { 'Id': 1, 'Naziv': 'Usmeni odgovor' }, { 'Id': 2, 'Naziv': 'Pismena provjera' } ],
-  'NastavneCjeline': [ { 'Id': 1, 'PredmetId': 1, 'Naziv': 'Razlomci' }, { 'Id': 2, 'PredmetId': 1, 'Naziv': 'Geometrija' } ],
-  'MetodskeJedinice': [ { 'Id': 1, 'CjelinaId': 1, 'Naziv': 'Pojam razlomka' } ],
+  'Razredi': [ { 'Id': 4, 'SkolaId': 1, 'Naziv': 'VIII-3', 'Smjerovi': [ { 'Id': 1, 'Naziv': 'Opći' }, { 'Id': 2, 'Naziv': 'Jezički' } ],
+    'Predmeti': [ { 'PredmetId': 2, 'Nastavnik': 'nastavnik' } ], 'Raspored': [ { 'PredmetId': 2, 'Redni': 3, 'Od': '09:40', 'Do': '10:25' } ] } ],
+  'NastavneCjeline': [ { 'Id': 1, 'PredmetId': 1, 'Naziv': 'Razlomci' }, { 'Id': 2, 'PredmetId': 1, 'Naziv': 'Geometrija' }, { 'Id': 3, 'PredmetId': 2, 'Naziv': 'Srednji vijek' } ],
+  'MetodskeJedinice': [ { 'Id': 1, 'CjelinaId': 1, 'Naziv': 'Pojam razlomka' }, { 'Id': 2, 'CjelinaId': 3, 'Naziv': 'Bosansko kraljevstvo' }, { 'Id': 3, 'CjelinaId': 3, 'Naziv': 'Stećci' } ],
   'NeradniDani': [ { 'SkolaId': 1, 'Naziv': 'Praznik', 'Datum': 2 } ],
   'Ocjene': [
     { 'Id': 1, 'UcenikId': 1, 'PredmetId': 1, 'Polugodiste': 1, 'Vrijednost': 4, 'VrstaId': 2, 'Datum': -100, 'Nastavnik': 'nastavnik' },
@@ -134,6 +137,27 @@ namespace SISMobile.Tests
         }
 
         [Fact]
+        public void Casovi_CasSaDvaSmjera_SvakiSmjerCuvaSvojeJedinice()
+        {
+            using var okruzenje = OtvoriOdjeljenje(2, 0);
+            Okruzenje.Ekran("smjerCasaTw \"Jezički\"");
+            Device.Tap("odabirMetodskeJedinice");
+            Device.Check(0);
+            Device.Check(1);
+            Device.Button("positive");
+            Okruzenje.Ekran("odabirMetodskeJedinice \"Stećci\"");
+            int toastova = Device.Toasts.Count;
+            Device.Tap("odrziCasBtn");
+            Okruzenje.Toast("Čas je uspješno održan", toastova);
+            lock (okruzenje.Podaci)
+            {
+                var cas = okruzenje.Podaci.Casovi.Single(c => c.RazredId == 4 && c.Datum.Date == DateTime.Today);
+                Assert.Equal(new[] { 3 }, cas.SmjerMetodskeJedinice[1]);
+                Assert.Equal(new[] { 2 }, cas.SmjerMetodskeJedinice[2]);
+            }
+        }
+
+        [Fact]
         public void Prisustvo_OdsutanUcenikSeVidiURoditeljevomPrisustvu()
         {
             using var okruzenje = OtvoriOdjeljenje(0, 1);
@@ -179,6 +203,7 @@ namespace SISMobile.Tests
             Okruzenje.Toast("Ocjena je spremljena", toastova);
             ekran = Okruzenje.Ekran("lblJednaOcjena \"5\"");
             Assert.True(ekran.IndexOf("lblJednaOcjena \"5\"") < ekran.IndexOf("Marić Dino"), "the grade shows in Emir's row");
+            Okruzenje.Ekran("prosjekOcjena \"" + 4.5m.ToString(CultureInfo.DefaultThreadCurrentCulture) + "\"");
             lock (okruzenje.Podaci)
             {
                 var ocjena = okruzenje.Podaci.Ocjene.Single(o => o.Komentar == "Bravo");

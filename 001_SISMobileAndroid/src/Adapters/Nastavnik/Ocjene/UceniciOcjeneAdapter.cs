@@ -452,6 +452,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
 
                 // Redraws all rows so the new grade and the row layout are refreshed.
                 NotifyDataSetChanged();
+                OnUnosOcjene?.Invoke(this, new EventArgs());
             }
             //slucaj ako je datumOcjene prije datuma zakljucavanja
             else if (response.Status == ClientResponseStatus.BadRequest)

@@ -326,8 +326,8 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                         MetodskeJediniceGrupa = null,
                  };
             }
-            // Only the last panel's selection is kept. With tracks, the request built above is
-            // then overwritten, so SmjerMetodskeJedinice is always sent as null.
+            // Without tracks there is a single panel, whose selection goes into
+            // MetodskeJediniceGrupa; a request built above for tracks is kept.
             MetodskaJedinicaGrupaBezSmjera metodskaJedinicaGrupa = new MetodskaJedinicaGrupaBezSmjera();
 
             foreach (var real in listaRealizacijaCasaView)
@@ -340,7 +340,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                 };
                 metodskaJedinicaGrupa = test;
             }
-            zahtjev = new KreirajCasRealizacijaRequestModel()
+            zahtjev ??= new KreirajCasRealizacijaRequestModel()
             {
                 CasGodine = odabraniCas.CasGodine.GetValueOrDefault(),
                 CasId = odabraniCas.Id,

@@ -252,9 +252,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             }
 
             // Rebuilt so the rows pick up the Slika bitmaps loaded above.
-            uceniciLista.Adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, mouduliRazreda.ModuliPredmetSemestra);
-            // This subscribes to the first adapter, which has just been replaced. The reload
-            // therefore fires only through that object's event.
+            uceniciLista.Adapter = adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, mouduliRazreda.ModuliPredmetSemestra);
+            // Subscribes to the adapter the list now shows, so a saved grade reloads the list
+            // from the server.
             adapter.OnUnosOcjene += delegate
             {
                 // The returned Task is not awaited, so this causes no delay.
