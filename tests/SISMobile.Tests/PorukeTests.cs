@@ -52,6 +52,12 @@ namespace SISMobile.Tests
         {
             using var okruzenje = new Okruzenje();
             Roditelj(okruzenje);
+            // MainActivity is NoHistory: the notification list closes it, and Back makes it anew.
+            Device.Tap("notifikacijeBtn");
+            Okruzenje.Aktivnost("NotifikacijeActivity");
+            Device.Back();
+            Okruzenje.Aktivnost("MainActivity");
+            Device.Menu("navigation_messages");
             Device.Tap("novaPoruka");
             Okruzenje.Ekran("pretraga hint \"Pretraži korisnike\"");
             Device.Type("pretraga", "senad");
@@ -82,6 +88,12 @@ namespace SISMobile.Tests
             nastavnik.Posalji("/poruka", new { KomunikacijskiKanalId = kanal, Sadrzaj = "U 17 sati." });
             Okruzenje.Cekaj(() => Device.Notifications.Contains("Senad Kovač: U 17 sati."), "notification");
             Assert.DoesNotContain("Senad Kovač: U petak.", Device.Notifications);
+
+            // Back to the thread list loads it anew, with the new thread's last message.
+            Device.Back();
+            ekran = Okruzenje.Ekran("tvp_Poruka \"U 17 sati.\"");
+            Assert.Contains("== MainActivity: Poruke ==", ekran);
+            Assert.DoesNotContain("toolbarNazad", ekran);
         }
 
         [Fact]

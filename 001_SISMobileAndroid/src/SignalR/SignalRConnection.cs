@@ -25,6 +25,9 @@ namespace SISMobileAndroid.SignalR
 
             connection.Closed += async (error) =>
             {
+                // A deliberate StopAsync closes without an error, and the connection stays stopped.
+                if (error == null)
+                    return;
                 // Waits a random 0 to 4 whole seconds before restarting, because Next(0, 5) never
                 // returns 5.
                 await Task.Delay(new Random().Next(0, 5) * 1000);

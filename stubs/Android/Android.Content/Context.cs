@@ -76,5 +76,10 @@ namespace Android.Content
         {
             Android.Host.Device.StartService(service);
         }
+
+        public void StopService(Intent service)
+        {
+            Android.Host.Device.StopService(service);
+        }
     }
 }

@@ -264,6 +264,18 @@ namespace Android.Host
             });
         }
 
+        // Stopping a running service destroys it (OnDestroy), on the UI thread; one not running is left be.
+        internal static void StopService(Intent intent)
+        {
+            Post(() =>
+            {
+                if (services.Remove(intent.Component, out Service service))
+                {
+                    service.OnDestroy();
+                }
+            });
+        }
+
         // A broadcast goes to a new receiver instance on the UI thread.
         internal static void Broadcast(Intent intent)
         {

@@ -375,6 +375,8 @@ namespace SISMobileAndroid.Activities.Main
             AppCenter.SetCustomProperties(customProperties);
             AppCenter.SetUserId(korisnik.Vlasnik.KorisnickoIme);
             KreirajAudience(korisnik.Vlasnik.KorisnickoIme);
+            // The background service listens only while this activity is gone.
+            StopService(new Intent(ApplicationContext, typeof(Helpers.BackgroundService.BackgroundService)));
             // The SignalR connection is started without awaiting it, so OnCreate finishes while
             // the connection is still being set up.
             var taskSignalR = ConnectToSignalR();

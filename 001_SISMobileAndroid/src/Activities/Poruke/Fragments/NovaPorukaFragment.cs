@@ -149,7 +149,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
                 chatFragment.Arguments = bundle;
                 // Adding the transaction to the back stack under "chat" lets Back return to this
                 // search screen.
-                FragmentManager.BeginTransaction().Replace(Resource.Id.relativelayout_content, chatFragment, "chat").AddToBackStack("chat").Commit();
+                FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, chatFragment, "chat").AddToBackStack("chat").Commit();
             }
         }
 
@@ -192,7 +192,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
                 bundle.PutString("kanal", JsonConvert.SerializeObject(korisnici.Items[position]));
                 bundle.PutString("korisnik", JsonConvert.SerializeObject(korisnik));
                 chatFragment.Arguments = bundle;
-                FragmentManager.BeginTransaction().Replace(Resource.Id.relativelayout_content, chatFragment, "chat").AddToBackStack("chat").Commit();
+                FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, chatFragment, "chat").AddToBackStack("chat").Commit();
             }
         }
     }

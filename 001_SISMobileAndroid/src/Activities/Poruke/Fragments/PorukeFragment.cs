@@ -232,7 +232,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             arguments.PutString("korisnik", JsonConvert.SerializeObject(korisnik));
             fragment.Arguments = arguments;
 
-            FragmentManager.BeginTransaction().Replace(Resource.Id.fragment_container, fragment, "novaPoruka")
+            FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, "novaPoruka")
                 .AddToBackStack("novaPoruka").Commit();
         }
 
@@ -266,7 +266,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             arguments.PutString("korisnik", JsonConvert.SerializeObject(korisnik));
             fragment.Arguments = arguments;
 
-            FragmentManager.BeginTransaction().Replace(Resource.Id.fragment_container, fragment, "chat")
+            FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, "chat")
                 .AddToBackStack("chat").Commit();
         }
     }
