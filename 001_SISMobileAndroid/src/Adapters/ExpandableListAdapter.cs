@@ -75,11 +75,11 @@ namespace SISMobileAndroid.Adapters
 
             string child = (string)GetChild(groupPosition, childPosition);
 
-            // If the answer contains '|', Last() returns only the text after the last bar.
+            // The answer is all that follows the first '|', so a bar in the answer stays in it.
             textView.Text = child.Split('|', StringSplitOptions.None).First();
 
             // The style rule scales images in the answer HTML down to the view's width.
-            webView.LoadData("<style>img{display: inline;height: auto;max-width: 100%;}</style>" + child.Split('|', StringSplitOptions.None).Last(), "text/html; charset=utf-8", "utf-8");
+            webView.LoadData("<style>img{display: inline;height: auto;max-width: 100%;}</style>" + child.Split('|', 2, StringSplitOptions.None).Last(), "text/html; charset=utf-8", "utf-8");
 
             return convertView;
         }

@@ -37,16 +37,16 @@ namespace SISMobileAndroid.Auth
 		#region ** APP SETTINGS **
 		public static readonly List<Kanton> Kantoni = new List<Kanton>()
 		{
-			new Kanton { Sifra = 1, Naziv = "Unsko-sanski kanton", Url = "http://school-api.example/api" },
-			new Kanton { Sifra = 2, Naziv = "Posavski kanton", Url = "http://school-api.example/api"},
-			new Kanton { Sifra = 3, Naziv = "Tuzlanski kanton", Url = "http://school-api.example/api"},
-            new Kanton { Sifra = 4, Naziv = "Zeničko-dobojski kanton", Url = "http://school-api.example/api"},
-            new Kanton { Sifra = 5, Naziv = "Bosansko-podrinjski kanton", Url = "http://school-api.example/api"},
-            new Kanton { Sifra = 6, Naziv = "Srednjo-bosanski kanton", Url = "http://school-api.example/api"},
-            new Kanton { Sifra = 7, Naziv = "Hercegovačko-neretvanski kanton", Url = "http://school-api.example/api"},
-            new Kanton { Sifra = 8, Naziv = "Zapadnohercegovački kanton", Url = "http://school-api.example/api"},
+			new Kanton { Sifra = 1, Naziv = "Unsko-sanski kanton", Url = "https://school-api.example/api" },
+			new Kanton { Sifra = 2, Naziv = "Posavski kanton", Url = "https://school-api.example/api"},
+			new Kanton { Sifra = 3, Naziv = "Tuzlanski kanton", Url = "https://school-api.example/api"},
+            new Kanton { Sifra = 4, Naziv = "Zeničko-dobojski kanton", Url = "https://school-api.example/api"},
+            new Kanton { Sifra = 5, Naziv = "Bosansko-podrinjski kanton", Url = "https://school-api.example/api"},
+            new Kanton { Sifra = 6, Naziv = "Srednjo-bosanski kanton", Url = "https://school-api.example/api"},
+            new Kanton { Sifra = 7, Naziv = "Hercegovačko-neretvanski kanton", Url = "https://school-api.example/api"},
+            new Kanton { Sifra = 8, Naziv = "Zapadnohercegovački kanton", Url = "https://school-api.example/api"},
             new Kanton { Sifra = 9, Naziv = "Kanton Sarajevo", Url = "https://web.school-portal.example/api"},
-            new Kanton { Sifra = 10, Naziv = "Kanton 10", Url = "http://school-api.example/api"},
+            new Kanton { Sifra = 10, Naziv = "Kanton 10", Url = "https://school-api.example/api"},
 
         };
 		#endregion

@@ -34,7 +34,7 @@ namespace SISMobileAndroid.Helpers
         {
             var listAdapter = (ExpandableListAdapter)listView.ExpandableListAdapter;
 
-            int totalHeight = 600;
+            int totalHeight = 0;
             int desiredWidth = View.MeasureSpec.MakeMeasureSpec(listView.Width, MeasureSpecMode.Exactly);
 
             for (int i = 0; i < listAdapter.GroupCount; i++)

@@ -25,6 +25,13 @@ namespace Android.Support.Design.Internal
 
         public IMenuItem ItemData { get; internal set; }
 
+        public bool ShiftingMode { get; private set; }
+
+        public void SetShiftingMode(bool enabled)
+        {
+            ShiftingMode = enabled;
+        }
+
         public void SetChecked(bool @checked)
         {
             ItemData?.SetChecked(@checked);

@@ -38,6 +38,7 @@ namespace SISMobileAndroid.Activities.BottomNavigationViewUtils
                         continue;
                     }
 
+                    item.SetShiftingMode(enableItemShiftMode);
                     // set once again checked value, so view will be updated
 
                     item.SetChecked(item.ItemData.IsChecked);

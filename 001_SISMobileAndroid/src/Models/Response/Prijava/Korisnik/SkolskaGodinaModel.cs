@@ -25,7 +25,7 @@ namespace SISMobileAndroid.Models.Response.Prijava.Korisnik
     }
     public class SkolskaGodinaSemestriModel
     {
-        [JsonProperty(PropertyName = "name")]
+        [JsonProperty(PropertyName = "id")]
         public int Id { get; set; }
         public int BrojSemestra { get; set; }
         public DateTime DatumOd { get; set; }
