@@ -66,6 +66,25 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("TextView \"Napreduje\"");
         }
 
+        // Offline the grades never arrive: the half-year toggles still answer. Back online, a two-letter subject shows.
+        [Fact]
+        public void Ocjene_PolugodisteBezOcjenaNeRusi_KratakNazivPredmeta()
+        {
+            using var okruzenje = PrijaviRoditelja();
+            Device.Online = false;
+            Device.Menu("navigation_grades");
+            Okruzenje.Ekran("Toolbar toolbar \"Ocjene\"");
+            Device.Tap("drugoPolugodisteToggleBtn");
+            Device.Tap("prvoPolugodisteToggleBtn");
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.Predmeti.Find(p => p.Id == 1).Naziv = "TO";
+            }
+            Device.Online = true;
+            Device.Refresh("swipeRefreshLayout");
+            Assert.Contains("txt_itemOcjene_slovo2 \"O\"", Okruzenje.Ekran("txt_itemOcjene_predmet \"TO\""));
+        }
+
         [Fact]
         public void Prisustvo_RoditeljVidiIzostankeIDetaljeZaOdabranogUcenika()
         {

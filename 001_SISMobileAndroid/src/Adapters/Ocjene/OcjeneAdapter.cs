@@ -64,11 +64,11 @@ namespace SISMobileAndroid.Adapters.Ocjene
             }
             var holder = (OcjeneViewHolder)webView.Tag;            
             holder.Predmet.Text = Items[position].Naziv;
-            // The badge takes the first three characters of the name, so a name shorter than three
-            // characters throws here.
-            holder.Slovo1.Text = Items[position].Naziv[0].ToString().ToUpper();
-            holder.Slovo2.Text = Items[position].Naziv[1].ToString().ToUpper();
-            holder.Slovo3.Text = Items[position].Naziv[2].ToString().ToUpper();
+            // The badge takes the first three characters of the name; a shorter name is padded
+            // with spaces.
+            holder.Slovo1.Text = Items[position].Naziv.PadRight(3)[0].ToString().ToUpper();
+            holder.Slovo2.Text = Items[position].Naziv.PadRight(3)[1].ToString().ToUpper();
+            holder.Slovo3.Text = Items[position].Naziv.PadRight(3)[2].ToString().ToUpper();
             // Without a final grade the row shows a fixed "not concluded" text instead.
             if(Items[position].ZakljucnaOcjena != null)
             {

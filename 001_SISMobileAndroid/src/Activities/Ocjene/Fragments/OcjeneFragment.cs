@@ -206,7 +206,7 @@ namespace SISMobileAndroid.Activities.Ocjene.Fragments
             {
                 prvoPolugodisteToggleBtn.Checked = false;
                 drugoPolugodisteToggleBtn.Checked = true;
-                PrikaziOcjene(ocjene.Items[1].Predmeti);
+                PrikaziOcjene(ocjene?.Items[1].Predmeti);
             }
         }
 
@@ -225,7 +225,7 @@ namespace SISMobileAndroid.Activities.Ocjene.Fragments
             {
                 prvoPolugodisteToggleBtn.Checked = true;
                 drugoPolugodisteToggleBtn.Checked = false;
-                PrikaziOcjene(ocjene.Items.First().Predmeti);
+                PrikaziOcjene(ocjene?.Items.First().Predmeti);
             }
         }
 
