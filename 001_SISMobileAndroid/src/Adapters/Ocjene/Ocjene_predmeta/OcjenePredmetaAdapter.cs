@@ -86,10 +86,12 @@ namespace SISMobileAndroid.Adapters.Ocjene.Ocjene_predmeta
                 holder.OpisnaOcjena.Text = Items[position].OpisnaOcjena;
                 holder.Ocjena.Text = Items[position].OpisnaOcjena;
             }
-            // With no module the text is not reset, so a recycled row can keep the previous row's
-            // module.
+            // With no module the text is cleared, so a recycled row does not keep the previous
+            // row's module.
             if(Items[position].Modul != null)
                 holder.ModulOcjene.Text = Items[position].Modul.ToString();
+            else
+                holder.ModulOcjene.Text = "";
             // Unlike the overview, any value outside 1 to 5, including 0, gets the blue background
             // here.
             switch (Items[position].Ocjena)
