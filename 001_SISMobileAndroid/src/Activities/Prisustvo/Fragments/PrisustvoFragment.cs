@@ -67,7 +67,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             base.OnCreateView(inflater, container, savedInstanceState);
             View view = inflater.Inflate(Resource.Layout.PrisustvoFragment, container, false);
             swipeRefreshLayout = view.FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshLayout);
-            swipeRefreshLayout.SetColorSchemeColors(Resource.Color.colorAccent, Resource.Color.colorPrimaryDark, Resource.Color.colorPrimary, Resource.Color.colorPrimaryLight);
+            swipeRefreshLayout.SetColorSchemeResources(Resource.Color.colorAccent, Resource.Color.colorPrimaryDark, Resource.Color.colorPrimary, Resource.Color.colorPrimaryLight);
             // The refresh recreates the view by detach and attach, which resends the requests and
             // rebinds the list.
             swipeRefreshLayout.Refresh += delegate
@@ -115,13 +115,13 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             {
                 var item = JsonConvert.DeserializeObject<VladanjeIzostanciModel>(response.Content);
               
-                // The absences list uses only the first group in Items.
-                var tags = DajTag(item.Vladanje);
-                vladanjeStatus.Text = tags.Text;
-                vladanjeStatus.SetBackgroundResource(tags.Boja);
-
                 if (item != null)
                 {
+                    var tags = DajTag(item.Vladanje);
+                    vladanjeStatus.Text = tags.Text;
+                    vladanjeStatus.SetBackgroundResource(tags.Boja);
+
+                    // The absences list uses only the first group in Items.
                     // Adapter and click source share one list, so positions from item events index
                     // the same absences.
                     priusustvaList.Adapter = new Adapters.PrisustvoAdapter(item.Items[0].Items);
@@ -136,7 +136,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         {
             ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
             // Month/day/year format, independent of the device culture.
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
@@ -145,7 +145,8 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             if (response.IsOkNotEmpty())
             {
                 danasnjiCasovi = JsonConvert.DeserializeObject<CasoviDashboardListModel>(response.Content);
-                if (danasnjiCasovi != null)
+                // A day without lessons leaves the class unset.
+                if (danasnjiCasovi != null && danasnjiCasovi.Items.Count > 0)
                 {
                     var item = danasnjiCasovi.Items[0];
                     var odjeljenje = item.Odjeljenje;
@@ -155,7 +156,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         }
         public IzostanakTagModel DajTag(string tag)
         {
-            switch (tag.ToLower())
+            switch (tag?.ToLower())
             {
                 case "opravdan":
                     return new IzostanakTagModel { Text = "Opravdan", Boja = Resource.Drawable.unset_tag_1dp };

@@ -67,7 +67,7 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             base.OnCreateView(inflater, container, savedInstanceState);
             View view = inflater.Inflate(Resource.Layout.VladanjeFragment, container, false);
             swipeRefreshLayout = view.FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshLayout);
-            swipeRefreshLayout.SetColorSchemeColors(Resource.Color.colorAccent, Resource.Color.colorPrimaryDark, Resource.Color.colorPrimary, Resource.Color.colorPrimaryLight);
+            swipeRefreshLayout.SetColorSchemeResources(Resource.Color.colorAccent, Resource.Color.colorPrimaryDark, Resource.Color.colorPrimary, Resource.Color.colorPrimaryLight);
             // A pull to refresh detaches and reattaches this fragment, which recreates the view
             // and sends both requests again.
             swipeRefreshLayout.Refresh += delegate
@@ -141,9 +141,9 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
         public async Task VratiDanasnjeCasoveUcenika()
         {
             // The date is sent as month/day/year, e.g. 03/09/2024 for 9 March, whatever the device
-            // culture; the class name comes from the first lesson in the result.
+            // culture; the class name comes from the first lesson in the result, if there is one.
             ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), RestSharp.ParameterType.QueryString);
+            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
             webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
@@ -152,7 +152,7 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             if (response.IsOkNotEmpty())
             {
                 danasnjiCasovi = JsonConvert.DeserializeObject<CasoviDashboardListModel>(response.Content);
-                if (danasnjiCasovi != null)
+                if (danasnjiCasovi != null && danasnjiCasovi.Items.Count > 0)
                 {
                     var item = danasnjiCasovi.Items[0];
                     var odjeljenje = item.Odjeljenje;
@@ -161,13 +161,13 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             }
         }
         /// <summary>
-        /// Matches case-insensitively through ToLower on the device culture. Unknown values show
-        /// "Neobrađen" in the neutral colour. Absence statuses and behaviour grades share this one
-        /// mapping.
+        /// Matches case-insensitively through ToLower on the device culture. Unknown values and no
+        /// value show "Neobrađen" in the neutral colour. Absence statuses and behaviour grades
+        /// share this one mapping.
         /// </summary>
         public IzostanakTagModel DajTag(string tag)
         {
-            switch (tag.ToLower())
+            switch (tag?.ToLower())
             {
                 case "opravdan":
                     return new IzostanakTagModel { Text = "Opravdan", Boja = Resource.Drawable.unset_tag_1dp };
