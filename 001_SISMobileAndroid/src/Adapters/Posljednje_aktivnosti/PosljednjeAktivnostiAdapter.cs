@@ -55,10 +55,12 @@ namespace SISMobileAndroid.Adapters.Posljednje_aktivnosti
 
 
             var holder = (PosljednjeAktivnostiViewHolder)view.Tag;
-            // Capitalizes the first letter; e.g. "ocjena" becomes "Ocjena". A null Tag throws
-            // here, and on a recycled row an empty Tag keeps the previous row's text.
-            if (Items[position].Tag != "")
+            // Capitalizes the first letter; e.g. "ocjena" becomes "Ocjena". A null or empty Tag
+            // shows no text.
+            if (!string.IsNullOrEmpty(Items[position].Tag))
                 holder.Tag.Text = Items[position].Tag[0].ToString().ToUpper() + Items[position].Tag.Substring(1);
+            else
+                holder.Tag.Text = "";
             holder.Ime.Text = Items[position].Name.Ime;
             holder.Ucenik.Text = Items[position].Name.Vrsta + " (" + Items[position].Name.Odjeljenje + ")";
             if (Items[position].Name.Datum != null)

@@ -63,8 +63,9 @@ namespace SISMobileAndroid.Adapters.SljedeceSedmice
             holder = (SljedeceSedmiceViewHolder)view.Tag;
             holder.Datum.Text = Items[position].Datum.ToString("dd");
 
-            // Dots are rebuilt only for days with lessons. A recycled cell for a day without
-            // lessons keeps the previous day's dots.
+            // Existing dots are cleared first so that a reused cell does not keep them; dots are
+            // rebuilt only for days with lessons.
+            holder.Casovi.RemoveAllViews();
             if (Items[position].Casovi.Count > 0)
             {
                 // 2dp -> margin 
@@ -81,8 +82,6 @@ namespace SISMobileAndroid.Adapters.SljedeceSedmice
                 layoutParams.Height = widthHeight;
                 layoutParams.Width = widthHeight;
 
-                // Existing dots are cleared first so that a reused cell does not accumulate them.
-                holder.Casovi.RemoveAllViews();
                 foreach (var cas in Items[position].Casovi)
                 {
                     var dot = new ImageView(parent.Context);

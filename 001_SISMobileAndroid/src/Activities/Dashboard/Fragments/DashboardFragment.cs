@@ -118,7 +118,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             else
             {
                 // When this branch is skipped, korisnik stays null and the greeting in
-                // OnCreateView will throw on korisnik.Vlasnik.
+                // OnCreateView shows no name.
                 this.korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJSON);
             }
 
@@ -149,7 +149,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             this.mojView = view;
 
             swipeRefreshLayout = view.FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshLayout);
-            swipeRefreshLayout.SetColorSchemeColors(Resource.Color.colorPrimary, Resource.Color.colorPrimaryDark, Resource.Color.colorAccent, Resource.Color.mtrl_snackbar_background_color);
+            swipeRefreshLayout.SetColorSchemeResources(Resource.Color.colorPrimary, Resource.Color.colorPrimaryDark, Resource.Color.colorAccent, Resource.Color.mtrl_snackbar_background_color);
 
 
             // Refresh works by detaching and reattaching the fragment, which runs OnCreateView
@@ -218,7 +218,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
 
 
             var dobrodosliText = view.FindViewById<TextView>(Resource.Id.dobrodosli);
-            dobrodosliText.Text = dobrodosliText.Text + " " + this.korisnik.Vlasnik.PunoIme;
+            dobrodosliText.Text = dobrodosliText.Text + " " + this.korisnik?.Vlasnik.PunoIme;
             var datumText = view.FindViewById<TextView>(Resource.Id.datum);
             datumText.Text = System.DateTime.Now.ToString("dd. MMMM yyyy.");
 
@@ -286,7 +286,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
         {
             var _clientRequestSljedeceDvijeSedmice = new ClientRequest("/cas/sljedece-dvije-sedmice", Method.GET);
             //trenutni datum
-            _clientRequestSljedeceDvijeSedmice.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), ParameterType.QueryString);
+            _clientRequestSljedeceDvijeSedmice.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), ParameterType.QueryString);
             _clientRequestSljedeceDvijeSedmice.AddParameter("sve", true, ParameterType.QueryString);
             _clientRequestSljedeceDvijeSedmice.AddParameter("skolaId", this.odabranaSkola.Id, ParameterType.QueryString);
             _clientRequestSljedeceDvijeSedmice.AddParameter("ucenikId", this.odabraniUcenik?.Id, ParameterType.QueryString);
@@ -339,14 +339,13 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             // and clicked.
             await Task.Delay(TimeSpan.FromSeconds(0.1));
             // The day the server marked with Klikan becomes the initial selection; the frame
-            // appears only when there is one.
+            // appears and the day is clicked only when there is one.
             var prviLayoutOdabranDan = this.listaDana.Where(x => x.Klikan == true).FirstOrDefault();
             if(prviLayoutOdabranDan != null) { 
             this.dvijeSedmiceFrame.Visibility = ViewStates.Visible;
-            }
-            // If no day is marked, IndexOf returns -1 and that value is passed on unchanged.
             LinearLayout line = (LinearLayout)GetViewByPosition(this.listaDana.IndexOf(prviLayoutOdabranDan), this.gridView);
             this.gridView.PerformItemClick(line, this.listaDana.IndexOf(prviLayoutOdabranDan), this.gridView.Adapter.GetItemId(this.listaDana.IndexOf(prviLayoutOdabranDan)));
+            }
 
 
         }
@@ -425,7 +424,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
         public async Task VratiDanasnjeCasoveUcenika()
         {
             var _clientRequestDanasnjiCasovi = new ClientRequest("/edashboard/danasnji-casovi", Method.GET);
-            _clientRequestDanasnjiCasovi.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy"), ParameterType.QueryString);
+            _clientRequestDanasnjiCasovi.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), ParameterType.QueryString);
             _clientRequestDanasnjiCasovi.AddParameter("sve", true, ParameterType.QueryString);
             _clientRequestDanasnjiCasovi.AddParameter("skolaId", this.odabranaSkola.Id, ParameterType.QueryString);
             // Sends osobaId 0 rather than the selected pupil's Id, unlike the other requests.
