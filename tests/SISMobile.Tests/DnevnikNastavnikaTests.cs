@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Host;
 using Xunit;
 
@@ -68,7 +69,14 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("aktivniCasVrijemeTxt \"08:00 - 08:45\"");
 
             Device.Back();
-            Device.Menu("navigation_classes");
+            // The classes load off the UI thread: the screen shows while the server has not answered.
+            Task<string> meni;
+            lock (okruzenje.Podaci)
+            {
+                meni = Task.Run(() => Device.Menu("navigation_classes"));
+                Okruzenje.Ekran("Toolbar toolbar \"Odjeljenja\"");
+            }
+            meni.Wait();
             string ekran = Okruzenje.Ekran("lblOdjeljenje \"VII-2\"");
             Assert.Contains("ToggleButton Nastavnik \"Nastavnik\" [x]", ekran);
             Assert.Contains("lblOdjeljenje \"VI-1\"", ekran);

@@ -110,8 +110,8 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments
             razrednikToggleButton.Click += RazrednikToggleButton_Click;
             odjeljenjaListView.ItemClick += OdjeljenjaListView_ItemClick;
 
-            // The task is stored only to discard it. VratiOdjeljenja runs synchronously because it
-            // calls Execute, not ExecuteAsync, so the request blocks the UI thread here.
+            // The task is stored only to discard it. The request runs off the UI thread, and the
+            // list is filled when it completes.
             var task = VratiOdjeljenja();
 
             return view;
@@ -205,7 +205,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments
             // otherwise skola.Id would throw.
             SifarnikModel skola = sQLiteConfig.GetSkolu();
             clientRequest.AddParameter("skolaId", skola.Id, ParameterType.QueryString);
-            var response = clientRequest.Execute();
+            var response = await clientRequest.ExecuteAsync();
 
             if (response.IsOkNotEmpty())
             {
