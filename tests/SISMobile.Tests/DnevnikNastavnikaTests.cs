@@ -249,6 +249,18 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("Čas je održan");
             Assert.Contains("tab_layout [Časovi] | Prisustvo | Ocjene", Device.Screen());
             Assert.Empty(Cas(okruzenje, 0).MetodskeJedinice);
+
+            // The topics fail to load (the server errs on its odd entry): with no topic chosen, a new unit is refused.
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.NastavneCjeline.Add(null);
+            }
+            Device.Tap("desniCasBtn");
+            Okruzenje.Ekran("aktivniCasDatumTxt \"" + Dan(1) + "\"");
+            Device.Tap("btnDodajMetodskuJedinicu");
+            Device.Type("nazivMetodskeJedinice", "Obim trougla");
+            Device.Button("positive");
+            Okruzenje.Toast("Niste dobro unijeli podatke", toastova);
         }
 
         [Fact]

@@ -152,8 +152,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Components
             alertbuilder.SetCancelable(false).SetPositiveButton("Dodaj", delegate
             {
                 // The topic comes from the last spinner selection. The lesson-of-year number is
-                // copied from the suggested unit, or 0 when there is none.
-                var metodskaJedinica = new MetodskeJediniceListModelItem
+                // copied from the suggested unit, or 0 when there is none. With no topic selected
+                // nothing is built, and DodajMetodskuJedinicu shows its error toast.
+                var metodskaJedinica = odabranaNastavnaCjelina == null ? null : new MetodskeJediniceListModelItem
                 {
                     NastavnaCjelinaId = odabranaNastavnaCjelina.Id,
                     NastavnaCjelina = odabranaNastavnaCjelina.Naziv,
