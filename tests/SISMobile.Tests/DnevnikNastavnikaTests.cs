@@ -293,7 +293,13 @@ namespace SISMobile.Tests
         [Fact]
         public void Ocjene_OpisnaOcjenaBezTekstaSeOdbija()
         {
-            using var okruzenje = OtvoriOdjeljenje(0, 2);
+            using var okruzenje = OtvoriOdjeljenje(0, 0);
+            // The grade types fail to load (the server errs on its odd entry); the grade still goes to the server.
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.VrsteOcjena.Add(null);
+            }
+            Device.Pick("tab_layout", 2);
             Okruzenje.Ekran("imePrezimeUcenika \"Marić Dino\"");
             int toastova = Device.Toasts.Count;
             Device.Tap("unesiOcjenuBtn", 1);

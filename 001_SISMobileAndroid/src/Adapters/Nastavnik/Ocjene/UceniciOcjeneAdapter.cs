@@ -346,8 +346,8 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                       {
                           otvorenDialog = false;
                           // The grade type is matched back by its display name. With no match,
-                          // FirstOrDefault yields 0. If VrsteOcjena is null, this line throws.
-                          int VrstaOcjeneId = VrsteOcjena.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault();
+                          // FirstOrDefault yields 0, as it does when VrsteOcjena is null.
+                          int VrstaOcjeneId = VrsteOcjena?.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault() ?? 0;
 
                           // With no modules, or no selection, SelectedItem is null and nothing
                           // matches, so FirstOrDefault gives 0.

@@ -155,10 +155,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             if (vratiOcjene.IsOkNotEmpty())
             {
                 ocjeneUcenika = JsonConvert.DeserializeObject<UcenikOcjeneUDnevnikuListModel>(vratiOcjene.Content);
-                // Both calls run without awaiting, and each calls PrikaziOcjene when it finishes.
-                // The list is therefore built twice, and whichever finishes first may find the
-                // other's field still null.
-                VratiModule();
+                // Each call runs PrikaziOcjene when it finishes, so the list is built twice. The
+                // modules are awaited first, since PrikaziOcjene reads them; the grade types may
+                // still be null there.
+                await VratiModule();
                 VratiVrsteOcjena();
 
             }
