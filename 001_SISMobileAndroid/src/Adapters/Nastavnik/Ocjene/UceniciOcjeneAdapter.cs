@@ -174,6 +174,9 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
             }
 
             //manipulisanje dugmetom za unos ocjene
+            // A recycled row's button keeps the handlers of earlier binds, and the oldest opens
+            // the dialog; so it reads the pupil from the button's Tag, and its half-year, when
+            // tapped.
             holder.UnesiOcjenuBtn.Tag = position;
             holder.UnesiOcjenuBtn.Click += (sender, e) =>
             {
@@ -365,7 +368,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                               OpisnaOcjena = opisnaOcjenaText.Text,
                               PocetnaProvjera = pocetnaProvjeraCheckbox.Checked,
                               PredmetId = Odjeljenje.PredmetId,
-                              SemestarId = odabranoPolugodiste.Id,
+                              SemestarId = Items[indexUcenika].Polugodista.Items[Polugodiste].Id,
                               VrstaOcjeneUDnevnikuId = VrstaOcjeneId,
                               SvrhaPredmetaId = Odjeljenje.SvrhaPredmetaId,
                               UcenikId = Items[indexUcenika].Id,

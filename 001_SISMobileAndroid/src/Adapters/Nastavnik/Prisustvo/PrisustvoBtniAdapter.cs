@@ -62,10 +62,12 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Prisustvo
             holder.OdsutanToggleBtn.Checked = Items[position].StatusPrisustva == StatusPrisustva.Odsutan;
 
             // The Click handlers are added on every GetView call, including for recycled views.
-            // The handlers capture position and holder, so each tap writes to the position
-            // captured when the handler was added.
+            // Each tap reads the row's current position from the button's Tag, so a handler added
+            // for an earlier position writes to the row the view now shows.
+            holder.PrisutanToggleBtn.Tag = position;
+            holder.OdsutanToggleBtn.Tag = position;
             holder.PrisutanToggleBtn.Click += delegate {
-                Items[position].StatusPrisustva = StatusPrisustva.Prisutan;
+                Items[(int)holder.PrisutanToggleBtn.Tag].StatusPrisustva = StatusPrisustva.Prisutan;
                 // The toggle state is forced here, so tapping a checked button leaves it checked
                 // instead of turning it off.
                 holder.PrisutanToggleBtn.Checked = true;
@@ -73,7 +75,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Prisustvo
             };
 
             holder.OdsutanToggleBtn.Click += delegate {
-                Items[position].StatusPrisustva = StatusPrisustva.Odsutan;
+                Items[(int)holder.OdsutanToggleBtn.Tag].StatusPrisustva = StatusPrisustva.Odsutan;
                 holder.PrisutanToggleBtn.Checked = false;
                 holder.OdsutanToggleBtn.Checked = true;
             };
