@@ -190,9 +190,8 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             if (vratiSveCasove.IsOkNotEmpty())
             {
                 odabraniCas = JsonConvert.DeserializeObject<CasModelMobile> (vratiSveCasove.Content);
-                // Not awaited, so the loader hides before the track panels finish loading their
-                // units.
-                PrikaziCas();
+                // Awaited, so the loader stays until the track panels have loaded their topics.
+                await PrikaziCas();
             }
             loader.Visibility = ViewStates.Gone;
         }
