@@ -59,7 +59,7 @@ namespace SISMobile.Tests
         }
 
         [Fact]
-        public void Odjeljenja_PredavanaIVodjenaOtvarajuNastavnikoveTabove()
+        public async Task Odjeljenja_PredavanaIVodjenaOtvarajuNastavnikoveTabove()
         {
             using var okruzenje = new Okruzenje(Dnevnik);
             okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
@@ -76,7 +76,7 @@ namespace SISMobile.Tests
                 meni = Task.Run(() => Device.Menu("navigation_classes"));
                 Okruzenje.Ekran("Toolbar toolbar \"Odjeljenja\"");
             }
-            meni.Wait();
+            await meni;
             string ekran = Okruzenje.Ekran("lblOdjeljenje \"VII-2\"");
             Assert.Contains("ToggleButton Nastavnik \"Nastavnik\" [x]", ekran);
             Assert.Contains("lblOdjeljenje \"VI-1\"", ekran);
