@@ -175,8 +175,8 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
 
             //manipulisanje dugmetom za unos ocjene
             // A recycled row's button keeps the handlers of earlier binds, and the oldest opens
-            // the dialog; so it reads the pupil from the button's Tag, and its half-year, when
-            // tapped.
+            // the dialog; so the handler reads the pupil (the button's Tag) and the pupil's
+            // half-year when tapped, not from this bind.
             holder.UnesiOcjenuBtn.Tag = position;
             holder.UnesiOcjenuBtn.Click += (sender, e) =>
             {
