@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Host;
 using Xunit;
 
@@ -58,7 +59,7 @@ namespace SISMobile.Tests
         }
 
         [Fact]
-        public void Odjeljenja_PredavanaIVodjenaOtvarajuNastavnikoveTabove()
+        public async Task Odjeljenja_PredavanaIVodjenaOtvarajuNastavnikoveTabove()
         {
             using var okruzenje = new Okruzenje(Dnevnik);
             okruzenje.PrijaviUSkolu("nastavnik", "tajna3");
@@ -68,7 +69,14 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("aktivniCasVrijemeTxt \"08:00 - 08:45\"");
 
             Device.Back();
-            Device.Menu("navigation_classes");
+            // The classes load off the UI thread: the screen shows while the server has not answered.
+            Task<string> meni;
+            lock (okruzenje.Podaci)
+            {
+                meni = Task.Run(() => Device.Menu("navigation_classes"));
+                Okruzenje.Ekran("Toolbar toolbar \"Odjeljenja\"");
+            }
+            await meni;
             string ekran = Okruzenje.Ekran("lblOdjeljenje \"VII-2\"");
             Assert.Contains("ToggleButton Nastavnik \"Nastavnik\" [x]", ekran);
             Assert.Contains("lblOdjeljenje \"VI-1\"", ekran);
@@ -241,6 +249,18 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("Čas je održan");
             Assert.Contains("tab_layout [Časovi] | Prisustvo | Ocjene", Device.Screen());
             Assert.Empty(Cas(okruzenje, 0).MetodskeJedinice);
+
+            // The topics fail to load (the server errs on its odd entry): with no topic chosen, a new unit is refused.
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.NastavneCjeline.Add(null);
+            }
+            Device.Tap("desniCasBtn");
+            Okruzenje.Ekran("aktivniCasDatumTxt \"" + Dan(1) + "\"");
+            Device.Tap("btnDodajMetodskuJedinicu");
+            Device.Type("nazivMetodskeJedinice", "Obim trougla");
+            Device.Button("positive");
+            Okruzenje.Toast("Niste dobro unijeli podatke", toastova);
         }
 
         [Fact]
@@ -273,7 +293,13 @@ namespace SISMobile.Tests
         [Fact]
         public void Ocjene_OpisnaOcjenaBezTekstaSeOdbija()
         {
-            using var okruzenje = OtvoriOdjeljenje(0, 2);
+            using var okruzenje = OtvoriOdjeljenje(0, 0);
+            // The grade types fail to load (the server errs on its odd entry); the grade still goes to the server.
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.VrsteOcjena.Add(null);
+            }
+            Device.Pick("tab_layout", 2);
             Okruzenje.Ekran("imePrezimeUcenika \"Marić Dino\"");
             int toastova = Device.Toasts.Count;
             Device.Tap("unesiOcjenuBtn", 1);

@@ -174,6 +174,9 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
             }
 
             //manipulisanje dugmetom za unos ocjene
+            // A recycled row's button keeps the handlers of earlier binds, and the oldest opens
+            // the dialog; so the handler reads the pupil (the button's Tag) and the pupil's
+            // half-year when tapped, not from this bind.
             holder.UnesiOcjenuBtn.Tag = position;
             holder.UnesiOcjenuBtn.Click += (sender, e) =>
             {
@@ -346,8 +349,8 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                       {
                           otvorenDialog = false;
                           // The grade type is matched back by its display name. With no match,
-                          // FirstOrDefault yields 0. If VrsteOcjena is null, this line throws.
-                          int VrstaOcjeneId = VrsteOcjena.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault();
+                          // FirstOrDefault yields 0, as it does when VrsteOcjena is null.
+                          int VrstaOcjeneId = VrsteOcjena?.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault() ?? 0;
 
                           // With no modules, or no selection, SelectedItem is null and nothing
                           // matches, so FirstOrDefault gives 0.
@@ -365,7 +368,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                               OpisnaOcjena = opisnaOcjenaText.Text,
                               PocetnaProvjera = pocetnaProvjeraCheckbox.Checked,
                               PredmetId = Odjeljenje.PredmetId,
-                              SemestarId = odabranoPolugodiste.Id,
+                              SemestarId = Items[indexUcenika].Polugodista.Items[Polugodiste].Id,
                               VrstaOcjeneUDnevnikuId = VrstaOcjeneId,
                               SvrhaPredmetaId = Odjeljenje.SvrhaPredmetaId,
                               UcenikId = Items[indexUcenika].Id,
