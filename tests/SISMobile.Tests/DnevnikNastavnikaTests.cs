@@ -171,6 +171,7 @@ namespace SISMobile.Tests
             using var okruzenje = OtvoriOdjeljenje(0, 1);
             string ekran = Okruzenje.Ekran("lblUcenik \"Marić Dino\"");
             Assert.True(ekran.IndexOf("Hodžić Emir") < ekran.IndexOf("Marić Dino"));
+            Assert.Contains("lblVrijeme \"08:00\"", ekran);
             Assert.Contains("radioButtonOdsutni", ekran);
             int toastova = Device.Toasts.Count;
             Device.Tap("odsutanBtn", 0);

@@ -55,6 +55,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Prisustvo
                 view.Tag = new PrisustvoBtniViewHolder { Vrijeme = vrijeme, PrisutanToggleBtn = prisutan, OdsutanToggleBtn = odsutan };
             }
             PrisustvoBtniViewHolder holder = (PrisustvoBtniViewHolder)view.Tag;
+            holder.Vrijeme.Text = Items[position].VrijemeOd;
 
             // The two toggles mirror StatusPrisustva. When the status is neither value, both are
             // unchecked.

@@ -39,5 +39,10 @@ namespace SISMobileAndroid.Models.Request.Prisustvo
         /// Per-lesson attendance status, typed by the Constants.StatusPrisustva enum.
         /// </summary>
         public Constants.StatusPrisustva StatusPrisustva { get; set; }
+        /// <summary>
+        /// The lesson's start, shown beside its toggles; not sent with the request.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string VrijemeOd { get; set; }
     }
 }

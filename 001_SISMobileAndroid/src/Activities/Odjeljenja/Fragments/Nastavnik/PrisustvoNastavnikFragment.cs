@@ -301,6 +301,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                             CasId = casUcenika.CasId,
                             Komentar = casUcenika.Komentar,
                             StatusPrisustva = casUcenika.StatusPrisustva.GetValueOrDefault(),
+                            VrijemeOd = casUcenika.VrijemeOd,
                         });
                     };
 
