@@ -56,8 +56,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             if (odjeljenjeSerilaizran == "null" || odjeljenjeSerilaizran == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
-                // Returning here leaves odjeljenje null, so OnCreateView will throw when it reads
-                // RazredOdjeljenje.
+                // Returning here leaves odjeljenje null, so OnCreateView shows the empty layout.
                 return;
             }
             odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeSerilaizran);
@@ -66,6 +65,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
         {
             base.OnCreateView(inflater, container, savedInstanceState);
             view = inflater.Inflate(Resource.Layout.fragment_razrednik, container, false);
+            if (odjeljenje == null)
+            {
+                return view;
+            }
             var stringOdjeljenje = odjeljenje.RazredOdjeljenje + " " + odjeljenje.Predmet;
             ((MainActivity)Activity).SetToolbarBack(false, stringOdjeljenje);
             // When another bottom-navigation item is selected, home is reselected and the back
