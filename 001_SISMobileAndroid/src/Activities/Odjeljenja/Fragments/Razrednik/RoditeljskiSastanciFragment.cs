@@ -114,7 +114,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
         }
         private void DodajRoditeljskiBtn_Click(object sender, EventArgs e)
         {
-            if (!otvorenDialog)
+            // Ucenici stays null until UcitajRoditeljskeSastanke has loaded the students, and the
+            // dialog needs them.
+            if (!otvorenDialog && Ucenici != null)
             {
                 var dodajRoditeljski = (Button)sender;
                 // The button's Tag is read and cast to int; that cast throws if no integer Tag was
@@ -235,8 +237,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                     return;
                 };
 
-                // Ucenici is filled by UcitajRoditeljskeSastanke. If that load has not finished or
-                // failed, this line throws a NullReferenceException.
+                // Ucenici is filled by UcitajRoditeljskeSastanke before the button opens this dialog.
                 odabraniUcenici.SetItems(Ucenici.FilterLista.Select(x => x.ImeIPrezime).ToList(), 0, null);
 
                 // The labels must match the comparisons in the Save handler exactly; any item that
@@ -249,7 +250,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                 dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                 statusEditText.Adapter = dataAdapter;
 
-                alertbuilder.SetCancelable(false).SetPositiveButton(GetString(Resource.String.sacuvaj), delegate
+                alertbuilder.SetCancelable(false).SetPositiveButton(GetString(Resource.String.sacuvaj), async delegate
                 {
                     otvorenDialog = false;
                     var statusSastanka = StatusRoditeljskog.Neodržan;
@@ -277,7 +278,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                         VrijemeDo = VrijemeDo.ToString(@"hh\:mm"),
                         OdabraniUcenici = OdabranUcenici,
                     };
-                    DodajRoditeljski(model);
+                    await DodajRoditeljski(model);
                 }).SetNegativeButton(Context.GetString(Resource.String.otkazi), delegate
                 {
                     otvorenDialog = false;
@@ -288,16 +289,15 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             }
         }
         /// <summary>
-        /// Sends the new meeting synchronously on the calling UI thread, then reloads the list on
-        /// success. On a BadRequest the response body is read as a JSON string and shown as the
-        /// message.
+        /// Sends the new meeting off the UI thread, then reloads the list on success. On a
+        /// BadRequest the response body is read as a JSON string and shown as the message.
         /// </summary>
-        public void DodajRoditeljski(KreirajRoditeljskiSastanakRequestModel model)
+        public async Task DodajRoditeljski(KreirajRoditeljskiSastanakRequestModel model)
         {
             string uri = string.Format(@"saradnjasaroditeljima/kreiraj-roditeljski");
             var request = new ClientRequest(uri, Method.POST);
             request.AddBody(model);
-            var response = request.Execute();
+            var response = await request.ExecuteAsync();
             if (response.IsPostOk())
             {
                 Toast.MakeText(Android.App.Application.Context, Resource.String.uspjesno_sacuvani_podaci, ToastLength.Short).Show();
@@ -345,7 +345,11 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             {
                 roditeljskiSastanci = JsonConvert.DeserializeObject<RoditeljskiSastanakListModel>(response.Content);
                 Ucenici = await UcitajUcenike();
-                // If UcitajUcenike returns null, this line throws.
+                if (Ucenici == null)
+                {
+                    Toast.MakeText(Android.App.Application.Context, Resource.String.greska, ToastLength.Short).Show();
+                    return;
+                }
                 Ucenici.FilterLista = Ucenici.FilterLista.OrderBy(x => x.ImeIPrezime).ToList();
                 roditeljskiListView.Adapter = new RoditeljskiAdapter(roditeljskiSastanci.Items, odjeljenje, Ucenici);
                 var adapter = (RoditeljskiAdapter)roditeljskiListView.Adapter;
