@@ -9,6 +9,7 @@ using SISMobileAndroid.Models.Response.Ucenici.Razrednik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 
 namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
@@ -81,9 +82,12 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
 
             //Set the data to be displayed
             holder.Naziv.Text = Items[position].Naziv;
-            // Resets the attendee list each time a row is bound; while the dialog is open it is
-            // filled only when the student picker reports a selection.
-            OdabranUcenici = new List<RoditeljskiUcenikPrisustvoModel>();
+            // Resets the attendee list when a row is bound while no dialog is open; while the dialog
+            // is open it is filled only when the student picker reports a selection.
+            if (!otvorenDialog)
+            {
+                OdabranUcenici = new List<RoditeljskiUcenikPrisustvoModel>();
+            }
             var tag = DajTag(Items[position].StatusRoditeljskog);
             holder.Status.Text = tag.Text;
             holder.Status.SetBackgroundResource(tag.Boja);
@@ -93,7 +97,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             holder.Lokacija.Text = Items[position].Mjesto;
 
             holder.IzmjenaBtn.Tag = position;
-            holder.IzmjenaBtn.Click += delegate (object sender, EventArgs eventArgs)
+            holder.IzmjenaBtn.Click += async delegate (object sender, EventArgs eventArgs)
             {
                 // Lets only one edit dialog be open at a time. Both dialog buttons clear the flag,
                 // and the dialog cannot be cancelled any other way, so one of them always runs.
@@ -105,9 +109,14 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     int index = (int)b.Tag;
                     otvorenDialog = true;
                     // Loads the full meeting from the server because the list item does not carry
-                    // the selected attendees. The call is synchronous, so the UI thread waits for
-                    // it.
-                    var odabraniRoditeljski = UcitajRoditeljski(Items[index].Id);
+                    // the selected attendees. The dialog opens once it has arrived.
+                    var odabraniRoditeljski = await UcitajRoditeljski(Items[index].Id);
+                    if (odabraniRoditeljski == null)
+                    {
+                        otvorenDialog = false;
+                        Toast.MakeText(Android.App.Application.Context, Resource.String.greska, ToastLength.Short).Show();
+                        return;
+                    }
                     LayoutInflater inflater = LayoutInflater.From(parent.Context);
                     View alertView = inflater.Inflate(Resource.Layout.activity_azuriraj_roditeljski, null);
                     // Build an alert dialog here
@@ -189,7 +198,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                             timePickerDialog = true;
                             // Passing true shows the picker in 24-hour format, which matches the
                             // "hh\\:mm" text format.
-                            TimePickerDialog timePicker = new TimePickerDialog(parent.Context, VrijemeOdOnTimeSet, Items[index].VrijemeOd.Value.Hours, Items[index].VrijemeOd.Value.Minutes, true);
+                            TimePickerDialog timePicker = new TimePickerDialog(parent.Context, VrijemeOdOnTimeSet, Items[index].VrijemeOd.GetValueOrDefault().Hours, Items[index].VrijemeOd.GetValueOrDefault().Minutes, true);
                             timePicker.DismissEvent += delegate
                             {
                                 this.timePickerDialog = false;
@@ -207,7 +216,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                         if (!timePickerDialog)
                         {
                             timePickerDialog = true;
-                            TimePickerDialog timePicker = new TimePickerDialog(parent.Context, VrijemeDoOnTimeSet, Items[index].VrijemeDo.Value.Hours, Items[index].VrijemeDo.Value.Minutes, true);
+                            TimePickerDialog timePicker = new TimePickerDialog(parent.Context, VrijemeDoOnTimeSet, Items[index].VrijemeDo.GetValueOrDefault().Hours, Items[index].VrijemeDo.GetValueOrDefault().Minutes, true);
                             timePicker.DismissEvent += delegate
                             {
                                 this.timePickerDialog = false;
@@ -270,7 +279,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     }
 
                     alertbuilder.SetCancelable(false)
-                    .SetPositiveButton(parent.Context.GetString(Resource.String.potvrdi), delegate {
+                    .SetPositiveButton(parent.Context.GetString(Resource.String.potvrdi), async delegate {
                         otvorenDialog = false;
                         // Any label other than Održan or Odgođen falls back to Neodržan.
                         var statusRoditeljskog = StatusRoditeljskog.Neodržan;
@@ -298,7 +307,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                             OdabraniUcenici = OdabranUcenici
                         };
                         //update request
-                        AzurirajRoditeljski(odabraniRoditeljski.Id, model);
+                        await AzurirajRoditeljski(odabraniRoditeljski.Id, model);
                     })
                     .SetNegativeButton(parent.Context.GetString(Resource.String.odustani), delegate {
                         otvorenDialog = false;
@@ -315,13 +324,13 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
         /// Sends the edited meeting and tells the user the result with a toast. Only a successful
         /// post raises OnDodajRoditeljski, so that the list can reload.
         /// </summary>
-        public void AzurirajRoditeljski(int id, Models.Request.SaradnjaSaRoditeljima.AzurirajRoditeljskiSastanakRequestModel model)
+        public async Task AzurirajRoditeljski(int id, Models.Request.SaradnjaSaRoditeljima.AzurirajRoditeljskiSastanakRequestModel model)
         {
             var path = $"saradnjasaroditeljima/azuriraj-roditeljski/{id}";
             var request = new ClientRequest(path, RestSharp.Method.POST);
             request.AddBody(model);
 
-            var response = request.Execute();
+            var response = await request.ExecuteAsync();
             if (response.IsPostOk())
             {
                 var selectedToast = Toast.MakeText(Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.rodListSucc), ToastLength.Short);
@@ -346,11 +355,11 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
         /// <summary>
         /// Returns null when the response is not OK or has no content.
         /// </summary>
-        public RoditeljskiSastanakModel UcitajRoditeljski(int id)
+        public async Task<RoditeljskiSastanakModel> UcitajRoditeljski(int id)
         {
             var path = $"saradnjasaroditeljima/{id}";
             var request = new ClientRequest(path, RestSharp.Method.GET);
-            var response = request.Execute();
+            var response = await request.ExecuteAsync();
 
             if (response.IsOkNotEmpty())
             {
