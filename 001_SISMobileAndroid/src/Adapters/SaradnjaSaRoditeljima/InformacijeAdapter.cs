@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
@@ -91,9 +92,9 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             ListViewHelper.JustifyListViewHeightBasedOnChildren(holder.InformacijeUcenika);
 
             holder.DodajBtn.Tag = position;
-            // This subscribes on every bind, so a recycled button gathers handlers; the
-            // otvorenDialog flag keeps more than one dialog from opening.
-            holder.DodajBtn.Click += (sender, e) =>
+            // The handler of the previous bind is removed, so a recycled button keeps only one.
+            holder.DodajBtn.Click -= holder.DodajKlik;
+            holder.DodajKlik = (sender, e) =>
             {
                 if (!otvorenDialog)
                 {
@@ -137,7 +138,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     alertbuilder.SetCancelable(false)
                     .SetPositiveButton(
                         parent.Context.GetString(Resource.String.global_spasi),
-                        delegate
+                        async delegate
                         {
                             otvorenDialog = false;
                             KreirajInformacijeRoditeljaRequestModel request = new KreirajInformacijeRoditeljaRequestModel()
@@ -147,9 +148,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                                 Datum = Datum.ToString("yyyy-MM-dd"),
                                 Zapisnik = komentar.Text
                             };
-                            // This call blocks on the network while the dialog's button handler
-                            // runs.
-                            DodajInformacije(request);
+                            await DodajInformacije(request);
 
                         })
                     .SetNegativeButton(
@@ -164,6 +163,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     alert.Show();
                 }
             };
+            holder.DodajBtn.Click += holder.DodajKlik;
 
             return view;
         }
@@ -177,12 +177,12 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
         /// Posts the note. On success it raises OnDodajInformacije, which throws if there is no
         /// subscriber. A 400 response body is read as a JSON string message.
         /// </summary>
-        public void DodajInformacije(KreirajInformacijeRoditeljaRequestModel model)
+        public async Task DodajInformacije(KreirajInformacijeRoditeljaRequestModel model)
         {
             string url = "saradnjasaroditeljima/kreiraj-informacije";
             ClientRequest request = new ClientRequest(url, Method.POST);
             request.AddBody(model);
-            ClientResponse response = request.Execute();
+            ClientResponse response = await request.ExecuteAsync();
             if (response.IsPostOk())
             {
                 Toast.MakeText(global::Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.saradnja_sa_roditeljima_kreiraj_informacije_potvrda), ToastLength.Short).Show();
@@ -207,5 +207,6 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
         public TextView ImePrezime { get; set; }
         public Button DodajBtn { get; set; }
         public ListView InformacijeUcenika { get; set; }
+        public EventHandler DodajKlik { get; set; }
     }
 }
