@@ -125,8 +125,9 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                 Spinner razlogIzostankaSpinner = alertView.FindViewById<Spinner>(Resource.Id.razlog_izostanka_spinner);
                 EditText koment = alertView.FindViewById<EditText>(Resource.Id.komentar);
 
-                // The toggle handlers below rewrite this label; it starts on the excused wording.
-                izoAlertCheckbox.Text = "Postavi sve izostanke ovog dana na Opravdan";
+                // The toggle handlers below rewrite this label; it starts on the unexcused wording,
+                // the status saved when neither toggle is pressed.
+                izoAlertCheckbox.Text = "Postavi sve izostanke ovog dana na Neopravdan";
 
                 // Keeps the two toggles mutually exclusive and matches the checkbox label to the
                 // chosen status.
@@ -182,15 +183,15 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                     razlogIzostankaSpinner.Adapter = adapter;
                 }
 
-                alertbuilder.SetCancelable(false).SetPositiveButton("Spasi", delegate
+                alertbuilder.SetCancelable(false).SetPositiveButton("Spasi", async delegate
                 {
                     otvorenDialog = false;
                     // Matches the reason back by name, so two reasons with the same name resolve
                     // to the first. With nothing selected no name matches and the id falls back to
-                    // 0.
+                    // 0, as it does with no reasons list.
                     int razlogIzostankaId = RazloziIzostanka
-                                                .Where(x => x.Naziv == (string)razlogIzostankaSpinner.SelectedItem)
-                                                .Select(x => x.Id).FirstOrDefault();
+                                                ?.Where(x => x.Naziv == (string)razlogIzostankaSpinner.SelectedItem)
+                                                .Select(x => x.Id).FirstOrDefault() ?? 0;
 
                     // If neither toggle was pressed the status is unexcused.
                     StatusIzostanka status = opravdanButton.Checked ? StatusIzostanka.Opravdan : StatusIzostanka.Neopravdan;
@@ -203,8 +204,7 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                         ObradiSveIzostankeDana = izoAlertCheckbox.Checked
                     };
 
-                    // The request runs synchronously on the UI thread when Save is pressed.
-                    ObradiIzostanak(requestModel, Items[indexIzostanka].CasId);
+                    await ObradiIzostanak(requestModel, Items[indexIzostanka].CasId);
                 }).SetNegativeButton(parent.Context.GetString(Resource.String.cancel), 
                     delegate { otvorenDialog = false; alertbuilder.Dispose(); });
 
@@ -219,12 +219,12 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
         /// Posts the processing of one lesson's absence for this student, shows a toast, and on
         /// success raises OnObradaIzostanka so the screen can reload.
         /// </summary>
-        public void ObradiIzostanak(ObradiIzostanakRequestModel model, int casId)
+        public async Task ObradiIzostanak(ObradiIzostanakRequestModel model, int casId)
         {
             string request = $"izostanci/ucenikId/{Ucenik.UcenikId}/casId/{casId}";
             var client = new Auth.ClientRequest(request, RestSharp.Method.POST);
             client.AddBody(model);
-            Auth.ClientResponse response = client.Execute();
+            Auth.ClientResponse response = await client.ExecuteAsync();
 
             if (response.IsPostOk())
             {
