@@ -135,10 +135,10 @@ namespace SISMobileAndroid.Adapters.Ucenici
 
                     // Any menu item opens the grading dialog for the student at the tagged
                     // position.
-                    menu.MenuItemClick += (p, e) =>
+                    menu.MenuItemClick += async (p, e) =>
                     {
                         Toast.MakeText(Android.App.Application.Context, string.Format("Odabran item: {0}", pozicija), ToastLength.Short).Show();
-                        OtvoriDialog(parent, pozicija);
+                        await OtvoriDialog(parent, pozicija);
                     };
                     menu.DismissEvent += (s, e) =>
                     {
@@ -155,7 +155,7 @@ namespace SISMobileAndroid.Adapters.Ucenici
         /// Builds and shows the behaviour grading dialog for the student at pozicija. The
         /// otvorenDialog flag keeps a second dialog from opening until Save or Cancel resets it.
         /// </summary>
-        public void OtvoriDialog(ViewGroup parent, int pozicija)
+        public async Task OtvoriDialog(ViewGroup parent, int pozicija)
         {
             if (!otvorenDialog)
             {
@@ -168,6 +168,8 @@ namespace SISMobileAndroid.Adapters.Ucenici
 
                 var imePrezime = dialogView.FindViewById<TextView>(Resource.Id.imePrezimeUcenika);
                 var slika = dialogView.FindViewById<ImageView>(Resource.Id.imgProfile);
+                // PostaviSliku loads the photo only into an image view tagged with the position.
+                slika.Tag = pozicija;
                 var ukupnoOpravdanih = dialogView.FindViewById<TextView>(Resource.Id.txtUkupnoOpravdanih);
                 var ukupnoNeopravdanih = dialogView.FindViewById<TextView>(Resource.Id.txtUkupnoNeopravdanih);
                 var ukupnoIzostanaka = dialogView.FindViewById<TextView>(Resource.Id.txtUkupnoIzostanaka);
@@ -177,9 +179,9 @@ namespace SISMobileAndroid.Adapters.Ucenici
                 var komentar = (EditText)dialogView.FindViewById(Resource.Id.komentarText);
                 var spinnerVrstaOcjeneVladanja = dialogView.FindViewById<Spinner>(Resource.Id.vladanjeSpinner);
 
-                // This is a blocking network call on the calling thread; a null result leaves the
+                // The dialog opens once the absences have arrived; a null result leaves the
                 // absence fields as the layout defines them.
-                var ucenikIzostanci = UcitajIzostankeUcenika(Items[pozicija].Id);
+                var ucenikIzostanci = await UcitajIzostankeUcenika(Items[pozicija].Id);
 
                 imePrezime.Text = Items[pozicija].ImeIPrezime;
                 // The task is not awaited, so the dialog shows before the photo arrives, and the
@@ -284,11 +286,11 @@ namespace SISMobileAndroid.Adapters.Ucenici
             Datum = new DateTime(year, month + 1, dayOfMonth);
         }
 
-        public IzostanciRazredaListModelItem UcitajIzostankeUcenika(int ucenikId)
+        public async Task<IzostanciRazredaListModelItem> UcitajIzostankeUcenika(int ucenikId)
         {
             string url = $"izostanci/razred/{Odjeljenje.Id}/ucenik/{ucenikId}";
             ClientRequest request = new ClientRequest(url, Method.GET);
-            ClientResponse response = request.Execute();
+            ClientResponse response = await request.ExecuteAsync();
 
             if (response.IsOkNotEmpty())
             {
