@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.Host;
 using Xunit;
 
@@ -12,7 +14,7 @@ namespace SISMobile.Tests
   'Korisnici': [
     { 'Id': 11, 'KorisnickoIme': 'razrednica', 'Lozinka': 'r1', 'PunoIme': 'Mirela Softić', 'Uloge': [ 'Nastavnik' ], 'DatumKreiranja': -100 },
     { 'Id': 12, 'KorisnickoIme': 'majka', 'Lozinka': 'm1', 'PunoIme': 'Nermina Zukić', 'Uloge': [ 'Roditelj' ], 'Djeca': [ 11 ], 'DatumKreiranja': -100 } ],
-  'Ucenici': [ { 'Id': 11, 'RazredId': 5, 'Ime': 'Kenan', 'Prezime': 'Zukić' }, { 'Id': 12, 'RazredId': 5, 'Ime': 'Ajla', 'Prezime': 'Begović', 'PolId': 2 } ],
+  'Ucenici': [ { 'Id': 11, 'RazredId': 5, 'Ime': 'Kenan', 'Prezime': 'Zukić', 'SlikaId': 7 }, { 'Id': 12, 'RazredId': 5, 'Ime': 'Ajla', 'Prezime': 'Begović', 'PolId': 2 } ],
   'Razredi': [ { 'Id': 5, 'SkolaId': 1, 'Naziv': 'VIII-5', 'Razrednik': 'razrednica', 'Predmeti': [ { 'PredmetId': 1, 'Nastavnik': 'razrednica' }, { 'PredmetId': 2, 'Nastavnik': 'razrednica' } ],
     'Raspored': [ { 'PredmetId': 1, 'Redni': 1, 'Od': '08:00', 'Do': '08:45' }, { 'PredmetId': 2, 'Redni': 2, 'Od': '08:50', 'Do': '09:35' } ] } ],
   'VrsteVladanja': [ { 'Id': 1, 'Naziv': 'Primjerno', 'Ocjena': 5 }, { 'Id': 2, 'Naziv': 'Vrlo dobro', 'Ocjena': 4 }, { 'Id': 3, 'Naziv': 'Dobro', 'Ocjena': 3 } ],
@@ -21,8 +23,10 @@ namespace SISMobile.Tests
     { 'UcenikId': 11, 'PredmetId': 1, 'Datum': -2 }, { 'UcenikId': 11, 'PredmetId': 2, 'Datum': -2 },
     { 'UcenikId': 11, 'PredmetId': 1, 'Datum': -5, 'Status': 1 }, { 'UcenikId': 11, 'PredmetId': 2, 'Datum': -6, 'Status': 2 }, { 'UcenikId': 11, 'PredmetId': 1, 'Datum': -7, 'Status': 2 } ],
   'Vladanja': [ { 'UcenikId': 12, 'VrstaId': 1, 'Datum': -10 } ],
-  'Sastanci': [ { 'Id': 1, 'RazredId': 5, 'Naziv': 'Prvi sastanak', 'Datum': -10, 'Od': '17:00', 'Do': '18:00', 'Mjesto': 'Učionica 3', 'Ucenici': [ 12 ] } ],
-  'Informacije': [ { 'Id': 1, 'UcenikId': 12, 'Datum': -4, 'Zapisnik': 'Razgovor o ocjenama' } ]
+  'Sastanci': [ { 'Id': 1, 'RazredId': 5, 'Naziv': 'Prvi sastanak', 'Datum': -10, 'Od': '17:00', 'Do': '18:00', 'Mjesto': 'Učionica 3', 'Ucenici': [ 12 ] },
+    { 'Id': 2, 'RazredId': 5, 'Naziv': 'Bez termina', 'Datum': -20 } ],
+  'Informacije': [ { 'Id': 1, 'UcenikId': 12, 'Datum': -4, 'Zapisnik': 'Razgovor o ocjenama' } ],
+  'Slike': { '7': 'iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGMwaDgAAAJUAXHIMWMAAAAAAElFTkSuQmCC' }
 }";
 
         private static Okruzenje Razrednik(int tab)
@@ -35,6 +39,19 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("tabs [Učenici]");
             Device.Pick("tabs", tab);
             return okruzenje;
+        }
+
+        // Holds the server's data while the input runs: the screen must still answer, as the request waits off the UI thread.
+        private static void SporServer(Okruzenje okruzenje, Action unos)
+        {
+            Task posao;
+            lock (okruzenje.Podaci)
+            {
+                posao = Task.Run(unos);
+                Thread.Sleep(500);
+                Assert.True(Task.Run(Device.Screen).Wait(2000), "The UI thread waits for the server");
+            }
+            posao.Wait();
         }
 
         private static void PrijaviRoditelja(string meni)
@@ -54,8 +71,9 @@ namespace SISMobile.Tests
             Assert.Contains("txtIme \"Ajla Begović\"\n                  TextView txtVladanje \"Primjerno\"", ekran);
 
             Device.Tap("viseOpcijaBtn", 1);
-            Device.Menu("menu_vladanje");
+            SporServer(okruzenje, () => Device.Menu("menu_vladanje"));
             ekran = Okruzenje.Ekran("imePrezimeUcenika \"Kenan Zukić\"");
+            Okruzenje.Cekaj(() => Device.Screen().Split("-- dialog --").Last().Contains("imgProfile (bitmap"), "the pupil's photo in the dialog");
             Assert.Contains("txtUkupnoOpravdanih \"2\"", ekran);
             Assert.Contains("txtUkupnoNeopravdanih \"1\"", ekran);
             Assert.Contains("txtUkupnoIzostanaka \"3\"", ekran);
@@ -115,8 +133,8 @@ namespace SISMobile.Tests
             using var okruzenje = Razrednik(1);
             Okruzenje.Ekran("ListItem_ImePrezime \"Zukić Kenan\"");
             Device.Tap("izmjena_button", 1);
-            Okruzenje.Ekran("svi_izostanci_dana_checkbox");
-            Device.Button("positive");
+            Okruzenje.Ekran("svi_izostanci_dana_checkbox \"Postavi sve izostanke ovog dana na Neopravdan\"");
+            SporServer(okruzenje, () => Device.Button("positive"));
             Okruzenje.Toast("Uspješno obrađen izostanak");
             Okruzenje.Cekaj(() => Device.Screen().Split("izmjena_button").Length == 2, "one absence left");
             lock (okruzenje.Podaci)
@@ -124,6 +142,31 @@ namespace SISMobile.Tests
                 var dana = okruzenje.Podaci.Izostanci.Where(i => i.UcenikId == 11 && i.Datum == DateTime.Today.AddDays(-2)).OrderBy(i => i.PredmetId).ToList();
                 Assert.Equal(new[] { 0, 1 }, dana.Select(i => i.Status));
             }
+        }
+
+        [Fact]
+        public void RazloziIzostankaSeNeUcitaju_IzostanakSeSpremaBezRazloga()
+        {
+            using var okruzenje = new Okruzenje(Podaci);
+            okruzenje.Prijavi("razrednica", "r1");
+            Okruzenje.Ekran("[0] \"VIII-5\"");
+            // From the classes tab, opening the class sends only its own requests.
+            Device.Menu("navigation_classes");
+            Task posao;
+            lock (okruzenje.Podaci)
+            {
+                // The network drops while the absences are on their way, so the reasons that follow them do not load.
+                posao = Task.Run(() => Device.Menu("nav_item_razrednik", 0));
+                Thread.Sleep(1000);
+                Device.Online = false;
+            }
+            posao.Wait();
+            Device.Online = true;
+            Device.Pick("tabs", 1);
+            Okruzenje.Ekran("ListItem_ImePrezime \"Zukić Kenan\"");
+            Device.Tap("izmjena_button", 1);
+            Device.Button("positive");
+            Okruzenje.Toast("Uspješno obrađen izostanak");
         }
 
         [Fact]
@@ -145,7 +188,7 @@ namespace SISMobile.Tests
             Device.Tap("odabraniUcenici");
             Device.Check(1);
             Device.Button("positive");
-            Device.Button("positive");
+            SporServer(okruzenje, () => Device.Button("positive"));
             Okruzenje.Toast("Podaci su uspješno sačuvani");
             string ekran = Okruzenje.Ekran("roditeljskiNaziv \"Ekskurzija\"");
             Assert.Contains("roditeljskiDatumBroj \"" + dan.ToString("dd.MM.yyyy") + ", 17:30-18:15\"\n                  TextView roditeljskiLokacija \"Sala\"", ekran);
@@ -158,12 +201,12 @@ namespace SISMobile.Tests
                 id = s.Id;
             }
 
-            Device.Tap("roditeljskiIzmjenaBtn", 0);
+            SporServer(okruzenje, () => Device.Tap("roditeljskiIzmjenaBtn", 0));
             ekran = Okruzenje.Ekran("azurirajRoditeljskiNaziv \"Ekskurzija\"");
             Assert.Contains("azurirajRoditeljskiUcenici \"Ajla Begović,", ekran);
             Device.Pick("azurirajRoditeljskiStatus", 1);
             Device.Type("azurirajRoditeljskiZapisnik", "Prisutni svi roditelji");
-            Device.Button("positive");
+            SporServer(okruzenje, () => Device.Button("positive"));
             Okruzenje.Toast("Uspješno spremljeno");
             Okruzenje.Ekran("roditeljskiNaziv \"Ekskurzija\"\n                  ImageButton roditeljskiIzmjenaBtn\n                  TextView roditeljskiStatus \"Održan\"");
             lock (okruzenje.Podaci)
@@ -182,7 +225,7 @@ namespace SISMobile.Tests
             Device.Tap("dodajBtn", 1);
             Okruzenje.Ekran("imePrezimeUcenika \"Kenan Zukić\"");
             Device.Type("komentarText", "Dogovor o dodatnoj nastavi");
-            Device.Button("positive");
+            SporServer(okruzenje, () => Device.Button("positive"));
             Okruzenje.Toast("Informacije su uspješno dodane");
             Okruzenje.Ekran("txtIme \"Kenan Zukić\"\n                  Button dodajBtn \"Dodaj\"\n                  ListView informacijeLista\n                    #0\n                      TextView datumText \""
                 + DateTime.Today.ToString("dd.MM.yyyy") + "\"\n                      TextView komentarText \"Dogovor o dodatnoj nastavi\"");
@@ -198,6 +241,50 @@ namespace SISMobile.Tests
                 Assert.Equal(new[] { "Dodatna nastava utorkom" }, okruzenje.Podaci.Informacije.Where(i => i.UcenikId == 11).Select(i => i.Zapisnik));
                 Assert.Equal("Razgovor o ocjenama", okruzenje.Podaci.Informacije.Single(i => i.UcenikId == 12).Zapisnik);
             }
+        }
+
+        [Fact]
+        public void SastanakBezVremenaSeUredjuje_SastanakKojiSeNeUcitaJavljaGresku()
+        {
+            using var okruzenje = Razrednik(2);
+            Okruzenje.Ekran("roditeljskiNaziv \"Bez termina\"");
+            Device.Tap("roditeljskiIzmjenaBtn", 1);
+            Okruzenje.Ekran("azurirajRoditeljskiNaziv \"Bez termina\"");
+            Device.Tap("azurirajRoditeljskiVrijemeOd");
+            Device.Time(16, 0);
+            Device.Tap("azurirajRoditeljskiVrijemeDo");
+            Device.Time(17, 0);
+            Device.Button("positive");
+            Okruzenje.Toast("Uspješno spremljeno");
+            lock (okruzenje.Podaci)
+            {
+                var s = okruzenje.Podaci.Sastanci.Single(x => x.Id == 2);
+                Assert.Equal(("16:00", "17:00"), (s.Od, s.Do));
+                okruzenje.Podaci.Sastanci.RemoveAll(x => x.Id == 1);
+            }
+
+            int toastovi = Device.Toasts.Count;
+            Device.Tap("roditeljskiIzmjenaBtn", 0);
+            Okruzenje.Toast("Greška", toastovi);
+            Device.Tap("roditeljskiIzmjenaBtn", 1);
+            Okruzenje.Ekran("azurirajRoditeljskiNaziv \"Bez termina\"");
+        }
+
+        [Fact]
+        public void UceniciRazredaSeNeUcitaju_GreskaIDodavanjeSastankaCeka()
+        {
+            using var okruzenje = Razrednik(0);
+            Okruzenje.Ekran("txtIme \"Kenan Zukić\"");
+            lock (okruzenje.Podaci)
+            {
+                // The server can no longer list the class's pupils.
+                okruzenje.Podaci.Ucenici.Add(null);
+            }
+            Device.Pick("tabs", 2);
+            Okruzenje.Toast("Greška");
+            Device.Tap("dodajRoditeljskiBtn");
+            Assert.Null(Device.Crash);
+            Assert.DoesNotContain("-- dialog", Device.Screen());
         }
     }
 }
