@@ -59,7 +59,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             else
             {
                 Toast.MakeText(Android.App.Application.Context, messageId, ToastLength.Short).Show();
-                // Without odjeljenje, OnCreateView reads its fields for the toolbar title.
+                // Without odjeljenje, OnCreateView shows the empty layout.
                 return;
             }
         }
@@ -68,6 +68,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         {
             base.OnCreateView(inflater, container, savedInstanceState);
             view = inflater.Inflate(Resource.Layout.NastavnikFrgment, container, false);
+            if (odjeljenje == null)
+            {
+                return view;
+            }
 
             // This depends on odjeljenje having been set in OnCreate.
             string toolbarTitle = odjeljenje.RazredOdjeljenje + " " + odjeljenje.Predmet;
