@@ -1,6 +1,9 @@
 using System.Globalization;
 using System.Linq;
+using Android.App;
+using Android.Content;
 using Android.Host;
+using SISMobileAndroid.Activities.Postavke;
 using Xunit;
 
 namespace SISMobile.Tests
@@ -57,6 +60,11 @@ namespace SISMobile.Tests
             okruzenje.Pokreni();
             Okruzenje.Aktivnost("MainActivity");
             Assert.Equal("hr-BA", CultureInfo.DefaultThreadCurrentCulture.Name);
+
+            Device.Start(new Intent(Application.Context, typeof(JeziciActivity)).PutExtra("uloga", "\"Roditelj\""));
+            Okruzenje.Toast("Nemate pristup");
+            Device.Pick("jeziciSpinnerPostavke", 0);
+            Okruzenje.Cekaj(() => roditelj.Jezik == 0, "language stored on the server without the user");
         }
     }
 }

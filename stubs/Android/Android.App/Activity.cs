@@ -163,6 +163,11 @@ namespace Android.App
             return false;
         }
 
+        // Declared permissions are granted at install, so no request is ever answered here.
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+        }
+
         internal virtual void TitleChanged(string title)
         {
             Device.RequestTraversal();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -28,7 +29,7 @@ namespace SISMobileAndroid.Activities.IzborSkole
         List<string> skoleImena;
         SifarnikModel odabranaSkola;
 
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
 
@@ -70,11 +71,16 @@ namespace SISMobileAndroid.Activities.IzborSkole
 
             string skoleJson = Intent.GetStringExtra("skole");
 
-            // Without schools in the intent they are fetched synchronously on the UI thread; the
-            // fetch returns null on failure.
+            // Without schools in the intent they are fetched from the server; the fetch returns
+            // null on failure, and the list then stays empty.
             if (skoleJson == "null" || skoleJson == null)
             {
-                skole = VratiSkole();
+                skole = await VratiSkole();
+                if (skole == null)
+                {
+                    Toast.MakeText(this, idString, ToastLength.Short).Show();
+                    skole = new SkoleNastavnikaModel { Items = new List<SifarnikModel>() };
+                }
             }
             else
             {
@@ -101,8 +107,8 @@ namespace SISMobileAndroid.Activities.IzborSkole
         //pohrani odabranu skolu u bazu i pokrene main
         private void NastaviBtn_Click(object sender, System.EventArgs e)
         {
-            // SelectedItemId is -1 when nothing is selected, which blocks continuing.
-            int odabranaPoz = (int)skoleSpinner.SelectedItemId;
+            // SelectedItemPosition is -1 when nothing is selected, which blocks continuing.
+            int odabranaPoz = skoleSpinner.SelectedItemPosition;
 
             if (odabranaPoz == -1)
             {
@@ -134,10 +140,10 @@ namespace SISMobileAndroid.Activities.IzborSkole
             odabranaSkola = skole.Items[e.Position];
         }
 
-        public SkoleNastavnikaModel VratiSkole()
+        public async Task<SkoleNastavnikaModel> VratiSkole()
         {
             ClientRequest request = new ClientRequest("/ednevnik/ucenici/skole-osobe", RestSharp.Method.GET);
-            ClientResponse response = request.Execute();
+            ClientResponse response = await request.ExecuteAsync();
 
             // Data served from the offline database is accepted the same way as a live response.
             if (response.Status == ClientResponseStatus.Ok || response.Status == ClientResponseStatus.FromOfflineDatabase)

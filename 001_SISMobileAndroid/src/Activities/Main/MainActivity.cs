@@ -249,17 +249,20 @@ namespace SISMobileAndroid.Activities.Main
                 TextView odabraniUcenikIme = (TextView)headerView.FindViewById(Resource.Id.odabraniUcenik);
                 odabraniUcenikIme.SetTextColor(Android.Graphics.Color.White);
                 TextView skolaIme = (TextView)headerView.FindViewById(Resource.Id.nav_header_skola_ime);
-                // The student list is already filtered to the selected school. First needs at
-                // least one student there, and that student is what every fragment receives until
-                // the spinner changes it.
+                // The student list is already filtered to the selected school. Its first student
+                // is what every fragment receives until the spinner changes it; with no list or no
+                // student there, the fragments get none and the spinner stays empty.
                 ucenici = VratiListuUcenika();
 
-                odabraniUcenik = ucenici.FilterLista.First();
+                odabraniUcenik = ucenici?.FilterLista.FirstOrDefault();
 
                 uceniciImena = new List<string>();
-                foreach (var ucenik in ucenici.FilterLista)
+                if (ucenici != null)
                 {
-                    uceniciImena.Add(ucenik.ImeIPrezime);
+                    foreach (var ucenik in ucenici.FilterLista)
+                    {
+                        uceniciImena.Add(ucenik.ImeIPrezime);
+                    }
                 }
 
                 if (korisnik != null)
@@ -370,11 +373,14 @@ namespace SISMobileAndroid.Activities.Main
                    typeof(Push), typeof(Analytics), typeof(Crashes));
 
 
-            CustomProperties customProperties = new CustomProperties();
-            customProperties.Set("username", korisnik.Vlasnik.KorisnickoIme); 
-            AppCenter.SetCustomProperties(customProperties);
-            AppCenter.SetUserId(korisnik.Vlasnik.KorisnickoIme);
-            KreirajAudience(korisnik.Vlasnik.KorisnickoIme);
+            if (korisnik != null)
+            {
+                CustomProperties customProperties = new CustomProperties();
+                customProperties.Set("username", korisnik.Vlasnik.KorisnickoIme); 
+                AppCenter.SetCustomProperties(customProperties);
+                AppCenter.SetUserId(korisnik.Vlasnik.KorisnickoIme);
+                KreirajAudience(korisnik.Vlasnik.KorisnickoIme);
+            }
             // The background service listens only while this activity is gone.
             StopService(new Intent(ApplicationContext, typeof(Helpers.BackgroundService.BackgroundService)));
             // The SignalR connection is started without awaiting it, so OnCreate finishes while
@@ -534,8 +540,9 @@ namespace SISMobileAndroid.Activities.Main
         }
 
         /// <summary>
-        /// Returns the parent's students restricted to those enrolled at odabranaSkola, which must
-        /// be set first. When the request fails, the activity layout is reset and null is returned.
+        /// Returns the parent's students restricted to those enrolled at odabranaSkola (all of them
+        /// when no school is known). When the request fails, the activity layout is reset and null
+        /// is returned.
         /// </summary>
         public UceniciRoditeljaListModel VratiListuUcenika()
         {
@@ -546,7 +553,7 @@ namespace SISMobileAndroid.Activities.Main
                 var listaUcenika = JsonConvert.DeserializeObject<UceniciRoditeljaListModel>(response.Content);
 
                 // A student is kept when any of their schools has the selected school's Id.
-                listaUcenika.FilterLista = listaUcenika.FilterLista.Where(x => x.Skole.Select(y => y.SkolaId).Contains(odabranaSkola.Id)).ToList();
+                listaUcenika.FilterLista = listaUcenika.FilterLista.Where(x => odabranaSkola == null || x.Skole.Select(y => y.SkolaId).Contains(odabranaSkola.Id)).ToList();
 
                 return listaUcenika;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -38,7 +39,7 @@ namespace SISMobileAndroid.Activities.Postavke
         string uloga;
         Spinner jeziciSpinner;
         JezikModel jezikModel;
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.jezici);
@@ -103,7 +104,7 @@ namespace SISMobileAndroid.Activities.Postavke
             ArrayAdapter<string> adapterJezici = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, spinnerOpcijeJezici);
             adapterJezici.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             jeziciSpinner.Adapter = adapterJezici;
-            jezikModel = VratiJezikSaKorisnika();
+            jezikModel = await VratiJezikSaKorisnika();
             // The selection handler is attached only after SetSelection, and only if the server
             // returned a language. Offline, or with an empty response, changing the spinner does
             // nothing.
@@ -121,11 +122,11 @@ namespace SISMobileAndroid.Activities.Postavke
         /// Returns the user's language from the server, or null when the response is not OK or is
         /// empty.
         /// </summary>
-        public JezikModel VratiJezikSaKorisnika()
+        public async Task<JezikModel> VratiJezikSaKorisnika()
         {
             var clientRequest = new ClientRequest("korisnici/jezik", Method.GET);
 
-            ClientResponse clientResponse = clientRequest.Execute();
+            ClientResponse clientResponse = await clientRequest.ExecuteAsync();
 
             if (clientResponse.IsOkNotEmpty())
             {
@@ -139,9 +140,9 @@ namespace SISMobileAndroid.Activities.Postavke
 
         /// <summary>
         /// Saves the language on the server. Only after a successful POST is it also written to the
-        /// local SQLite record of the logged-in user, which requires korisnik to be set.
+        /// local SQLite record of the logged-in user, when korisnik is set.
         /// </summary>
-        public JezikModel PostaviJezikKorisnika(long jezikId)
+        public async Task<JezikModel> PostaviJezikKorisnika(long jezikId)
         {
             var clientRequest = new ClientRequest("korisnici/jezik", Method.POST);
             var bodyReq = new JezikModel { Id = (int)jezikId };
@@ -149,17 +150,20 @@ namespace SISMobileAndroid.Activities.Postavke
             clientRequest.AddParameter("application/json",
                                  serializedBodyReq,
                                  ParameterType.RequestBody);
-            ClientResponse clientResponse = clientRequest.Execute();
+            ClientResponse clientResponse = await clientRequest.ExecuteAsync();
 
             if (clientResponse.IsPostOk())
             {
-                SQLiteConfig config = new SQLiteConfig();
-                config.UpdateJezik((int)jezikId, korisnik.Vlasnik.KorisnickoIme);
+                if (korisnik != null)
+                {
+                    SQLiteConfig config = new SQLiteConfig();
+                    config.UpdateJezik((int)jezikId, korisnik.Vlasnik.KorisnickoIme);
+                }
                 return JsonConvert.DeserializeObject<JezikModel>(clientResponse.Content);
             }
             return null;
         }
-        private void JeziciSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+        private async void JeziciSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             
             Spinner spinner = (Spinner)sender;
@@ -174,8 +178,8 @@ namespace SISMobileAndroid.Activities.Postavke
                 Resources.Configuration.Locale = Java.Util.Locale.Default;
                 Resources.UpdateConfiguration(Resources.Configuration, Resources.DisplayMetrics);
                 System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("bs-Latn-BA");
-                PostaviJezikKorisnika(spinnerValue);
-                jezikModel = VratiJezikSaKorisnika();
+                await PostaviJezikKorisnika(spinnerValue);
+                jezikModel = await VratiJezikSaKorisnika();
             }
             else if (spinnerValue == 1)
             {
@@ -183,8 +187,8 @@ namespace SISMobileAndroid.Activities.Postavke
                 Resources.Configuration.Locale = Java.Util.Locale.Default;
                 Resources.UpdateConfiguration(Resources.Configuration, Resources.DisplayMetrics);
                 System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("hr-BA");
-                PostaviJezikKorisnika(spinnerValue);
-                jezikModel = VratiJezikSaKorisnika();
+                await PostaviJezikKorisnika(spinnerValue);
+                jezikModel = await VratiJezikSaKorisnika();
             }
             else if (spinnerValue == 2)
             {
@@ -192,8 +196,8 @@ namespace SISMobileAndroid.Activities.Postavke
                 Resources.Configuration.Locale = Java.Util.Locale.Default;
                 Resources.UpdateConfiguration(Resources.Configuration, Resources.DisplayMetrics);
                 System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("sr-Cyrl-BA");
-                PostaviJezikKorisnika(spinnerValue);
-                jezikModel = VratiJezikSaKorisnika();
+                await PostaviJezikKorisnika(spinnerValue);
+                jezikModel = await VratiJezikSaKorisnika();
             }
             // The title is set again so that it is shown in the language just applied.
             SetTitle(Resource.String.jezici);

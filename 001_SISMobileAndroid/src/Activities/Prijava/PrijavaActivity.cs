@@ -146,9 +146,13 @@ namespace SISMobileAndroid.Activities.Prijava
                 // message returned below.
                 if (ulogaNakonProvjere.Naziv == "Ucenik" || ulogaNakonProvjere.Naziv == "Roditelj" || ulogaNakonProvjere.Naziv == "Nastavnik")
                 {
-                    // Prijava returns the literal "Nema tokena" on a non-OK status. Deserializing
-                    // that text into TokenModel will not produce a usable token.
+                    // Prijava returns the literal "Nema tokena" on a non-OK status, which is not
+                    // JSON, so the login stops here.
                     var tokenResponse = Prijava(username, password, ulogaNakonProvjere.Id);
+                    if (tokenResponse == "Nema tokena")
+                    {
+                        return GetString(Resource.String.neuspjesna_prijava);
+                    }
                     var korisnik = JsonConvert.DeserializeObject<TokenModel>(tokenResponse);
                     SQLiteConfig config = new SQLiteConfig();
                     // The token is set for ClientRequest before VratiSkole, which sends its
@@ -195,9 +199,14 @@ namespace SISMobileAndroid.Activities.Prijava
                     }
 
                     // This fills the skole field, which is read just below. If the request is
-                    // neither Ok nor served from the offline database, skole keeps its previous
-                    // value and may be null.
+                    // neither Ok nor served from the offline database, skole stays null, also
+                    // when an earlier attempt on this screen filled it.
+                    skole = null;
                     await VratiSkole();
+                    if (skole == null)
+                    {
+                        return GetString(Resource.String.neuspjesna_prijava);
+                    }
                     //Izbor skola
                     config = new SQLiteConfig();
                     var skola = config.GetSkolu();
@@ -220,10 +229,13 @@ namespace SISMobileAndroid.Activities.Prijava
                         intent1.PutExtra("skole", JsonConvert.SerializeObject(skole));
                         StartActivity(intent1);
                     }
+                    else if (skole.Items.Count == 0)
+                    {
+                        return GetString(Resource.String.nemaPristupaGreska);
+                    }
                     else
                     {
                         // With exactly one school, it is opened directly and saved for next time.
-                        // Items[0] throws if the list is empty.
                         var intent1 = new Intent(this, typeof(MainActivity));
                         intent1.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
                         intent1.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));

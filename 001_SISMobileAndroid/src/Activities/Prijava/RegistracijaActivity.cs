@@ -82,7 +82,7 @@ namespace SISMobileAndroid.Activities.Prijava
             }
         }
 
-        private void ProvjeraBtn_Click(object sender, EventArgs e)
+        private async void ProvjeraBtn_Click(object sender, EventArgs e)
         {
             // Codes must be exactly 10 characters. A scanned QR value of any other length is
             // rejected here as well.
@@ -92,9 +92,7 @@ namespace SISMobileAndroid.Activities.Prijava
                 return;
             }
 
-            // Not awaited. The method contains no await and calls the synchronous Execute, so the
-            // network call runs on the UI thread.
-            ProvjeraSISKoda(sisKod.Text,oID.Text);
+            await ProvjeraSISKoda(sisKod.Text,oID.Text);
         }
 
         private async Task ProvjeraSISKoda(string sisKod,string oID)
@@ -112,7 +110,7 @@ namespace SISMobileAndroid.Activities.Prijava
             ZahtevZaProvjeru.AddParameter("application/json", json, ParameterType.RequestBody);
 
             
-            IRestResponse restResponse = restClient.Execute(ZahtevZaProvjeru);
+            IRestResponse restResponse = await restClient.ExecuteTaskAsync(ZahtevZaProvjeru);
 
             // 999 is treated as success just like 200.
             if ((int)restResponse.StatusCode == 200 || (int)restResponse.StatusCode == 999)
@@ -141,8 +139,8 @@ namespace SISMobileAndroid.Activities.Prijava
 
         public void SurfaceCreated(ISurfaceHolder holder)
         {
-            // Without the permission the preview is not started. The result of the request is not
-            // handled here, so scanning begins only once the surface is created again.
+            // Without the permission the preview is not started here; it starts once the user
+            // grants the permission (OnRequestPermissionsResult).
             if (ContextCompat.CheckSelfPermission(this.ApplicationContext, Android.Manifest.Permission.Camera) != Android.Content.PM.Permission.Granted)
             {
                 ActivityCompat.RequestPermissions(this, new string[] { Android.Manifest.Permission.Camera }, RequestCameraPermisionID);
@@ -158,6 +156,15 @@ namespace SISMobileAndroid.Activities.Prijava
 
             }
         }
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults)
+        {
+            if (requestCode == RequestCameraPermisionID && grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
+            {
+                cameraSource.Start(surfaceView.Holder);
+            }
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+
         public void SurfaceDestroyed(ISurfaceHolder holder)
         {
             cameraSource.Stop();

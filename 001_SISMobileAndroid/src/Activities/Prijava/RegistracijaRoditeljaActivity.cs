@@ -119,9 +119,9 @@ namespace SISMobileAndroid.Activities.Prijava
             }
         }
 
-        private void KreirajRoditeljaBtn_Click(object sender, EventArgs e)
+        private async void KreirajRoditeljaBtn_Click(object sender, EventArgs e)
         {
-            KreirajKorisnika();
+            await KreirajKorisnika();
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace SISMobileAndroid.Activities.Prijava
             kreirajKorisnikaRoditelja.AddParameter("application/json", json, ParameterType.RequestBody);
 
 
-            IRestResponse restResponse = restClient.Execute(kreirajKorisnikaRoditelja);
+            IRestResponse restResponse = await restClient.ExecuteTaskAsync(kreirajKorisnikaRoditelja);
 
             // On success the server's response text is shown, and the user is sent to the login
             // screen.

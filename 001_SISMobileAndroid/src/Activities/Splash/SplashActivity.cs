@@ -179,8 +179,9 @@ namespace SISMobileAndroid.Activities.Splash
                 {
                     // Any failure in the block lands here, including a missing token on a fresh
                     // install, so this toast can show before the continuation opens the region or
-                    // login screen.
-                    Toast.MakeText(this, "Nismo uspjeli dohvatiti Vaše korisničke podatke u izvanmrežnom načinu rada", ToastLength.Short).Show();
+                    // login screen. The user is dropped so that the continuation opens login.
+                    korisnik = null;
+                    RunOnUiThread(() => Toast.MakeText(this, "Nismo uspjeli dohvatiti Vaše korisničke podatke u izvanmrežnom načinu rada", ToastLength.Short).Show());
                 }
 
                 Task.Delay(2000);
