@@ -63,6 +63,7 @@ namespace SISMobile.Tests
 
             Device.Start(new Intent(Application.Context, typeof(JeziciActivity)).PutExtra("uloga", "\"Roditelj\""));
             Okruzenje.Toast("Nemate pristup");
+            Okruzenje.Ekran("jeziciSpinnerPostavke \"Hrvatski jezik\"");
             Device.Pick("jeziciSpinnerPostavke", 0);
             Okruzenje.Cekaj(() => roditelj.Jezik == 0, "language stored on the server without the user");
         }

@@ -59,6 +59,7 @@ namespace SISMobile.Tests
             Okruzenje.Aktivnost("MainActivity");
             Device.Menu("nav_item_izbor_skole");
             Okruzenje.Aktivnost("IzborSkoleActivity");
+            Okruzenje.Ekran("[0 OŠ Prva | 1 OŠ Druga]");
             Device.Pick("izborSkole_spinner", 1);
             Device.Tap("izborSkole_nastavi_btn");
             Okruzenje.Ekran("uceniciSpinner \"Lejla Hodžić\" of [0 Lejla Hodžić]");
@@ -130,6 +131,7 @@ namespace SISMobile.Tests
 
             Device.Menu("nav_item_izbor_skole");
             Okruzenje.Aktivnost("IzborSkoleActivity");
+            Okruzenje.Ekran("[0 OŠ Prva | 1 OŠ Druga]");
             Device.Tap("izborSkole_nastavi_btn");
             Okruzenje.Ekran("nav_header_skola_ime \"OŠ Prva\"");
             // The parent's pupils at the chosen school are no longer theirs.
