@@ -225,6 +225,27 @@ namespace SISMobile.Tests
             Assert.Contains("TextView \"5\"", ekran);
         }
 
+        // A subject with no teaching units yet still shows the lesson's panel, so its first unit can be added.
+        [Fact]
+        public void Casovi_PredmetBezJedinicaDobijaPrvuJedinicu()
+        {
+            using var okruzenje = OtvoriOdjeljenje(0, 0);
+            Okruzenje.Ekran("odabirMetodskeJedinice \"Pojam razlomka\"");
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.MetodskeJedinice.Clear();
+            }
+            Device.Tap("desniCasBtn");
+            Okruzenje.Ekran("aktivniCasDatumTxt \"" + Dan(1) + "\"");
+            int toastova = Device.Toasts.Count;
+            Okruzenje.Cekaj(() => Device.Screen().Contains("btnDodajMetodskuJedinicu") && !Device.Screen().Contains("casoviFragmentLoader"), "the lesson's panel");
+            Device.Tap("btnDodajMetodskuJedinicu");
+            Device.Type("nazivMetodskeJedinice", "Obim trougla");
+            Device.Pick("nastavnaCjelinaSpinner", 1);
+            Device.Button("positive");
+            Okruzenje.Toast("Uspješno ste dodali metodsku jedinicu", toastova);
+        }
+
         [Fact]
         public void OdrzavanjeCasa_BezJediniceINaVecOdrzanCasJavljaGresku()
         {

@@ -58,10 +58,11 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Components
                 preporucenaMetodskaJedinica.Text = value?.MetodskeJediniceLista?.PreporucenaMetodskaJedinica?.Naziv;
 
                 // Index of the suggested unit within the filter list. It is -1 when the suggested
-                // unit is not in the list, and 0 when the list itself is null.
+                // unit is not in the list (none is then selected), and 0 when the list itself is
+                // null.
                 int idx = value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Id).ToList().IndexOf(value?.MetodskeJediniceLista?.PreporucenaMetodskaJedinica?.Id ?? 0) ?? 0;
 
-                mSpinner.SetItems(value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Naziv)?.ToList(), idx, null);
+                mSpinner.SetItems(value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Naziv)?.ToList(), idx < 0 ? new int[0] : new[] { idx }, null);
                 // The selection is rebuilt from scratch, so units picked for a previous value do
                 // not carry over.
                 OdabraneMetodskeJedinice = new List<MetodskeJediniceListModelItem>();
