@@ -271,6 +271,24 @@ namespace SISMobile.Tests
         }
 
         [Fact]
+        public void RazredBezUcenikaDobijaRoditeljskiSastanak()
+        {
+            using var okruzenje = Razrednik(0);
+            Okruzenje.Ekran("txtIme \"Kenan Zukić\"");
+            lock (okruzenje.Podaci)
+            {
+                okruzenje.Podaci.Ucenici.ForEach(u => u.RazredId = 1);
+            }
+            Device.Pick("tabs", 2);
+            Okruzenje.Ekran("roditeljskiNaziv \"Prvi sastanak\"");
+            Device.Tap("dodajRoditeljskiBtn");
+            Device.Type("naziv_editText", "Početak godine");
+            Device.Button("positive");
+            Okruzenje.Toast("Podaci su uspješno sačuvani");
+            Okruzenje.Ekran("roditeljskiNaziv \"Početak godine\"");
+        }
+
+        [Fact]
         public void UceniciRazredaSeNeUcitaju_GreskaIDodavanjeSastankaCeka()
         {
             using var okruzenje = Razrednik(0);

@@ -237,8 +237,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                     return;
                 };
 
-                // Ucenici is filled by UcitajRoditeljskeSastanke before the button opens this dialog.
-                odabraniUcenici.SetItems(Ucenici.FilterLista.Select(x => x.ImeIPrezime).ToList(), 0, null);
+                // Ucenici is filled by UcitajRoditeljskeSastanke before the button opens this dialog;
+                // the first pupil is preselected, if the class has any.
+                odabraniUcenici.SetItems(Ucenici.FilterLista.Select(x => x.ImeIPrezime).ToList(), Ucenici.FilterLista.Count == 0 ? new int[0] : new[] { 0 }, null);
 
                 // The labels must match the comparisons in the Save handler exactly; any item that
                 // matches neither comparison is saved as Neodržan.
