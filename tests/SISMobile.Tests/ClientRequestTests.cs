@@ -52,15 +52,33 @@ namespace SISMobile.Tests
             Assert.Equal(ClientResponseStatus.Ok, online.Status);
             Assert.Contains("OŠ Prva", online.Content);
             Assert.Contains("OŠ Druga", online.Content);
-            Assert.Single(new SQLiteConfig().connection.Table<Offline>().Where(o => o.UrlZahtjeva == "/ednevnik/ucenici/skole-osobe").ToList());
+            string url = okruzenje.ApiUrl + "/ednevnik/ucenici/skole-osobe";
+            Assert.Single(new SQLiteConfig().connection.Table<Offline>().Where(o => o.UrlZahtjeva == url).ToList());
+            // A refused answer does not replace the good one, and each pupil's answer is kept apart.
+            string token = ClientRequest.Token;
+            ClientRequest.Token = "nepoznat";
+            Assert.Equal((ClientResponseStatus)HttpStatusCode.Unauthorized, new ClientRequest("/ednevnik/ucenici/skole-osobe", Method.GET).Execute().Status);
+            ClientRequest.Token = token;
+            ClientResponse Vladanje(int ucenikId)
+            {
+                var zahtjev = new ClientRequest("vladanje/vladanje-izostanci", Method.GET);
+                zahtjev.AddParameter("ucenikId", ucenikId, ParameterType.QueryString);
+                return zahtjev.Execute();
+            }
+            Assert.Contains("Emir Hodžić", Vladanje(1).Content);
+            Assert.Contains("Tarik Hodžić", Vladanje(4).Content);
 
             Assert.True(new ClientRequest("korisnici/jezik", Method.GET).Execute().IsOkNotEmpty());
-            Assert.Empty(new SQLiteConfig().connection.Table<Offline>().Where(o => o.UrlZahtjeva == "korisnici/jezik").ToList());
+            url = okruzenje.ApiUrl + "/korisnici/jezik";
+            Assert.Empty(new SQLiteConfig().connection.Table<Offline>().Where(o => o.UrlZahtjeva == url).ToList());
 
             Android.Host.Device.Online = false;
             var offline = new ClientRequest("/ednevnik/ucenici/skole-osobe", Method.GET).Execute();
             Assert.Equal(ClientResponseStatus.FromOfflineDatabase, offline.Status);
             Assert.Equal(online.Content, offline.Content);
+            Assert.Contains("Emir Hodžić", Vladanje(1).Content);
+            // A write made offline is never sent, so it does not pass as done.
+            Assert.False(new ClientRequest("vladanje", Method.POST).Execute().IsPostOk());
 
             var nikadDohvacen = new ClientRequest("/notifikacije/", Method.GET).Execute();
             Assert.Equal(ClientResponseStatus.NoContent, nikadDohvacen.Status);

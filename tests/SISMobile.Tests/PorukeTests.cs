@@ -50,7 +50,7 @@ namespace SISMobile.Tests
         [Fact]
         public void RoditeljPiseNastavnikuIOdgovorStizeUOtvorenChatBezObavijesti()
         {
-            using var okruzenje = new Okruzenje();
+            using var okruzenje = new Okruzenje("{ 'Korisnici': [ { 'Id': 5, 'KorisnickoIme': 'amra', 'Lozinka': 'tajna5', 'PunoIme': 'Amra Hodžić', 'Email': 'amra.h@skola.ba', 'Uloge': [ 'Roditelj' ], 'DatumKreiranja': -100 } ] }");
             Roditelj(okruzenje);
             // MainActivity is NoHistory: the notification list closes it, and Back makes it anew.
             Device.Tap("notifikacijeBtn");
@@ -60,6 +60,8 @@ namespace SISMobile.Tests
             Device.Menu("navigation_messages");
             Device.Tap("novaPoruka");
             Okruzenje.Ekran("pretraga hint \"Pretraži korisnike\"");
+            // Another parent who bears the user's own name is listed by that name.
+            Okruzenje.Ekran("tcv_Korisnik \"Amra Hodžić\"");
             Device.Type("pretraga", "senad");
             Okruzenje.Cekaj(() => Device.Screen().Contains("tcv_Korisnik \"Senad Kovač\"") && !Device.Screen().Contains("Dino Marić"), "only the teacher found");
             Device.Tap("korisnici_list", 0);
@@ -115,6 +117,38 @@ namespace SISMobile.Tests
             Device.TapNotification(Device.Notifications.ToList().IndexOf("Amra Hodžić: Kada je roditeljski?"));
             Okruzenje.Ekran("== MainActivity: Poruke ==");
             Okruzenje.Cekaj(() => !Device.Notifications.Contains("Amra Hodžić: Kada je roditeljski?"), "the notification goes when opened");
+        }
+
+        [Fact]
+        public void ChatBezMrezeNePada_PonovoNacinjenPrikazujePorukuJednom()
+        {
+            using var okruzenje = new Okruzenje("{ 'Kanali': [ { 'Id': 50, 'Korisnici': [ 'roditelj', 'nastavnik' ] } ], 'Poruke': [ { 'Id': 201, 'KanalId': 50, 'Korisnik': 'nastavnik', 'Sadrzaj': 'Dobar dan', 'Datum': -1 } ] }");
+            Roditelj(okruzenje);
+            Okruzenje.Ekran("ListItem_Title \"Senad Kovač\"");
+            CekajHub();
+            var nastavnik = new DrugiKorisnik(okruzenje, "nastavnik", "tajna3");
+
+            // Offline the chat's messages do not load; scrolling it, or a message coming over the hub, leaves it as it is.
+            Device.Online = false;
+            Device.Tap("Poruke", 0);
+            Okruzenje.Ekran("toolbarNazad \"Senad Kovač\"");
+            Device.Scroll("poruke_list", 0);
+            nastavnik.Posalji("/poruka", new { KomunikacijskiKanalId = 50, Sadrzaj = "Jeste li tu?" });
+            Device.Online = true;
+            Device.Back();
+            Okruzenje.Ekran("tvp_Poruka \"Jeste li tu?\"");
+
+            // A chat whose view is made anew (another tab, then Back) shows each new message once.
+            Device.Tap("Poruke", 0);
+            Okruzenje.Ekran("toolbarNazad \"Senad Kovač\"");
+            Device.Menu("navigation_grades");
+            Okruzenje.Ekran("== MainActivity: Ocjene ==");
+            Device.Back();
+            Okruzenje.Ekran("tvp_Poruka \"Jeste li tu?\"");
+            nastavnik.Posalji("/poruka", new { KomunikacijskiKanalId = 50, Sadrzaj = "Hvala." });
+            nastavnik.Posalji("/poruka", new { KomunikacijskiKanalId = 50, Sadrzaj = "Doviđenja." });
+            string ekran = Okruzenje.Ekran("tvp_Poruka \"Doviđenja.\"");
+            Assert.Single(ekran.Split('\n'), red => red.Contains("tvp_Poruka \"Hvala.\""));
         }
 
         [Fact]

@@ -50,8 +50,8 @@ namespace SISMobileAndroid.Auth
     }
 
     /// <summary>
-    /// Wraps one RestSharp request. Online, it stores each answer in SQLite. Offline, it serves the
-    /// stored answer for the same resource.
+    /// Wraps one RestSharp request. Online, it stores each good answer in SQLite. Offline, it serves
+    /// a GET the stored answer for the same url, parameters included.
     /// </summary>
     public class ClientRequest
     {
@@ -98,24 +98,25 @@ namespace SISMobileAndroid.Auth
             // not detected.
             CheckInternetConection();
             SQLiteConfig lokalnaBaza = new SQLiteConfig();
+            // Answers are kept under the full url, so another id or name never gets this one's.
+            var kljuc = new RestRequest(Zahtjev.Method) { Resource = Klijent.BuildUri(Zahtjev).AbsoluteUri };
             if (konektovan)
             {
                 IRestResponse odgovor = Klijent.Execute(Zahtjev);
                 klijentskiOdgovor.Status = odgovor.StatusCode;
                 klijentskiOdgovor.Content = odgovor.Content;
-                // Any online answer is cached, whatever its status, unless its url and method pair
-                // is blacklisted.
-                if (!lokalnaBaza.ZahtjevUBlackListi(Zahtjev))
+                // Only an OK answer is cached, unless its url and method pair is blacklisted, so an
+                // error or a failed call never replaces a good answer.
+                if (klijentskiOdgovor.Status == ClientResponseStatus.Ok && !lokalnaBaza.ZahtjevUBlackListi(Zahtjev))
                 {
-                    lokalnaBaza.SnimiZahtjevULokalnuBazu(klijentskiOdgovor.Content, Zahtjev);
+                    lokalnaBaza.SnimiZahtjevULokalnuBazu(klijentskiOdgovor.Content, kljuc);
                 }
             }
-            else if (!lokalnaBaza.ZahtjevUBlackListi(Zahtjev))   //offline  
+            else if (Zahtjev.Method == Method.GET && !lokalnaBaza.ZahtjevUBlackListi(Zahtjev))   //offline  
             {
-
-                // The lookup uses Resource alone. Requests that differ only in parameters or body
-                // share one cached answer.
-                klijentskiOdgovor.Content = lokalnaBaza.GetByUrl(Zahtjev.Resource);
+                // Only a GET is answered from the cache. A write made offline is never sent, so it
+                // keeps the default status, which no check counts as success.
+                klijentskiOdgovor.Content = lokalnaBaza.GetByUrl(kljuc.Resource);
                 klijentskiOdgovor.Status = ClientResponseStatus.FromOfflineDatabase;
                 // No stored answer, so this is reported as NoContent, which IsOkNotEmpty treats as
                 // a failure.
@@ -136,6 +137,7 @@ namespace SISMobileAndroid.Auth
             var klijentskiOdgovor = new ClientResponse();
             CheckInternetConection();
             SQLiteConfig lokalnaBaza = new SQLiteConfig();
+            var kljuc = new RestRequest(Zahtjev.Method) { Resource = Klijent.BuildUri(Zahtjev).AbsoluteUri };
             if (konektovan)
             {
                 var source = new System.Threading.CancellationTokenSource();
@@ -143,16 +145,16 @@ namespace SISMobileAndroid.Auth
                 klijentskiOdgovor.Status = odgovor.StatusCode;
                 klijentskiOdgovor.Content = odgovor.Content;
 
-                // Same caching rule as Execute: store unless blacklisted.
-                if (!lokalnaBaza.ZahtjevUBlackListi(Zahtjev))
+                // Same caching rule as Execute: store an OK answer unless blacklisted.
+                if (klijentskiOdgovor.Status == ClientResponseStatus.Ok && !lokalnaBaza.ZahtjevUBlackListi(Zahtjev))
                 {
-                    lokalnaBaza.SnimiZahtjevULokalnuBazu(klijentskiOdgovor.Content, Zahtjev);
+                    lokalnaBaza.SnimiZahtjevULokalnuBazu(klijentskiOdgovor.Content, kljuc);
                 }
 
             }
-            else if (!lokalnaBaza.ZahtjevUBlackListi(Zahtjev))   //offline  
+            else if (Zahtjev.Method == Method.GET && !lokalnaBaza.ZahtjevUBlackListi(Zahtjev))   //offline  
             {
-                klijentskiOdgovor.Content = lokalnaBaza.GetByUrl(Zahtjev.Resource);
+                klijentskiOdgovor.Content = lokalnaBaza.GetByUrl(kljuc.Resource);
                 klijentskiOdgovor.Status = ClientResponseStatus.FromOfflineDatabase;
                 if (klijentskiOdgovor.Content == null) //ako nema podatak u ofline bazi
                 {
@@ -198,8 +200,8 @@ namespace SISMobileAndroid.Auth
         }
 
         /// <summary>
-        /// NoContent passes here. That covers a server reply with no body and an offline cache miss
-        /// alike.
+        /// NoContent passes here, for a server reply with no body. A write made offline is never
+        /// sent and does not pass.
         /// </summary>
         public bool IsPostOk()
         {

@@ -56,6 +56,10 @@ namespace Android.Support.V4.App
         {
             return null;
         }
+
+        public virtual void OnDestroyView()
+        {
+        }
     }
 
     public class DialogFragment : Fragment

@@ -235,6 +235,10 @@ namespace Android.Support.V4.App
                     children.DestroyView(child);
                 }
             }
+            if (fragment.View != null)
+            {
+                fragment.OnDestroyView();
+            }
             fragment.View?.ParentGroup?.RemoveView(fragment.View);
             fragment.View = null;
         }

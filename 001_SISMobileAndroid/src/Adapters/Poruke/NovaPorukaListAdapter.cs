@@ -60,10 +60,9 @@ namespace SISMobileAndroid.Adapters.Poruke
                 };
             }
             holder = (NovaPorukaViewHolder)view.Tag;
-            // Compares full names, so a contact who shares the user's name is skipped.
-            // FirstOrDefault returns null when every member is filtered out, and reading
-            // ImePrezime from it then throws.
-            holder.Naziv.Text = Items[position].Korisnici.Where(x => x.ImePrezime != korisnikImePrezime).FirstOrDefault().ImePrezime;
+            // Compares full names, so a contact who shares the user's name is skipped. When every
+            // member is filtered out, each bears the user's name, and that name is shown.
+            holder.Naziv.Text = Items[position].Korisnici.Where(x => x.ImePrezime != korisnikImePrezime).FirstOrDefault()?.ImePrezime ?? korisnikImePrezime;
 
             return view;
         }

@@ -19,6 +19,7 @@ namespace SISMobileAndroid.Adapters.Poruke
         public TextView Naziv { get; set; }
         public TextView Datum { get; set; }
         public TextView Poruka { get; set; }
+        public string KorisnickoIme { get; set; }
     }
     /// <summary>
     /// Channel list showing the other member's name, the time of the last message and the member's
@@ -112,16 +113,18 @@ namespace SISMobileAndroid.Adapters.Poruke
             holder.Datum.Text = vrijeme1;
             holder.Poruka.Text = Items[position].SadrzajZadnjePoruke;
 
-            // Fire and forget: the photo arrives later and is written to whichever item the holder
-            // shows by then, which may already be recycled for another row.
+            // Fire and forget: the row shows no photo until its own arrives, and a photo that
+            // arrives after the holder was recycled for another user is dropped.
+            holder.Slika.SetImageBitmap(null);
+            holder.KorisnickoIme = korisnickoIme1;
             Task picTask = VratiIdSlike(holder, korisnickoIme1);
 
             return view;
         }
 
         /// <summary>
-        /// Looks up the photo id by username, then loads the photo and sets a rounded copy; a
-        /// failed or empty response leaves the image unchanged.
+        /// Looks up the photo id by username, then loads the photo and sets a rounded copy while the
+        /// holder still shows that user; a failed or empty response leaves the row without a photo.
         /// </summary>
         public async Task VratiIdSlike(PorukeViewHolder holder, string username)
         {
@@ -139,7 +142,10 @@ namespace SISMobileAndroid.Adapters.Poruke
                         AvatarImage avatarImage = new AvatarImage();
                         var photo = await avatarImage.GetProfileImage(result1.SlikaId.Value);
                         var rounded = avatarImage.CreateRoundedBitmap(photo);
-                        holder.Slika.SetImageBitmap(rounded);
+                        if (holder.KorisnickoIme == username)
+                        {
+                            holder.Slika.SetImageBitmap(rounded);
+                        }
                     }
                 }
 

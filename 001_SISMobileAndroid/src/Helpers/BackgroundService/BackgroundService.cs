@@ -44,7 +44,7 @@ namespace SISMobileAndroid.Helpers.BackgroundService
             // up until the service is created again.
             token = config.GetTokenString();
 
-            signalRConnection = new SignalR.SignalRConnection(token.Token);
+            signalRConnection = new SignalR.SignalRConnection(token?.Token);
 
             base.OnCreate();
 

@@ -41,6 +41,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
 
         int count;
         PorukaListModel poruke;
+        IDisposable prijemPoruke;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -120,7 +121,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
                 // Fetching starts when the top four rows are visible and the server reports more
                 // messages than requested. Each step adds 20 to count and reloads everything from
                 // page 1 rather than asking for page 2.
-                if (porukeList.FirstVisiblePosition < 4 && count < poruke.Total)
+                if (poruke != null && porukeList.FirstVisiblePosition < 4 && count < poruke.Total)
                 {
                     count = count + 20;
                     _ = VratiPoruke();
@@ -186,16 +187,16 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
                 await ClientRequest.signalRConnection.Connect();
             }
 
-            // A handler is registered every time this view is created, while the fragment never
-            // removes any. Incoming messages are filtered by channel, so only messages for the
-            // open conversation are appended.
-            ClientRequest.signalRConnection.connection.On<PorukaListModelItem>("receiveChatMessage", (message) =>
+            // A handler is registered every time this view is created, and removed when the view
+            // is destroyed. Incoming messages are filtered by channel, so only messages for the
+            // open conversation are appended, once its messages have loaded.
+            prijemPoruke = ClientRequest.signalRConnection.connection.On<PorukaListModelItem>("receiveChatMessage", (message) =>
             {
                 // SignalR calls back on a background thread, and the list and adapter may only be
                 // touched on the UI thread.
                 Activity.RunOnUiThread(() =>
                 {
-                    if (message.KomunikacijskiKanalId == kanal.Id)
+                    if (poruke != null && message.KomunikacijskiKanalId == kanal.Id)
                     {
                         poruke.Items.Add(message);
                         porukeList.Adapter = new ChatListAdapter(poruke.Items, korisnik.Vlasnik.PunoIme, slikaBitmap);
@@ -203,6 +204,12 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
                     }
                 });
             });
+        }
+
+        public override void OnDestroyView()
+        {
+            prijemPoruke?.Dispose();
+            base.OnDestroyView();
         }
 
         public async Task VratiPoruke()
