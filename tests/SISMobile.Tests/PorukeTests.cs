@@ -134,6 +134,7 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("toolbarNazad \"Senad Kovač\"");
             Device.Scroll("poruke_list", 0);
             nastavnik.Posalji("/poruka", new { KomunikacijskiKanalId = 50, Sadrzaj = "Jeste li tu?" });
+            System.Threading.Thread.Sleep(1000); // the hub brings it to the open chat meanwhile
             Device.Online = true;
             Device.Back();
             Okruzenje.Ekran("tvp_Poruka \"Jeste li tu?\"");
