@@ -239,6 +239,8 @@ namespace SISMobile.Tests
             Okruzenje.Ekran("aktivniCasDatumTxt \"" + Dan(1) + "\"");
             int toastova = Device.Toasts.Count;
             Okruzenje.Cekaj(() => Device.Screen().Contains("btnDodajMetodskuJedinicu") && !Device.Screen().Contains("casoviFragmentLoader"), "the lesson's panel");
+            Device.Tap("odrziCasBtn");
+            Okruzenje.Toast("Nije odabrana metodska jedinica", toastova);
             Device.Tap("btnDodajMetodskuJedinicu");
             Device.Type("nazivMetodskeJedinice", "Obim trougla");
             Device.Pick("nastavnaCjelinaSpinner", 1);

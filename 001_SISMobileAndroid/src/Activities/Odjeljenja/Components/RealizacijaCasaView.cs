@@ -64,9 +64,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Components
 
                 mSpinner.SetItems(value?.MetodskeJediniceLista?.FilterLista?.Select(x => x.Naziv)?.ToList(), idx < 0 ? new int[0] : new[] { idx }, null);
                 // The selection is rebuilt from scratch, so units picked for a previous value do
-                // not carry over.
+                // not carry over. With no suggested unit nothing is selected.
                 OdabraneMetodskeJedinice = new List<MetodskeJediniceListModelItem>();
-                OdabraneMetodskeJedinice.Add(value?.MetodskeJediniceLista?.PreporucenaMetodskaJedinica);
+                if (value?.MetodskeJediniceLista?.PreporucenaMetodskaJedinica != null)
+                    OdabraneMetodskeJedinice.Add(value.MetodskeJediniceLista.PreporucenaMetodskaJedinica);
             }
         }
         public event EventHandler OnDodajMetodskuJedinicu;
