@@ -96,6 +96,30 @@ namespace SISMobile.Tests
             Assert.Contains("komentarcontent \"Napreduje\"", ekran);
         }
 
+        // The conduct types fail to load: the dialog still opens for a pupil with conduct, and Spasi does not crash.
+        [Fact]
+        public void VrsteVladanjaSeNeUcitaju_DijalogVladanjaSeOtvaraISpasava()
+        {
+            using var okruzenje = new Okruzenje(Podaci);
+            okruzenje.Prijavi("razrednica", "r1");
+            Okruzenje.Ekran("[0] \"VIII-5\"");
+            Device.Menu("navigation_classes");
+            lock (okruzenje.Podaci)
+            {
+                // Kenan, without conduct, would make the server look through the types too.
+                okruzenje.Podaci.Ucenici.RemoveAll(u => u.Id == 11);
+                okruzenje.Podaci.VrsteVladanja.Add(null);
+            }
+            Device.Menu("nav_item_razrednik", 0);
+            Okruzenje.Ekran("txtIme \"Ajla Begović\"\n                  TextView txtVladanje \"Primjerno\"");
+            Device.Tap("viseOpcijaBtn", 0);
+            Device.Menu("menu_vladanje");
+            Okruzenje.Ekran("imePrezimeUcenika \"Ajla Begović\"");
+            int toastova = Device.Toasts.Count;
+            Device.Button("positive");
+            Okruzenje.Cekaj(() => Device.Toasts.Count > toastova, "the answer to Spasi");
+        }
+
         [Fact]
         public void IzostanakCijelogDanaSeOpravdava_RoditeljVidiNoviStatus()
         {

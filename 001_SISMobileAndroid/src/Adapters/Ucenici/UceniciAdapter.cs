@@ -238,8 +238,8 @@ namespace SISMobileAndroid.Adapters.Ucenici
 
 
                 // The spinner lists NazivOcjena while this lookup matches on Naziv. If the grade
-                // is not found, IndexOf returns -1.
-                if (Items[pozicija].Vladanje.Length > 0)
+                // is not found, IndexOf returns -1. Without conduct types nothing is selected.
+                if (Items[pozicija].Vladanje.Length > 0 && VrsteVladanja != null)
                 {
                     int index = VrsteVladanja.Items.Select(x => x.Naziv).ToList().IndexOf(Items[pozicija].Vladanje);
                     spinnerVrstaOcjeneVladanja.SetSelection(index);
@@ -257,8 +257,8 @@ namespace SISMobileAndroid.Adapters.Ucenici
                     {
                         otvorenDialog = false;
                         // The selected spinner text is mapped back to its Id by NazivOcjena. If
-                        // nothing matches, the result is 0.
-                        int odabranaVrstaVladanja = VrsteVladanja.Items.Where(x => x.NazivOcjena == (string)spinnerVrstaOcjeneVladanja.SelectedItem).Select(x => x.Id).FirstOrDefault();
+                        // nothing matches, or there are no conduct types, the result is 0.
+                        int odabranaVrstaVladanja = VrsteVladanja?.Items.Where(x => x.NazivOcjena == (string)spinnerVrstaOcjeneVladanja.SelectedItem).Select(x => x.Id).FirstOrDefault() ?? 0;
                         // The date is sent as yyyy-MM-dd no matter how it is shown to the user.
                         VladanjeRequestModel vladanje = new VladanjeRequestModel() { UcenikId = Items[pozicija].Id, RazredId = Odjeljenje.Id, VrstaVladanjaId = odabranaVrstaVladanja, Komentar = komentar.Text, Datum = Datum.ToString("yyyy-MM-dd") };
                         // Runs without being awaited; the result is reported by a toast and the
