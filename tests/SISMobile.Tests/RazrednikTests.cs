@@ -41,6 +41,16 @@ namespace SISMobile.Tests
             return okruzenje;
         }
 
+        // Logs the class teacher in on the classes tab, from which opening the class sends only its own requests.
+        private static Okruzenje RazrednikNaOdjeljenjima()
+        {
+            var okruzenje = new Okruzenje(Podaci);
+            okruzenje.Prijavi("razrednica", "r1");
+            Okruzenje.Ekran("[0] \"VIII-5\"");
+            Device.Menu("navigation_classes");
+            return okruzenje;
+        }
+
         // Holds the server's data while the input runs: the screen must still answer, as the request waits off the UI thread.
         private static void SporServer(Okruzenje okruzenje, Action unos)
         {
@@ -100,10 +110,7 @@ namespace SISMobile.Tests
         [Fact]
         public void VrsteVladanjaSeNeUcitaju_DijalogVladanjaSeOtvaraISpasava()
         {
-            using var okruzenje = new Okruzenje(Podaci);
-            okruzenje.Prijavi("razrednica", "r1");
-            Okruzenje.Ekran("[0] \"VIII-5\"");
-            Device.Menu("navigation_classes");
+            using var okruzenje = RazrednikNaOdjeljenjima();
             lock (okruzenje.Podaci)
             {
                 // Kenan, without conduct, would make the server look through the types too.
@@ -171,11 +178,7 @@ namespace SISMobile.Tests
         [Fact]
         public void RazloziIzostankaSeNeUcitaju_IzostanakSeSpremaBezRazloga()
         {
-            using var okruzenje = new Okruzenje(Podaci);
-            okruzenje.Prijavi("razrednica", "r1");
-            Okruzenje.Ekran("[0] \"VIII-5\"");
-            // From the classes tab, opening the class sends only its own requests.
-            Device.Menu("navigation_classes");
+            using var okruzenje = RazrednikNaOdjeljenjima();
             Task posao;
             lock (okruzenje.Podaci)
             {

@@ -66,9 +66,10 @@ namespace SISMobileAndroid.Adapters.Ocjene
             holder.Predmet.Text = Items[position].Naziv;
             // The badge takes the first three characters of the name; a shorter name is padded
             // with spaces.
-            holder.Slovo1.Text = Items[position].Naziv.PadRight(3)[0].ToString().ToUpper();
-            holder.Slovo2.Text = Items[position].Naziv.PadRight(3)[1].ToString().ToUpper();
-            holder.Slovo3.Text = Items[position].Naziv.PadRight(3)[2].ToString().ToUpper();
+            string naziv = Items[position].Naziv.PadRight(3);
+            holder.Slovo1.Text = naziv[0].ToString().ToUpper();
+            holder.Slovo2.Text = naziv[1].ToString().ToUpper();
+            holder.Slovo3.Text = naziv[2].ToString().ToUpper();
             // Without a final grade the row shows a fixed "not concluded" text instead.
             if(Items[position].ZakljucnaOcjena != null)
             {
