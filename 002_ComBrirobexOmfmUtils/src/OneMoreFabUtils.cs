@@ -16,9 +16,7 @@ namespace Com.Brirobex.Omfm.Utils
 			public static global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction Collapsed {
 				get {
 					const string __id = "COLLAPSED.Lcom/brirobex/omfm/utils/OneMoreFabUtils$Direction;";
-
-					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction> (_members.StaticFields.GetObjectValue (__id).Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -27,9 +25,7 @@ namespace Com.Brirobex.Omfm.Utils
 			public static global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction Expanded {
 				get {
 					const string __id = "EXPANDED.Lcom/brirobex/omfm/utils/OneMoreFabUtils$Direction;";
-
-					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabUtils.Direction> (_members.StaticFields.GetObjectValue (__id).Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 

@@ -45,17 +45,17 @@ namespace Com.Brirobex.Omfm.Utils
 
 			// A handle already set means a subclass or a Java-side activation has created the
 			// peer, so the Java constructor must not run a second time.
-			if (((global::Java.Lang.Object) this).Handle != IntPtr.Zero)
+			if (Handle != IntPtr.Zero)
 				return;
 
 			var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
 			// A null context is passed to Java as a null reference rather than failing here;
 			// whether Java accepts it is decided on the Java side.
-			__args [0] = new global::Java.Interop.JniArgumentValue ((context == null) ? IntPtr.Zero : ((global::Java.Lang.Object) context).Handle);
+			__args [0] = new global::Java.Interop.JniArgumentValue ((context == null) ? IntPtr.Zero : context.Handle);
 			// Creation is split into start and finish so the managed peer can take the new local
 			// reference before the Java constructor body runs; the order must stay start, set
 			// handle, finish.
-			var __r = _members.InstanceMethods.StartCreateInstance (__id, ((object) this).GetType (), __args);
+			var __r = _members.InstanceMethods.StartCreateInstance (__id, GetType (), __args);
 			// The returned reference is local, so ownership is handed to this peer, which promotes
 			// it and frees the local one.
 			SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
@@ -197,7 +197,7 @@ namespace Com.Brirobex.Omfm.Utils
 				const string __id = "setInflater.(Landroid/view/MenuInflater;)V";
 				var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
 				// Passing null clears the value on the Java side as a null reference.
-				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : value.Handle);
 				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 				// Keeps the inflater alive until the Java setter returns, so its handle is not
 				// freed during the call.
@@ -317,7 +317,7 @@ namespace Com.Brirobex.Omfm.Utils
 			set {
 				const string __id = "setMainCollapsedDrawable.(Landroid/graphics/drawable/Drawable;)V";
 				var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
-				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : value.Handle);
 				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 				// Keeps the drawable alive until the Java setter has returned.
 				GC.KeepAlive (value);
@@ -336,7 +336,7 @@ namespace Com.Brirobex.Omfm.Utils
 			set {
 				const string __id = "setMainExpandedDrawable.(Landroid/graphics/drawable/Drawable;)V";
 				var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
-				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : value.Handle);
 				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 				// Keeps the drawable alive until the Java setter has returned.
 				GC.KeepAlive (value);
@@ -464,7 +464,7 @@ namespace Com.Brirobex.Omfm.Utils
 				const string __id = "setState.(Lcom/brirobex/omfm/utils/OneMoreFabUtils$Direction;)V";
 				var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
 				// A null state is passed through to Java unchanged.
-				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				__args [0] = new global::Java.Interop.JniArgumentValue ((value == null) ? IntPtr.Zero : value.Handle);
 				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 				// Keeps the state object alive until the Java setter has returned.
 				GC.KeepAlive (value);
@@ -477,11 +477,10 @@ namespace Com.Brirobex.Omfm.Utils
 		{
 			const string __id = "copy.(Landroid/content/Context;)Lcom/brirobex/omfm/utils/OneMoreFabValues;";
 			var __args = stackalloc global::Java.Interop.JniArgumentValue [1];
-			__args [0] = new global::Java.Interop.JniArgumentValue ((context == null) ? IntPtr.Zero : ((global::Java.Lang.Object) context).Handle);
-			var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args);
+			__args [0] = new global::Java.Interop.JniArgumentValue ((context == null) ? IntPtr.Zero : context.Handle);
 			// The copy arrives as a local reference that this wrapper takes over; null from Java
 			// gives null.
-			var __r = global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabValues> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			var __r = global::Java.Lang.Object.GetObject<global::Com.Brirobex.Omfm.Utils.OneMoreFabValues> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args).Handle, JniHandleOwnership.TransferLocalRef);
 			// Keeps the context alive until the Java copy has finished with it.
 			GC.KeepAlive (context);
 			return __r;
