@@ -46,23 +46,22 @@ namespace SISMobileAndroid.Adapters.Casovi
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var webView = convertView;
+            var view = convertView;
             // Views are inflated once per row and reused through the holder in the tag.
-            if(webView == null)
+            if(view == null)
             {
-                webView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Casovi, parent, false);
-                var tvTime = webView.FindViewById<TextView>(Resource.Id.txt_itemCas_Vrijeme);
-                var tvPredmet = webView.FindViewById<TextView>(Resource.Id.txt_itemCas_predmet);
-                var tvDjeljenje = webView.FindViewById<TextView>(Resource.Id.txt_itemCas_odjeljenje);
-                var objectHolder = new CasoviViewHolder { Vrijeme = tvTime, Predmet = tvPredmet, Odjeljenje = tvDjeljenje };                
-                webView.Tag = objectHolder;
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Casovi, parent, false);
+                var tvTime = view.FindViewById<TextView>(Resource.Id.txt_itemCas_Vrijeme);
+                var tvPredmet = view.FindViewById<TextView>(Resource.Id.txt_itemCas_predmet);
+                var tvOdjeljenje = view.FindViewById<TextView>(Resource.Id.txt_itemCas_odjeljenje);
+                view.Tag = new CasoviViewHolder { Vrijeme = tvTime, Predmet = tvPredmet, Odjeljenje = tvOdjeljenje };
             }
-            var holder = (CasoviViewHolder)webView.Tag;
+            var holder = (CasoviViewHolder)view.Tag;
             // Only the start time is shown; the end time is not used.
             holder.Vrijeme.Text = Items[position].VrijemeOd;
             holder.Predmet.Text = Items[position].Predmet;
             holder.Odjeljenje.Text = Items[position].Odjeljenje;
-            return webView;
+            return view;
         }
         
     }

@@ -43,17 +43,17 @@ namespace SISMobileAndroid.Adapters.Nadolazece_aktivnosti
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var webView = convertView;
-            if (webView == null)
+            var view = convertView;
+            if (view == null)
             {                
-                webView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_NadolateceAktivnosti, parent, false);
-                var mjesec = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesec);
-                var dan = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_dan);
-                var naslov = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_naslov);
-                var vrijemeView = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_Vrijeme);
-                var vrsta = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_vrsta);
-                var mjesto = webView.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesto);
-                var objectHolder = new NadolateceAktivnostiViewHolder 
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_NadolateceAktivnosti, parent, false);
+                var mjesec = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesec);
+                var dan = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_dan);
+                var naslov = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_naslov);
+                var vrijemeView = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_Vrijeme);
+                var vrsta = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_vrsta);
+                var mjesto = view.FindViewById<TextView>(Resource.Id.txt_itemNaktivnost_mjesto);
+                view.Tag = new NadolateceAktivnostiViewHolder 
                 {
                     Mjesec = mjesec,
                     Dan = dan,
@@ -62,10 +62,9 @@ namespace SISMobileAndroid.Adapters.Nadolazece_aktivnosti
                     Vrsta = vrsta,
                     Mjesto = mjesto
                 };
-                webView.Tag = objectHolder;
             }
             
-            var holder = (NadolateceAktivnostiViewHolder)webView.Tag;
+            var holder = (NadolateceAktivnostiViewHolder)view.Tag;
             // The day and month badge come from the same date, for example "07" and a short month
             // name.
             holder.Dan.Text = Items[position].Datum.ToString("dd");
@@ -84,7 +83,7 @@ namespace SISMobileAndroid.Adapters.Nadolazece_aktivnosti
             // A null event type would throw here.
             holder.Vrsta.Text = Items[position].VrstaDogadjaja.Naziv;
             
-            return webView;
+            return view;
         }
         
     }

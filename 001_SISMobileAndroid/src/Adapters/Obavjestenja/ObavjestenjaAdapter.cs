@@ -38,23 +38,22 @@ namespace SISMobileAndroid.Adapters.Obavjestenja
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             // Views are inflated once and then reused through the holder in the tag.
-            var webView = convertView;
-            if (webView == null)
+            var view = convertView;
+            if (view == null)
             {
-                webView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Obavjestenja, parent, false);
-                var txtNaslov = webView.FindViewById<TextView>(Resource.Id.txt_itemObavjestenje_naslov);
-                var txtDatum = webView.FindViewById<TextView>(Resource.Id.txt_itemObavjestenje_datum);
-                var objectHolder = new ObavjestenjaViewHolder { Naziv = txtNaslov, Datum = txtDatum };
-                webView.Tag = objectHolder;
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Obavjestenja, parent, false);
+                var txtNaslov = view.FindViewById<TextView>(Resource.Id.txt_itemObavjestenje_naslov);
+                var txtDatum = view.FindViewById<TextView>(Resource.Id.txt_itemObavjestenje_datum);
+                view.Tag = new ObavjestenjaViewHolder { Naziv = txtNaslov, Datum = txtDatum };
             }
 
 
 
-            var holder = (ObavjestenjaViewHolder)webView.Tag;
+            var holder = (ObavjestenjaViewHolder)view.Tag;
             holder.Naziv.Text = Items[position].Naziv;
             // Only the date part is shown, as day.month.year followed by a dot.
             holder.Datum.Text = Items[position].VrijemeObjavljivanja.ToString("dd.MM.yyyy.");
-            return webView;
+            return view;
         }
     }
 }

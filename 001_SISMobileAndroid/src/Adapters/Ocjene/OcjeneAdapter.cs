@@ -47,22 +47,21 @@ namespace SISMobileAndroid.Adapters.Ocjene
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var webView = convertView;
+            var view = convertView;
             // A new row is inflated only when no recycled view is given; its child views are
             // looked up once and cached in the tag.
-            if (webView == null)
+            if (view == null)
             {
-                webView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Ocjene, parent, false);
-                var predmet = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjene_predmet);
-                var listaOcjena = webView.FindViewById<LinearLayout>(Resource.Id.ll_itemOcjene_lista_ocjena);
-                var slovo1 = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo1);
-                var slovo2 = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo2);
-                var slovo3 = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo3);
-                var zakljucna = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjene_zakljucna);
-                var objectHolder = new OcjeneViewHolder { Predmet = predmet, ListaOcjena = listaOcjena, Slovo1 = slovo1, Slovo2 = slovo2, Slovo3 = slovo3, Zakljucna = zakljucna };
-                webView.Tag = objectHolder;
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_Ocjene, parent, false);
+                var predmet = view.FindViewById<TextView>(Resource.Id.txt_itemOcjene_predmet);
+                var listaOcjena = view.FindViewById<LinearLayout>(Resource.Id.ll_itemOcjene_lista_ocjena);
+                var slovo1 = view.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo1);
+                var slovo2 = view.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo2);
+                var slovo3 = view.FindViewById<TextView>(Resource.Id.txt_itemOcjene_slovo3);
+                var zakljucna = view.FindViewById<TextView>(Resource.Id.txt_itemOcjene_zakljucna);
+                view.Tag = new OcjeneViewHolder { Predmet = predmet, ListaOcjena = listaOcjena, Slovo1 = slovo1, Slovo2 = slovo2, Slovo3 = slovo3, Zakljucna = zakljucna };
             }
-            var holder = (OcjeneViewHolder)webView.Tag;            
+            var holder = (OcjeneViewHolder)view.Tag;            
             holder.Predmet.Text = Items[position].Naziv;
             // The badge takes the first three characters of the name; a shorter name is padded
             // with spaces.
@@ -85,12 +84,12 @@ namespace SISMobileAndroid.Adapters.Ocjene
             // An empty or null grade list shows a single gray placeholder instead of chips.
             if(Items[position].Ocjene == null || Items[position].Ocjene.Count == 0)
             {
-                var opisnaOcjena = new TextView(parent.Context);
-                opisnaOcjena.Text = "Nema ocjena";
-                opisnaOcjena.TextSize = 16;
-                opisnaOcjena.SetTextColor(Color.LightGray);
-                opisnaOcjena.Focusable = false;
-                holder.ListaOcjena.AddView(opisnaOcjena);
+                var nemaOcjena = new TextView(parent.Context);
+                nemaOcjena.Text = "Nema ocjena";
+                nemaOcjena.TextSize = 16;
+                nemaOcjena.SetTextColor(Color.LightGray);
+                nemaOcjena.Focusable = false;
+                holder.ListaOcjena.AddView(nemaOcjena);
             }
             // The null check is repeated because the placeholder branch does not stop the loop.
             foreach (var item in Items[position].Ocjene ?? new List<OcjenaUDnevnikuModel>())
@@ -139,7 +138,7 @@ namespace SISMobileAndroid.Adapters.Ocjene
 
                 holder.ListaOcjena.AddView(ocjena);
             }
-            return webView;
+            return view;
         }
     }
 }

@@ -63,35 +63,35 @@ namespace SISMobileAndroid.Adapters.Poruke
                 TextView name = view.FindViewById<TextView>(Resource.Id.ListItem_Title);
                 TextView time = view.FindViewById<TextView>(Resource.Id.ListItem_Datetimecreated);
                 TextView message = view.FindViewById<TextView>(Resource.Id.tvp_Poruka);
-                ImageView sliika = view.FindViewById<ImageView>(Resource.Id.ListItem_Image);
+                ImageView slika = view.FindViewById<ImageView>(Resource.Id.ListItem_Image);
 
                 view.Tag = new PorukeViewHolder
                 {
                     Naziv = name,
                     Datum = time,
                     Poruka = message,
-                    Slika = sliika
+                    Slika = slika
                 };
             }
 
             holder = (PorukeViewHolder)view.Tag;
-            string imePrezime1 = "";
-            string korisnickoIme1 = "";
+            string prijateljImePrezime = "";
+            string prijateljKorisnickoIme = "";
             // Takes the first member whose username differs from the current one; if none does,
             // the name stays empty.
             foreach (var p in Items[position].Korisnici)
             {
                 if (p.KorisnickoIme != korisnickoIme)
                 {
-                    imePrezime1 = p.ImePrezime;
-                    korisnickoIme1 = p.KorisnickoIme;
+                    prijateljImePrezime = p.ImePrezime;
+                    prijateljKorisnickoIme = p.KorisnickoIme;
 
                     break;
                 }
             }
-            holder.Naziv.Text = imePrezime1;
+            holder.Naziv.Text = prijateljImePrezime;
 
-            string vrijeme1 = "";
+            string vrijeme = "";
             // Today shows the time only, this year shows day and month, and anything older shows
             // the full date. For example, a message from a past year gives "05. 03. 2019." in the
             // pattern.
@@ -99,25 +99,25 @@ namespace SISMobileAndroid.Adapters.Poruke
             {
                 if (Items[position].VrijemeZadnjePoruke.Value.Date == DateTime.Now.Date)
                 {
-                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("HH:mm");
+                    vrijeme = Items[position].VrijemeZadnjePoruke.Value.ToString("HH:mm");
                 }
                 else if (Items[position].VrijemeZadnjePoruke.Value.Year == DateTime.Now.Year)
                 {
-                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MMM");
+                    vrijeme = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MMM");
                 }
                 else
                 {
-                    vrijeme1 = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MM. yyyy.");
+                    vrijeme = Items[position].VrijemeZadnjePoruke.Value.ToString("dd. MM. yyyy.");
                 }
             }
-            holder.Datum.Text = vrijeme1;
+            holder.Datum.Text = vrijeme;
             holder.Poruka.Text = Items[position].SadrzajZadnjePoruke;
 
             // Fire and forget: the row shows no photo until its own arrives, and a photo that
             // arrives after the holder was recycled for another user is dropped.
             holder.Slika.SetImageBitmap(null);
-            holder.KorisnickoIme = korisnickoIme1;
-            Task picTask = VratiIdSlike(holder, korisnickoIme1);
+            holder.KorisnickoIme = prijateljKorisnickoIme;
+            _ = VratiIdSlike(holder, prijateljKorisnickoIme);
 
             return view;
         }
@@ -134,13 +134,13 @@ namespace SISMobileAndroid.Adapters.Poruke
 
             if (response.IsOkNotEmpty())
             {
-                var result1 = JsonConvert.DeserializeObject<SlikaIdModel>(response.Content);
-                if (result1 != null)
+                var rezultat = JsonConvert.DeserializeObject<SlikaIdModel>(response.Content);
+                if (rezultat != null)
                 {
-                    if (result1.SlikaId.HasValue)
+                    if (rezultat.SlikaId.HasValue)
                     {
                         AvatarImage avatarImage = new AvatarImage();
-                        var photo = await avatarImage.GetProfileImage(result1.SlikaId.Value);
+                        var photo = await avatarImage.GetProfileImage(rezultat.SlikaId.Value);
                         var rounded = avatarImage.CreateRoundedBitmap(photo);
                         if (holder.KorisnickoIme == username)
                         {

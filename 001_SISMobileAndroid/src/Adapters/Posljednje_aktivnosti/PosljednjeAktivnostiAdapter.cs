@@ -47,10 +47,10 @@ namespace SISMobileAndroid.Adapters.Posljednje_aktivnosti
                 view = Android.Views.LayoutInflater.From(parent.Context).Inflate(Resource.Layout.layout_posljednjeAktivnosti, parent, false);
                 var nazivAktivnosti = view.FindViewById<TextView>(Resource.Id.aktivnost_posljednjeAktivnosti);
                 var imePrezime = view.FindViewById<TextView>(Resource.Id.imePrezime_posljednjeAktivnosti);
-                var imeRoditelja = view.FindViewById<TextView>(Resource.Id.koniIzgubili_posljednjeAktivnosti);
+                var ucenik = view.FindViewById<TextView>(Resource.Id.koniIzgubili_posljednjeAktivnosti);
                 var datum = view.FindViewById<TextView>(Resource.Id.datum_posljednjeAktivnosti);
 
-                view.Tag = new PosljednjeAktivnostiViewHolder { Tag = nazivAktivnosti, Ime = imePrezime, Ucenik = imeRoditelja, Datum = datum };
+                view.Tag = new PosljednjeAktivnostiViewHolder { Tag = nazivAktivnosti, Ime = imePrezime, Ucenik = ucenik, Datum = datum };
             }
 
 

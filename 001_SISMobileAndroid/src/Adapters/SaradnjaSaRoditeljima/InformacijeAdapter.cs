@@ -63,8 +63,6 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            InformacijeRoditeljaListModelItem item = Items[position];
-
             View view = convertView; // re-use an existing view, if one is available
             if (view == null) // otherwise create a new one
             {
@@ -98,8 +96,8 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             {
                 if (!otvorenDialog)
                 {
-                    Button send = (Button)sender;
-                    int indexIzostanka = (int)send.Tag;
+                    Button button = (Button)sender;
+                    int indexUcenika = (int)button.Tag;
                     otvorenDialog = true;
                     LayoutInflater factory = LayoutInflater.From(parent.Context);
                     View dialogView = factory.Inflate(Resource.Layout.dialog_unos_informacija, null);
@@ -115,25 +113,25 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     // The first date is shown as dd.MM.yyyy, but after a pick it uses the short
                     // date format of the current culture.
                     datum.Text = Datum.ToString("dd.MM.yyyy");
-                    datum.Touch += (id, @if) =>
+                    datum.Touch += (_, _) =>
                         {
                             if (!datePickerDialog)
                             {
                                 this.datePickerDialog = true;
                                 // The picker's month is zero-based, so 1 is subtracted here.
-                                DatePickerDialog datePickerDialog = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
-                                datePickerDialog.DismissEvent += (p, r) =>
+                                DatePickerDialog datePicker = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
+                                datePicker.DismissEvent += (p, r) =>
                                 {
                                     this.datePickerDialog = false;
                                 };
-                                datePickerDialog.Show();
+                                datePicker.Show();
                             }
                         };
 
 
                     var komentar = (EditText)dialogView.FindViewById(Resource.Id.komentarText);
 
-                    imePrezime.Text = Items[indexIzostanka].ImeIPrezime;
+                    imePrezime.Text = Items[indexUcenika].ImeIPrezime;
 
                     alertbuilder.SetCancelable(false)
                     .SetPositiveButton(
@@ -144,7 +142,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                             KreirajInformacijeRoditeljaRequestModel request = new KreirajInformacijeRoditeljaRequestModel()
                             {
                                 RazredId = Odjeljenje.Id,
-                                UcenikId = Items[indexIzostanka].Id,
+                                UcenikId = Items[indexUcenika].Id,
                                 Datum = Datum.ToString("yyyy-MM-dd"),
                                 Zapisnik = komentar.Text
                             };

@@ -46,8 +46,6 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            InformacijeRoditeljaModel informacije = Items[position];
-
             View view = convertView;
 
             if (view == null) // otherwise create a new one
@@ -72,11 +70,11 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                 // another way.
                 if (!otvorenDialog)
                 {
-                    ImageButton fm = (ImageButton)sender;
+                    ImageButton button = (ImageButton)sender;
                     // The row index is read from the button's Tag, not the captured position,
                     // because recycled views are re-bound to other rows and the Tag is updated on
                     // every bind.
-                    int indexIzostanka = (int)fm.Tag;
+                    int indexInformacije = (int)button.Tag;
                     otvorenDialog = true;
 
                     LayoutInflater inflater = LayoutInflater.From(parent.Context);
@@ -94,8 +92,8 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                     this.datumText = datumText;
                     // Datum holds the date being edited. It is shared between the picker callback
                     // and the positive button, and starts as the record's current date.
-                    Datum = Items[indexIzostanka].Datum;
-                    datumText.Text = Items[indexIzostanka].Datum.ToString("dd.MM.yyyy");
+                    Datum = Items[indexInformacije].Datum;
+                    datumText.Text = Items[indexInformacije].Datum.ToString("dd.MM.yyyy");
 
                     datumText.Touch += (ss, ee) =>
                     {
@@ -108,18 +106,18 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                             // DatePickerDialog months are zero-based, so the stored month is
                             // lowered by one, e.g. March (3) is passed as 2; OnDateSet adds the
                             // one back.
-                            DatePickerDialog date2 = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
-                            date2.DismissEvent += (p, r) =>
+                            DatePickerDialog datePicker = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
+                            datePicker.DismissEvent += (p, r) =>
                             {
                                 datePickerDialog = false;
                             };
-                            date2.Show();
+                            datePicker.Show();
                         }
                     };
 
                     EditText komentar = content.FindViewById<EditText>(Resource.Id.komentarText);
                     ucenikText.Text = Ucenik.ImeIPrezime;
-                    komentar.Text = Items[indexIzostanka].Zapisnik;
+                    komentar.Text = Items[indexInformacije].Zapisnik;
 
                     alertbuilder.SetCancelable(false)
                    .SetPositiveButton(parent.Context.GetString(Resource.String.azuriraj), (b, c) =>
@@ -133,7 +131,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
                            Zapisnik = komentar.Text
                        };
 
-                       AzurirajInformacije(model, Items[indexIzostanka].Id);
+                       AzurirajInformacije(model, Items[indexInformacije].Id);
                    })
                    .SetNegativeButton(parent.Context.GetString(Resource.String.odustani), (b, c) =>
                    {
@@ -174,8 +172,8 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             {
                 // A BadRequest body is a JSON-encoded string, so it is deserialized to get the
                 // plain message text shown to the user.
-                string Content = JsonConvert.DeserializeObject<string>(response.Content);
-                Toast.MakeText(Android.App.Application.Context, Content, ToastLength.Short).Show();
+                string message = JsonConvert.DeserializeObject<string>(response.Content);
+                Toast.MakeText(Android.App.Application.Context, message, ToastLength.Short).Show();
             }
             else
             {

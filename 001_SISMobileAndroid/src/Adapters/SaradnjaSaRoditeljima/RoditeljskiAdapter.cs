@@ -333,8 +333,7 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             var response = await request.ExecuteAsync();
             if (response.IsPostOk())
             {
-                var selectedToast = Toast.MakeText(Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.rodListSucc), ToastLength.Short);
-                selectedToast.Show();
+                Toast.MakeText(Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.rodListSucc), ToastLength.Short).Show();
                 // This throws if no handler is subscribed.
                 OnDodajRoditeljski(this, new EventArgs());
             }
@@ -342,13 +341,11 @@ namespace SISMobileAndroid.Adapters.SaradnjaSaRoditeljima
             {
                 // On a bad request the body is read as a JSON string holding the server's message.
                 var message = JsonConvert.DeserializeObject<string>(response.Content);
-                var selectedToast = Toast.MakeText(Android.App.Application.Context, message, ToastLength.Short);
-                selectedToast.Show();
+                Toast.MakeText(Android.App.Application.Context, message, ToastLength.Short).Show();
             }
             else
             {
-                var selectedToast = Toast.MakeText(Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.aktivnostiListError), ToastLength.Short);
-                selectedToast.Show();
+                Toast.MakeText(Android.App.Application.Context, Android.App.Application.Context.GetString(Resource.String.aktivnostiListError), ToastLength.Short).Show();
             }
         }
 

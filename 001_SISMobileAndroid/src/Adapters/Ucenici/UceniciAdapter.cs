@@ -84,8 +84,6 @@ namespace SISMobileAndroid.Adapters.Ucenici
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            UcenikListModelItem item = Items[position];
-
             View view = convertView; // re-use an existing view, if one is available
             if (view == null) // otherwise create a new one
             {
@@ -127,8 +125,8 @@ namespace SISMobileAndroid.Adapters.Ucenici
                 if (!otvorenMenu)
                 {
                     otvorenMenu = true;
-                    ImageButton send = (ImageButton)sender;
-                    int pozicija = (int)send.Tag;
+                    ImageButton button = (ImageButton)sender;
+                    int pozicija = (int)button.Tag;
 
                     PopupMenu menu = new PopupMenu(parent.Context, holder.ViseOpcijaBtn);
                     menu.Inflate(Resource.Menu.course_row_menu);
@@ -186,7 +184,7 @@ namespace SISMobileAndroid.Adapters.Ucenici
                 imePrezime.Text = Items[pozicija].ImeIPrezime;
                 // The task is not awaited, so the dialog shows before the photo arrives, and the
                 // photo is set once it downloads.
-                var task = PostaviSliku(pozicija, slika);
+                _ = PostaviSliku(pozicija, slika);
 
                 if (VrsteVladanja != null)
                 {
@@ -227,12 +225,12 @@ namespace SISMobileAndroid.Adapters.Ucenici
                             this.datePickerDialog = true;
                             // DatePickerDialog takes a zero-based month, so 1 is subtracted here
                             // and OnDateSet adds it back.
-                            DatePickerDialog datePickerDialog = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
-                            datePickerDialog.DismissEvent += (p, r) =>
+                            DatePickerDialog datePicker = new DatePickerDialog(parent.Context, this, Datum.Year, Datum.Month - 1, Datum.Day);
+                            datePicker.DismissEvent += (p, r) =>
                             {
                                 this.datePickerDialog = false;
                             };
-                            datePickerDialog.Show();
+                            datePicker.Show();
                         }
                     };
 
@@ -353,7 +351,6 @@ namespace SISMobileAndroid.Adapters.Ucenici
         /// </summary>
         public IzostanakTagModel DajTag(string tag)
         {
-            IzostanakTagModel obj = new IzostanakTagModel();
             switch (tag.ToLower())
             {
                 case "primjerno":

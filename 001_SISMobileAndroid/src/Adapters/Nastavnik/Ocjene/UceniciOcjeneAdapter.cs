@@ -187,25 +187,25 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                     otvorenDialog = true;
 
                     var inflater = LayoutInflater.From(parent.Context);
-                    var dialog = inflater.Inflate(Resource.Layout.OcjenaUnosDialogLayout, null);
+                    var dialogView = inflater.Inflate(Resource.Layout.OcjenaUnosDialogLayout, null);
 
                     var alertbuilder = new Android.Support.V7.App.AlertDialog.Builder(parent.Context);
-                    alertbuilder.SetView(dialog);
+                    alertbuilder.SetView(dialogView);
 
-                    var imePrezime = dialog.FindViewById<TextView>(Resource.Id.imePrezimeUcenika);
-                    var slika = dialog.FindViewById<ImageView>(Resource.Id.slikaUcenika);
-                    var opisnaOcjenaCheckbox = dialog.FindViewById<CheckBox>(Resource.Id.opisnaOcjenaCheckbox);
-                    var pocetnaProvjeraCheckbox = dialog.FindViewById<CheckBox>(Resource.Id.pocetnaProvjeraCheckbox);
-                    var opisnaOcjenaText = dialog.FindViewById<EditText>(Resource.Id.opisnaOcjenaText);
-                    var ocjeneLayout = dialog.FindViewById<LinearLayout>(Resource.Id.ocjeneLayout);
-                    var ocjenaModul = dialog.FindViewById<Spinner>(Resource.Id.ocjenaModul);
-                    var labelaSpinnerModuli = dialog.FindViewById<TextView>(Resource.Id.ocjenaModuluLable);
+                    var imePrezime = dialogView.FindViewById<TextView>(Resource.Id.imePrezimeUcenika);
+                    var slika = dialogView.FindViewById<ImageView>(Resource.Id.slikaUcenika);
+                    var opisnaOcjenaCheckbox = dialogView.FindViewById<CheckBox>(Resource.Id.opisnaOcjenaCheckbox);
+                    var pocetnaProvjeraCheckbox = dialogView.FindViewById<CheckBox>(Resource.Id.pocetnaProvjeraCheckbox);
+                    var opisnaOcjenaText = dialogView.FindViewById<EditText>(Resource.Id.opisnaOcjenaText);
+                    var ocjeneLayout = dialogView.FindViewById<LinearLayout>(Resource.Id.ocjeneLayout);
+                    var ocjenaModul = dialogView.FindViewById<Spinner>(Resource.Id.ocjenaModul);
+                    var labelaSpinnerModuli = dialogView.FindViewById<TextView>(Resource.Id.ocjenaModuluLable);
 
-                    var jedanToggleButton = dialog.FindViewById<ToggleButton>(Resource.Id.jedanToggleButton);
-                    var dvaToggleButton = dialog.FindViewById<ToggleButton>(Resource.Id.dvaToggleButton);
-                    var triToggleButton = dialog.FindViewById<ToggleButton>(Resource.Id.triToggleButton);
-                    var cetiriToggleButton = dialog.FindViewById<ToggleButton>(Resource.Id.cetiriToggleButton);
-                    var petToggleButton = dialog.FindViewById<ToggleButton>(Resource.Id.petToggleButton);
+                    var jedanToggleButton = dialogView.FindViewById<ToggleButton>(Resource.Id.jedanToggleButton);
+                    var dvaToggleButton = dialogView.FindViewById<ToggleButton>(Resource.Id.dvaToggleButton);
+                    var triToggleButton = dialogView.FindViewById<ToggleButton>(Resource.Id.triToggleButton);
+                    var cetiriToggleButton = dialogView.FindViewById<ToggleButton>(Resource.Id.cetiriToggleButton);
+                    var petToggleButton = dialogView.FindViewById<ToggleButton>(Resource.Id.petToggleButton);
 
                     // If no toggle is pressed, grade 1 is sent. Each toggle unchecks the other
                     // four, so exactly one value is held.
@@ -268,7 +268,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                     // Datum is shared adapter state. Each new dialog starts from the current
                     // moment rather than the last picked date.
                     Datum = DateTime.Now;
-                    var datumOcjene = dialog.FindViewById<EditText>(Resource.Id.datumOcjeneText);
+                    var datumOcjene = dialogView.FindViewById<EditText>(Resource.Id.datumOcjeneText);
                     // Stored on the adapter so OnDateSet can write back into the field of the
                     // dialog currently open.
                     datumOcjeneText = datumOcjene;
@@ -288,8 +288,8 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                         }
                     };
 
-                    var komentar = dialog.FindViewById<EditText>(Resource.Id.komentarText);
-                    var spinnerVrstaOcjene = dialog.FindViewById<Spinner>(Resource.Id.spinnerVrstaOcjene);
+                    var komentar = dialogView.FindViewById<EditText>(Resource.Id.komentarText);
+                    var spinnerVrstaOcjene = dialogView.FindViewById<Spinner>(Resource.Id.spinnerVrstaOcjene);
                     opisnaOcjenaText.Visibility = ViewStates.Gone;
 
                     // A descriptive grade replaces the numeric one in the UI. The numeric toggles
@@ -350,7 +350,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                           otvorenDialog = false;
                           // The grade type is matched back by its display name. With no match,
                           // FirstOrDefault yields 0, as it does when VrsteOcjena is null.
-                          int VrstaOcjeneId = VrsteOcjena?.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault() ?? 0;
+                          int vrstaOcjeneId = VrsteOcjena?.Where(x => x.Naziv == (string)spinnerVrstaOcjene.SelectedItem).Select(x => x.Id).FirstOrDefault() ?? 0;
 
                           // With no modules, or no selection, SelectedItem is null and nothing
                           // matches, so FirstOrDefault gives 0.
@@ -369,7 +369,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                               PocetnaProvjera = pocetnaProvjeraCheckbox.Checked,
                               PredmetId = Odjeljenje.PredmetId,
                               SemestarId = Items[indexUcenika].Polugodista.Items[Polugodiste].Id,
-                              VrstaOcjeneUDnevnikuId = VrstaOcjeneId,
+                              VrstaOcjeneUDnevnikuId = vrstaOcjeneId,
                               SvrhaPredmetaId = Odjeljenje.SvrhaPredmetaId,
                               UcenikId = Items[indexUcenika].Id,
                               PredmetSemestraModulId = modulId
@@ -428,7 +428,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
         }
 
         [Obsolete]
-        public List<OcjenaUDnevnikuModel> UnesiOcjenu(KreirajOcjenuUDnevnikuRequestModel model, List<OcjenaUDnevnikuModel> ocjena, int p)
+        public List<OcjenaUDnevnikuModel> UnesiOcjenu(KreirajOcjenuUDnevnikuRequestModel model, List<OcjenaUDnevnikuModel> ocjene, int polugodiste)
         {
             // Posts the new grade to the "ocjeneudnevniku/" endpoint and waits for the response
             // before updating the list.
@@ -444,12 +444,12 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
                 Ocjene = JsonConvert.DeserializeObject<OcjenaUDnevnikuModel>(response.Content);
 
                 // The loop runs over a ToArray copy. The pupil's row receives the new grade in
-                // half-year p, also when it held no grade there yet.
+                // half-year polugodiste, also when it held no grade there yet.
                 foreach (var item in Items.ToArray())
                 {
                     if (item.Id == Ocjene.UcenikId)
                     {
-                        item.Polugodista.Items[p].Ocjene.Items.Add(Ocjene);
+                        item.Polugodista.Items[polugodiste].Ocjene.Items.Add(Ocjene);
                     }
                 }
 
@@ -469,7 +469,7 @@ namespace SISMobileAndroid.Adapters.Nastavnik.Ocjene
             }
 
             // Returns the list that was passed in, the same reference, not a new list.
-            return ocjena;
+            return ocjene;
         }
     }
 

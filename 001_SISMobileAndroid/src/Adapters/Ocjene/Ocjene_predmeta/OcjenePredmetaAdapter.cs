@@ -45,21 +45,21 @@ namespace SISMobileAndroid.Adapters.Ocjene.Ocjene_predmeta
         {
             // A recycled view keeps the holder set at first inflation; lookups run once per
             // inflated row.
-            var webView = convertView;
-            if (webView == null)
+            var view = convertView;
+            if (view == null)
             {
-                webView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_OcjenePredmeta, parent, false);
-                var ocjena = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_ocjena);
-                var opis = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_opis);
-                var datum = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_datum);
-                var komentar = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_komentar);
+                view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListItem_OcjenePredmeta, parent, false);
+                var ocjena = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_ocjena);
+                var opis = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_opis);
+                var datum = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_datum);
+                var komentar = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_komentar);
                 // This uses the same id as the grade view, so OpisnaOcjena and Ocjena point to the
                 // same TextView.
-                var opisnaOcjena = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_ocjena);
-                var modulOcjene = webView.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_modul);
+                var opisnaOcjena = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_ocjena);
+                var modulOcjene = view.FindViewById<TextView>(Resource.Id.txt_itemOcjenePredmeta_modul);
 
                 ocjena.TextSize = 13;
-                var objectHolder = new OcjenePredmetaViewHolder { 
+                view.Tag = new OcjenePredmetaViewHolder { 
                     Ocjena = ocjena,
                     Opis = opis, 
                     Datum = datum,
@@ -67,9 +67,8 @@ namespace SISMobileAndroid.Adapters.Ocjene.Ocjene_predmeta
                     OpisnaOcjena = opisnaOcjena,
                     ModulOcjene = modulOcjene
                 };
-                webView.Tag = objectHolder;
             }
-            var holder = (OcjenePredmetaViewHolder)webView.Tag;
+            var holder = (OcjenePredmetaViewHolder)view.Tag;
             holder.Ocjena.Text = Items[position].Ocjena.ToString();
             holder.Opis.Text = Items[position].VrstaOcjene;
             // The date is formatted as day.month.year followed by a dot, for example 05.03.2020.
@@ -117,7 +116,7 @@ namespace SISMobileAndroid.Adapters.Ocjene.Ocjene_predmeta
             }
             
 
-            return webView;
+            return view;
         }
     }
 }

@@ -57,8 +57,6 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            IzostanciRazredaListModelItem item = Items[position];
-
             View view = convertView;
             IzostanciViewHolder holder;
             if (view == null)
@@ -81,8 +79,8 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
             // A fresh inner adapter on every bind, so the old one and its subscriptions go with
             // it.
             holder.IzostanciUcenika.Adapter = new IzostanciListItemAdapter(Items[position].Casovi, RazloziIzostanka, Items[position]);
-            IzostanciListItemAdapter izoItem = (IzostanciListItemAdapter)holder.IzostanciUcenika.Adapter;
-            izoItem.OnObradaIzostanka += (sender, e) =>
+            IzostanciListItemAdapter adapter = (IzostanciListItemAdapter)holder.IzostanciUcenika.Adapter;
+            adapter.OnObradaIzostanka += (sender, e) =>
             {
                 // Passes an inner change up to this adapter's subscribers; it throws if none are
                 // attached.

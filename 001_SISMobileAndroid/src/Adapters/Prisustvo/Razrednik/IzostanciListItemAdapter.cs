@@ -71,8 +71,6 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            UcenikPrisustvoCasuModel item = Items[position];
-
             View view = convertView;
             IzostanciListItemHolder holder;
             if (view == null)
@@ -123,7 +121,7 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                 TextView ostaliIzostankiTv = alertView.FindViewById<TextView>(Resource.Id.ostali_izostanici_tv);
                 CheckBox izoAlertCheckbox = alertView.FindViewById<CheckBox>(Resource.Id.svi_izostanci_dana_checkbox);
                 Spinner razlogIzostankaSpinner = alertView.FindViewById<Spinner>(Resource.Id.razlog_izostanka_spinner);
-                EditText koment = alertView.FindViewById<EditText>(Resource.Id.komentar);
+                EditText komentar = alertView.FindViewById<EditText>(Resource.Id.komentar);
 
                 // The toggle handlers below rewrite this label; it starts on the unexcused wording,
                 // the status saved when neither toggle is pressed.
@@ -131,14 +129,14 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
 
                 // Keeps the two toggles mutually exclusive and matches the checkbox label to the
                 // chosen status.
-                opravdanButton.Click += (abd, abe) =>
+                opravdanButton.Click += (_, _) =>
                 {
                     opravdanButton.Checked = true;
                     neopravdanButton.Checked = false;
                     izoAlertCheckbox.Text = "Postavi sve izostanke ovog dana na Opravdan";
                 };
 
-                neopravdanButton.Click += (abf, abg) =>
+                neopravdanButton.Click += (_, _) =>
                 {
                     opravdanButton.Checked = false;
                     neopravdanButton.Checked = true;
@@ -148,7 +146,7 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                 imePrezime.Text = Ucenik.PunoIme;
                 // Not awaited; the photo fills in when loading finishes, and nothing is set when
                 // the student has no photo id.
-                Task placeAvatar = PostaviSliku(Items[indexIzostanka].UcenikSlikaId, slikaKorisnika);
+                _ = PostaviSliku(Items[indexIzostanka].UcenikSlikaId, slikaKorisnika);
 
                 nazivPredmeta.Text = Items[indexIzostanka].Predmet;
                 datumCasa.Text = Items[indexIzostanka].DatumIzostanka.ToString("dd.MM.yyyy");
@@ -199,7 +197,7 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
                     ObradiIzostanakRequestModel requestModel = new ObradiIzostanakRequestModel
                     {
                         RazlogIzostankaId = razlogIzostankaId,
-                        KomentarObrade = koment.Text,
+                        KomentarObrade = komentar.Text,
                         StatusIzostanka = status,
                         ObradiSveIzostankeDana = izoAlertCheckbox.Checked
                     };
@@ -221,10 +219,10 @@ namespace SISMobileAndroid.Adapters.Prisustvo.Razrednik
         /// </summary>
         public async Task ObradiIzostanak(ObradiIzostanakRequestModel model, int casId)
         {
-            string request = $"izostanci/ucenikId/{Ucenik.UcenikId}/casId/{casId}";
-            var client = new Auth.ClientRequest(request, RestSharp.Method.POST);
-            client.AddBody(model);
-            Auth.ClientResponse response = await client.ExecuteAsync();
+            string path = $"izostanci/ucenikId/{Ucenik.UcenikId}/casId/{casId}";
+            var request = new Auth.ClientRequest(path, RestSharp.Method.POST);
+            request.AddBody(model);
+            Auth.ClientResponse response = await request.ExecuteAsync();
 
             if (response.IsPostOk())
             {
