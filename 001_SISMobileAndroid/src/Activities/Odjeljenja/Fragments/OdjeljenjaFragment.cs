@@ -54,10 +54,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments
             uloga = Arguments.GetString("uloga");
 
             string korisnikData = Arguments.GetString("korisnik");
-            int toastLenght = Resource.String.ToastGreska;
+            int toastPoruka = Resource.String.ToastGreska;
             if (korisnikData == "null" || korisnikData == null)
             {
-                Toast.MakeText(Android.App.Application.Context, toastLenght, ToastLength.Short).Show();
+                Toast.MakeText(Android.App.Application.Context, toastPoruka, ToastLength.Short).Show();
                 // korisnik stays null, but the view is still created and the detail fragments get
                 // "null" as their korisnik argument.
                 return;

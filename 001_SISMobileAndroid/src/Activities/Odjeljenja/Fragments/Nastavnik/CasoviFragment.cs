@@ -56,24 +56,24 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             base.OnCreate(savedInstanceState);
             uloga = Arguments?.GetString("uloga");
             int stringResource = Resource.String.greska_prijava;
-            var korisnik = Arguments?.GetString("korisnik");
-            if (korisnik == null || korisnik == "null")
+            var korisnikJson = Arguments?.GetString("korisnik");
+            if (korisnikJson == null || korisnikJson == "null")
             {
                 Toast.MakeText(Android.App.Application.Context, stringResource, ToastLength.Short).Show();
             }
             else
             {
-                this.korisnik = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenModel>(korisnik);
+                this.korisnik = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
-            var odjeljenje = Arguments?.GetString("odjeljenje");
-            if (odjeljenje == null || odjeljenje == "null")
+            var odjeljenjeJson = Arguments?.GetString("odjeljenje");
+            if (odjeljenjeJson == null || odjeljenjeJson == "null")
             {
                 Toast.MakeText(Android.App.Application.Context, stringResource, ToastLength.Short).Show();
                 return;
             }
             else
             {
-                this.odjeljenje = Newtonsoft.Json.JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenje);
+                this.odjeljenje = Newtonsoft.Json.JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeJson);
             }
         }
 
@@ -186,10 +186,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             request.AddParameter("osobaId", null, ParameterType.QueryString);
             request.AddParameter("page", 1, ParameterType.QueryString);
             request.AddParameter("count", 1, ParameterType.QueryString);
-            var vratiSveCasove = await request.ExecuteAsync();
-            if (vratiSveCasove.IsOkNotEmpty())
+            var response = await request.ExecuteAsync();
+            if (response.IsOkNotEmpty())
             {
-                odabraniCas = JsonConvert.DeserializeObject<CasModelMobile> (vratiSveCasove.Content);
+                odabraniCas = JsonConvert.DeserializeObject<CasModelMobile> (response.Content);
                 // Awaited, so the loader stays until the track panels have loaded their topics.
                 await PrikaziCas();
             }
@@ -256,7 +256,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                             realizacijaCasaLayout.AddView(realizCasaView);
                             // Awaited inside the loop, so each panel is added before its units
                             // arrive, and tracks load one after another.
-                            var nastavneCjeline = await VratiNastavneCjeline((int?)smjer.SmjerId, odjeljenje.GrupaId);
+                            var nastavneCjeline = await VratiNastavneCjeline(smjer.SmjerId, odjeljenje.GrupaId);
                             realizCasaView.NastavneCjeline = nastavneCjeline;
                         }
                     }
@@ -307,14 +307,14 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                 var smjeroviMetodskaJedinica = new List<MetodskaJedinicaSmjer>();
                 foreach (var realizCasaView in listaRealizacijaCasaView)
                 {
-                    var metodskaJedinicaView = new MetodskaJedinicaSmjer()
+                    var metodskaJedinicaSmjer = new MetodskaJedinicaSmjer()
                     {
                         SmjerId = realizCasaView.Smjer.SmjerId,
                         Smjer = realizCasaView.Smjer.Smjer,
                         MetodskeJediniceId = realizCasaView.OdabraneMetodskeJedinice.Select(x => x.Id).ToList(),
                         MetodskeJedinice = realizCasaView.OdabraneMetodskeJedinice.Select(x => x.Naziv).ToList(),
                     };
-                    smjeroviMetodskaJedinica.Add(metodskaJedinicaView);
+                    smjeroviMetodskaJedinica.Add(metodskaJedinicaSmjer);
                 }
                  zahtjev = new KreirajCasRealizacijaRequestModel()
                     {
@@ -331,13 +331,12 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
 
             foreach (var real in listaRealizacijaCasaView)
             {
-                var test = new MetodskaJedinicaGrupaBezSmjera()
+                metodskaJedinicaGrupa = new MetodskaJedinicaGrupaBezSmjera()
                 {
                     MetodskeJediniceId = real.OdabraneMetodskeJedinice.Select(x => x.Id).ToList(),
                     MetodskeJedinice = real.OdabraneMetodskeJedinice.Select(x => x.Naziv).ToList()
                     
                 };
-                metodskaJedinicaGrupa = test;
             }
             zahtjev ??= new KreirajCasRealizacijaRequestModel()
             {
@@ -349,19 +348,19 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                 GrupaId = odjeljenje.GrupaId
             };
             request.AddBody(zahtjev);
-            var kreirajCas = await request.ExecuteAsync();
+            var response = await request.ExecuteAsync();
 
-            if (kreirajCas.IsOkNotEmpty())
+            if (response.IsOkNotEmpty())
             {
                 Toast.MakeText(this.Context, GetString(Resource.String.uspjesno_kreiran_cas), ToastLength.Short).Show();
                 // Throws if nothing subscribed to OnCasRealizovan.
                 OnCasRealizovan.Invoke(this, new EventArgs());
             }
-            else if (kreirajCas.Status == ClientResponseStatus.BadRequest)
+            else if (response.Status == ClientResponseStatus.BadRequest)
             {
                 // A BadRequest body is expected to be a JSON string holding the server's message.
-                string response = JsonConvert.DeserializeObject<string>(kreirajCas.Content);
-                Toast.MakeText(Android.App.Application.Context, response, ToastLength.Short).Show();
+                string greska = JsonConvert.DeserializeObject<string>(response.Content);
+                Toast.MakeText(Android.App.Application.Context, greska, ToastLength.Short).Show();
             }
             else
             {

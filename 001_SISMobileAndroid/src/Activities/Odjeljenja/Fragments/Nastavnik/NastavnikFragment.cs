@@ -107,13 +107,13 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             bundle.PutString("odjeljenje", JsonConvert.SerializeObject(odjeljenje));
 
             var casoviFragment = new CasoviFragment() { Arguments = bundle };
-            var prisustviFragment = new PrisustvoNastavnikFragment() { Arguments = bundle };
+            var prisustvoFragment = new PrisustvoNastavnikFragment() { Arguments = bundle };
             var ocjeneFragment = new OcjeneNastavnikFragment() { Arguments = bundle };
 
             // The order of AddFragment sets the tab positions: 0 lessons, 1 attendance, 2 grades.
             // SetCurrentItem(1) below depends on this.
             adapter.AddFragment(casoviFragment, "Časovi");
-            adapter.AddFragment(prisustviFragment, "Prisustvo");
+            adapter.AddFragment(prisustvoFragment, "Prisustvo");
             adapter.AddFragment(ocjeneFragment, "Ocjene");
             viewPager.Adapter = adapter;
 
@@ -123,7 +123,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             casoviFragment.OnCasRealizovan += (sender, e) =>
             {
                 // The date text is parsed with the current culture.
-                prisustviFragment.Datum = Convert.ToDateTime(casoviFragment.datumCasa.Text);
+                prisustvoFragment.Datum = Convert.ToDateTime(casoviFragment.datumCasa.Text);
                 viewpager.SetCurrentItem(1, true);
             };
         }

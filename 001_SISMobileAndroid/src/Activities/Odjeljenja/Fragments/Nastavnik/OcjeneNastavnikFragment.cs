@@ -36,7 +36,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         private ToggleButton drugoPolugodisteToggleBtn;
 
         private UcenikOcjeneUDnevnikuListModel ocjeneUcenika;
-        private PredmetSemestraModulListModel mouduliRazreda;
+        private PredmetSemestraModulListModel moduliRazreda;
         private List<SifarnikModel> vrsteOcjena;
         private int polugodiste;
         public event EventHandler OnUnosOcjene;
@@ -49,17 +49,17 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             base.OnCreate(savedInstanceState);
             uloga = Arguments?.GetString("uloga");
             int stringResource = Resource.String.greska_prijava;
-            var korisnik = Arguments?.GetString("korisnik");
-            if (korisnik == null || korisnik == "null")
+            var korisnikJson = Arguments?.GetString("korisnik");
+            if (korisnikJson == null || korisnikJson == "null")
             {
                 Toast.MakeText(Android.App.Application.Context, stringResource, ToastLength.Short).Show();
             }
             else
             {
-                this.korisnik = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenModel>(korisnik);
+                this.korisnik = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
-            var odjeljenje = Arguments?.GetString("odjeljenje");
-            if (odjeljenje == null || odjeljenje == "null")
+            var odjeljenjeJson = Arguments?.GetString("odjeljenje");
+            if (odjeljenjeJson == null || odjeljenjeJson == "null")
             {
                 Toast.MakeText(Android.App.Application.Context, stringResource, ToastLength.Short).Show();
                 // Returning here leaves odjeljenje null, and VratiSveOcjene later dereferences it.
@@ -67,7 +67,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             }
             else
             {
-                this.odjeljenje = Newtonsoft.Json.JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenje);
+                this.odjeljenje = Newtonsoft.Json.JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeJson);
             }
         }
 
@@ -151,10 +151,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId, ParameterType.QueryString);
             request.AddParameter("razrednoOdjeljenje", false, ParameterType.QueryString);
             request.AddParameter("sve", true, ParameterType.QueryString);
-            var vratiOcjene = await request.ExecuteAsync();
-            if (vratiOcjene.IsOkNotEmpty())
+            var response = await request.ExecuteAsync();
+            if (response.IsOkNotEmpty())
             {
-                ocjeneUcenika = JsonConvert.DeserializeObject<UcenikOcjeneUDnevnikuListModel>(vratiOcjene.Content);
+                ocjeneUcenika = JsonConvert.DeserializeObject<UcenikOcjeneUDnevnikuListModel>(response.Content);
                 // Each call runs PrikaziOcjene when it finishes, so the list is built twice. The
                 // modules are awaited first, since PrikaziOcjene reads them; the grade types may
                 // still be null there.
@@ -178,10 +178,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
             request.AddParameter("svrhaPredmetaId", odjeljenje.SvrhaPredmetaId, ParameterType.QueryString);
             request.AddParameter("razrednoOdjeljenje", false, ParameterType.QueryString);
             request.AddParameter("sve", true, ParameterType.QueryString);
-            var vratiModule = await request.ExecuteAsync();
-            if (vratiModule.IsOkNotEmpty())
+            var response = await request.ExecuteAsync();
+            if (response.IsOkNotEmpty())
             {
-                mouduliRazreda = JsonConvert.DeserializeObject<PredmetSemestraModulListModel>(vratiModule.Content);
+                moduliRazreda = JsonConvert.DeserializeObject<PredmetSemestraModulListModel>(response.Content);
                 if (polugodiste == 0)
                 {
                     prvoPolugodisteToggleBtn.Checked = true;
@@ -204,11 +204,11 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         {
             var request = new ClientRequest($"sifarnik/", Method.GET);
             request.AddParameter("sifarnik", "VrstaOcjeneUDnevniku", ParameterType.QueryString);
-            var vratiVrsteOcjena = await request.ExecuteAsync();
+            var response = await request.ExecuteAsync();
 
-            if (vratiVrsteOcjena.IsOkNotEmpty())
+            if (response.IsOkNotEmpty())
             {
-                vrsteOcjena = JsonConvert.DeserializeObject<List<SifarnikModel>>(vratiVrsteOcjena.Content);
+                vrsteOcjena = JsonConvert.DeserializeObject<List<SifarnikModel>>(response.Content);
                 if (polugodiste == 0)
                 {
                     prvoPolugodisteToggleBtn.Checked = true;
@@ -224,14 +224,14 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
         }
 
         /// <summary>
-        /// Needs ocjeneUcenika, mouduliRazreda and vrsteOcjena to be loaded. The first two are
+        /// Needs ocjeneUcenika, moduliRazreda and vrsteOcjena to be loaded. The first two are
         /// dereferenced directly and throw while still null.
         /// </summary>
         public async Task PrikaziOcjene(int polugodiste)
         {
 
             // Sets an adapter first so the list shows at once, before the profile pictures load.
-            uceniciLista.Adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, mouduliRazreda.ModuliPredmetSemestra);
+            uceniciLista.Adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, moduliRazreda.ModuliPredmetSemestra);
 
             var adapter = (UceniciOcjeneAdapter)uceniciLista.Adapter;
      
@@ -242,17 +242,17 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Nastavnik
                 if (ocjeneUcenika.Items[i].SlikaId != null)
                 {
                     var avatarImage = new AvatarImage();
-                    var eidResponse = await avatarImage.GetProfileImage(ocjeneUcenika.Items[i].SlikaId.Value);
-                    // A null response leaves Slika unset, and that student shows no picture.
-                    if (eidResponse != null)
+                    var bitmap = await avatarImage.GetProfileImage(ocjeneUcenika.Items[i].SlikaId.Value);
+                    // A null bitmap leaves Slika unset, and that student shows no picture.
+                    if (bitmap != null)
                     {
-                        ocjeneUcenika.Items[i].Slika = avatarImage.CreateRoundedBitmap(eidResponse);
+                        ocjeneUcenika.Items[i].Slika = avatarImage.CreateRoundedBitmap(bitmap);
                     }
                 }
             }
 
             // Rebuilt so the rows pick up the Slika bitmaps loaded above.
-            uceniciLista.Adapter = adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, mouduliRazreda.ModuliPredmetSemestra);
+            uceniciLista.Adapter = adapter = new UceniciOcjeneAdapter(ocjeneUcenika.Items, polugodiste, vrsteOcjena, odjeljenje, OnUnosOcjene, moduliRazreda.ModuliPredmetSemestra);
             // Subscribes to the adapter the list now shows, so a saved grade reloads the list
             // from the server.
             adapter.OnUnosOcjene += delegate

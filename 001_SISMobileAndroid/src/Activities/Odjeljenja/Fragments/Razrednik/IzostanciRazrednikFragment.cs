@@ -43,10 +43,10 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             uloga = Arguments?.GetString("uloga");
 
             string korisnikData = Arguments?.GetString("korisnik");
-            int toastLenght = Resource.String.ToastGreska;
+            int toastPoruka = Resource.String.ToastGreska;
             if (korisnikData == "null" || korisnikData == null)
             {
-                Toast.MakeText(Application.Context, toastLenght, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
             }
             else
                 korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikData);
@@ -54,7 +54,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             string odjeljenjeData = Arguments?.GetString("odjeljenje");
             if (odjeljenjeData == "null" || odjeljenjeData == null)
             {
-                Toast.MakeText(Application.Context, toastLenght, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
                 return;
             }
             odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeData);
@@ -115,9 +115,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             var response = await clientRequest.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
-                var listaSifarnik = JsonConvert.DeserializeObject<List<SifarnikModel>>(response.Content);
-
-                return listaSifarnik;
+                return JsonConvert.DeserializeObject<List<SifarnikModel>>(response.Content);
             }
             return null;
         }

@@ -40,26 +40,26 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             uloga = Arguments.GetString("uloga");
             //Korisnik
             var poruka = Resource.String.greska;
-            var korisnikSerilaziran = Arguments.GetString("korisnik");
+            var korisnikJson = Arguments.GetString("korisnik");
             // The check covers both a missing key and the literal text "null", which is what
             // JsonConvert.SerializeObject writes for a null object.
-            if (korisnikSerilaziran == "null" || korisnikSerilaziran == null)
+            if (korisnikJson == "null" || korisnikJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
             }
             else
             {
-                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikSerilaziran);
+                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
             //Odjeljenje
-            var odjeljenjeSerilaizran = Arguments.GetString("odjeljenje");
-            if (odjeljenjeSerilaizran == "null" || odjeljenjeSerilaizran == null)
+            var odjeljenjeJson = Arguments.GetString("odjeljenje");
+            if (odjeljenjeJson == "null" || odjeljenjeJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
                 // Returning here leaves odjeljenje null, so OnCreateView shows the empty layout.
                 return;
             }
-            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeSerilaizran);
+            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeJson);
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {

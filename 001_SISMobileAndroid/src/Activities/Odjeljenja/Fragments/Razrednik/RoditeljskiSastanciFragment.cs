@@ -79,23 +79,23 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             uloga = Arguments?.GetString("uloga");
             //Korisnik
             var poruka = Resource.String.greska;
-            var korisnikSerilaziran = Arguments?.GetString("korisnik");
-            if (korisnikSerilaziran == "null" || korisnikSerilaziran == null)
+            var korisnikJson = Arguments?.GetString("korisnik");
+            if (korisnikJson == "null" || korisnikJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
             }
             else
             {
-                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikSerilaziran);
+                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
             //Odjeljenje
-            var odjeljenjeSerilaizran = Arguments?.GetString("odjeljenje");
-            if (odjeljenjeSerilaizran == "null" || odjeljenjeSerilaizran == null)
+            var odjeljenjeJson = Arguments?.GetString("odjeljenje");
+            if (odjeljenjeJson == "null" || odjeljenjeJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
                 return;
             }
-            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeSerilaizran);
+            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeJson);
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -109,7 +109,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             // Both loads start without being awaited; each one fills its own list when its
             // response arrives.
             var ucitajInformacije = UcitajInformacije();
-            var roditeljskiSastanci = UcitajRoditeljskeSastanke();
+            var ucitajRoditeljske = UcitajRoditeljskeSastanke();
             return view;
         }
         private void DodajRoditeljskiBtn_Click(object sender, EventArgs e)
@@ -137,9 +137,9 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                 var datumEditText = (EditText)promptView.FindViewById(Resource.Id.datum_editText);
                 var vrijemeOdEditText = (EditText)promptView.FindViewById(Resource.Id.vrijeme_od_editText);
                 var vrijemeDoEditText = (EditText)promptView.FindViewById(Resource.Id.vrijeme_do_editText);
-                var pozivnoPismoEditText = (EditText)promptView.FindViewById(Resource.Id.mjesto_editText);
+                var mjestoEditText = (EditText)promptView.FindViewById(Resource.Id.mjesto_editText);
                 var pripremaEditText = (EditText)promptView.FindViewById(Resource.Id.priprema_editText);
-                var statusEditText = (Spinner)promptView.FindViewById(Resource.Id.status_edText);
+                var statusSpinner = (Spinner)promptView.FindViewById(Resource.Id.status_edText);
                 var zapisnikEditText = (EditText)promptView.FindViewById(Resource.Id.zapisnik_editText);
 
                 var odabraniUcenici = (SISMobileAndroid.Components.MultiSpinner)promptView.FindViewById(Resource.Id.odabraniUcenici);
@@ -148,9 +148,8 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                 // list in the same order.
                 odabraniUcenici.OnItemsSelected += delegate (object senderM, EventArgs a)
                 {
-                    //objekat
-                    var obj = (SISMobileAndroid.Components.MultiSpinner)senderM;
-                    bool[] selected = obj?.GetSelected();
+                    var spinner = (SISMobileAndroid.Components.MultiSpinner)senderM;
+                    bool[] selected = spinner?.GetSelected();
                     this.OdabranUcenici = new List<RoditeljskiUcenikPrisustvoModel>();
                     for (int i = 0; i < selected.Length; i++)
                     {
@@ -179,14 +178,14 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                         datePickerDialog = true;
                         // DatePickerDialog takes a 0-based month, so a Datum in March is passed as
                         // 2.
-                        DatePickerDialog datePickerDialog1 = new DatePickerDialog(base.Context, this, this.Datum.Year, this.Datum.Month - 1, this.Datum.Day);
-                        datePickerDialog1.DismissEvent += delegate (object p, EventArgs r)
+                        DatePickerDialog datePicker = new DatePickerDialog(base.Context, this, this.Datum.Year, this.Datum.Month - 1, this.Datum.Day);
+                        datePicker.DismissEvent += delegate (object p, EventArgs r)
                     {
                         datePickerDialog = false;
                         return;
                     };
                         // now Show the DatePickerDialog
-                        datePickerDialog1.Show();
+                        datePicker.Show();
                     }
                     return;
                 };
@@ -205,14 +204,14 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                     if (!timePickerDialog)
                     {
                         timePickerDialog = true;
-                        TimePickerDialog timePickerDialog1 = new TimePickerDialog(base.Context, new EventHandler<TimePickerDialog.TimeSetEventArgs>(this.VrijemeOdOnTimeSet), this.VrijemeOd.Hours, this.VrijemeOd.Minutes, true);
-                        timePickerDialog1.DismissEvent += delegate (object p, EventArgs r)
+                        TimePickerDialog timePicker = new TimePickerDialog(base.Context, new EventHandler<TimePickerDialog.TimeSetEventArgs>(this.VrijemeOdOnTimeSet), this.VrijemeOd.Hours, this.VrijemeOd.Minutes, true);
+                        timePicker.DismissEvent += delegate (object p, EventArgs r)
                     {
                         timePickerDialog = false;
                         return;
                     };
                         // now Show the TimePickerDialog
-                        timePickerDialog1.Show();
+                        timePicker.Show();
                     }
                     return;
                 };
@@ -225,14 +224,14 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                     if (!timePickerDialog)
                     {
                         timePickerDialog = true;
-                        TimePickerDialog timePickerDialog1 = new TimePickerDialog(base.Context, new EventHandler<TimePickerDialog.TimeSetEventArgs>(this.VrijemeDoOnTimeSet), this.VrijemeDo.Hours, this.VrijemeDo.Minutes, true);
-                        timePickerDialog1.DismissEvent += delegate (object p, EventArgs r)
+                        TimePickerDialog timePicker = new TimePickerDialog(base.Context, new EventHandler<TimePickerDialog.TimeSetEventArgs>(this.VrijemeDoOnTimeSet), this.VrijemeDo.Hours, this.VrijemeDo.Minutes, true);
+                        timePicker.DismissEvent += delegate (object p, EventArgs r)
                     {
                         timePickerDialog = false;
                         return;
                     };
                         // now Show the TimePickerDialog
-                        timePickerDialog1.Show();
+                        timePicker.Show();
                     }
                     return;
                 };
@@ -249,22 +248,20 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                 status.Add("Odgođen");
                 var dataAdapter = new ArrayAdapter<string>(Context, Android.Resource.Layout.SimpleSpinnerItem, status);
                 dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                statusEditText.Adapter = dataAdapter;
+                statusSpinner.Adapter = dataAdapter;
 
                 alertbuilder.SetCancelable(false).SetPositiveButton(GetString(Resource.String.sacuvaj), async delegate
                 {
                     otvorenDialog = false;
                     var statusSastanka = StatusRoditeljskog.Neodržan;
-                    if ((string)statusEditText.SelectedItem == "Održan")
+                    if ((string)statusSpinner.SelectedItem == "Održan")
                     {
                         statusSastanka = StatusRoditeljskog.Održan;
                     }
-                    else if ((string)statusEditText.SelectedItem == "Odgođen")
+                    else if ((string)statusSpinner.SelectedItem == "Odgođen")
                     {
                         statusSastanka = StatusRoditeljskog.Odgođen;
                     }
-
-                    var ucenici = new List<RoditeljskiUcenikPrisustvoModel>();
 
                     var model = new KreirajRoditeljskiSastanakRequestModel
                     {
@@ -274,7 +271,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                         StatusRoditeljskog = (int)statusSastanka,
                         RazredId = odjeljenje.Id,
                         Naziv = nazivEditText.Text,
-                        Mjesto = pozivnoPismoEditText.Text,
+                        Mjesto = mjestoEditText.Text,
                         VrijemeOd = VrijemeOd.ToString(@"hh\:mm"),
                         VrijemeDo = VrijemeDo.ToString(@"hh\:mm"),
                         OdabraniUcenici = OdabranUcenici,
@@ -375,8 +372,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             ClientResponse response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
-                var ucenici = JsonConvert.DeserializeObject<UcenikRazredaListModel>(response.Content);
-                return ucenici;
+                return JsonConvert.DeserializeObject<UcenikRazredaListModel>(response.Content);
             }
             return null;
         }

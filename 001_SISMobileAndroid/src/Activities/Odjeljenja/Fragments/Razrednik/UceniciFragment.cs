@@ -38,25 +38,25 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             uloga = Arguments?.GetString("uloga");
             //Korisnik
             var poruka = Resource.String.greska;
-            var korisnikSerilaziran = Arguments?.GetString("korisnik");
-            if (korisnikSerilaziran == "null" || korisnikSerilaziran == null)
+            var korisnikJson = Arguments?.GetString("korisnik");
+            if (korisnikJson == "null" || korisnikJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
             }
             else
             {
-                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikSerilaziran);
+                korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
             //Odjeljenje
-            var odjeljenjeSerilaizran = Arguments?.GetString("odjeljenje");
-            if (odjeljenjeSerilaizran == "null" || odjeljenjeSerilaizran == null)
+            var odjeljenjeJson = Arguments?.GetString("odjeljenje");
+            if (odjeljenjeJson == "null" || odjeljenjeJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, poruka, ToastLength.Short).Show();
                 // Returning here leaves odjeljenje null, so every load below will throw on
                 // odjeljenje.Id.
                 return;
             }
-            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeSerilaizran);
+            odjeljenje = JsonConvert.DeserializeObject<RazredNastavnika>(odjeljenjeJson);
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -87,8 +87,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
             ClientResponse response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
-                var vrsteVladanja = JsonConvert.DeserializeObject<VrstaVladanjaListModel>(response.Content);
-                return vrsteVladanja;
+                return JsonConvert.DeserializeObject<VrstaVladanjaListModel>(response.Content);
             }
             return null;
         }
@@ -113,7 +112,7 @@ namespace SISMobileAndroid.Activities.Odjeljenja.Fragments.Razrednik
                     Bitmap bitmap = await avatarImage.GetProfileImage((int)ucenici.Items[i].SlikaId);
                     if (bitmap != null)
                     {
-                        ucenici.Items[i].Slika = avatarImage.CreateRoundedBitmap(bitmap) as Bitmap;
+                        ucenici.Items[i].Slika = avatarImage.CreateRoundedBitmap(bitmap);
                     }
                 }
             }
