@@ -255,11 +255,11 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             }
             // The five requests start without being awaited and run alongside each other; each
             // fills its own section when it completes.
-            var a = VratiDanasnjeCasoveUcenika();
-            var b = VratiSljedeceDvijeSedmice();
-            var c = VratiNadolazeceAktivnosti();
-            var d = VratiPosljednjeAktivnosti();
-            var f = VratiZadnjaObavjestenja();
+            _ = VratiDanasnjeCasoveUcenika();
+            _ = VratiSljedeceDvijeSedmice();
+            _ = VratiNadolazeceAktivnosti();
+            _ = VratiPosljednjeAktivnosti();
+            _ = VratiZadnjaObavjestenja();
 
             ((MainActivity)Activity).SetTitle(Resource.String.dashboard);
 
@@ -328,7 +328,7 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
 
                 // Not awaited; the grid needs a moment to lay out its cells before one can be
                 // clicked.
-                var odaberiDan = OdaberiDan();
+                _ = OdaberiDan();
                 this.scrollView.ScrollTo(0, 0);
             }
         }
@@ -340,11 +340,11 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             await Task.Delay(TimeSpan.FromSeconds(0.1));
             // The day the server marked with Klikan becomes the initial selection; the frame
             // appears and the day is clicked only when there is one.
-            var prviLayoutOdabranDan = this.listaDana.Where(x => x.Klikan == true).FirstOrDefault();
-            if(prviLayoutOdabranDan != null) { 
+            var prviOdabraniDan = this.listaDana.Where(x => x.Klikan == true).FirstOrDefault();
+            if(prviOdabraniDan != null) { 
             this.dvijeSedmiceFrame.Visibility = ViewStates.Visible;
-            LinearLayout line = (LinearLayout)GetViewByPosition(this.listaDana.IndexOf(prviLayoutOdabranDan), this.gridView);
-            this.gridView.PerformItemClick(line, this.listaDana.IndexOf(prviLayoutOdabranDan), this.gridView.Adapter.GetItemId(this.listaDana.IndexOf(prviLayoutOdabranDan)));
+            LinearLayout line = (LinearLayout)GetViewByPosition(this.listaDana.IndexOf(prviOdabraniDan), this.gridView);
+            this.gridView.PerformItemClick(line, this.listaDana.IndexOf(prviOdabraniDan), this.gridView.Adapter.GetItemId(this.listaDana.IndexOf(prviOdabraniDan)));
             }
 
 
@@ -374,8 +374,8 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
             CultureInfo ci = CultureInfo.CurrentCulture;
             // Capitalizes the first letter of the culture's weekday name, because some cultures
             // return it in lowercase.
-            string month = ci.DateTimeFormat.GetDayName(dan.Datum.DayOfWeek).Substring(0, 1).ToUpper() + ci.DateTimeFormat.GetDayName(dan.Datum.DayOfWeek).Substring(1);
-            var gridText = month + ", " + dan.Datum.ToString("dd. MMMM yyyy.");
+            string dayName = ci.DateTimeFormat.GetDayName(dan.Datum.DayOfWeek).Substring(0, 1).ToUpper() + ci.DateTimeFormat.GetDayName(dan.Datum.DayOfWeek).Substring(1);
+            var gridText = dayName + ", " + dan.Datum.ToString("dd. MMMM yyyy.");
 
             if (dan.Datum.Date == DateTime.Now.Date)
             {
@@ -454,15 +454,15 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
 
         public async Task VratiNadolazeceAktivnosti()
         {
-            var _clientRequestNasDogadmodel = new ClientRequest("/dogadjaj", Method.GET);
-            _clientRequestNasDogadmodel.AddParameter("skolaId", this.odabranaSkola.Id , ParameterType.QueryString);
-            _clientRequestNasDogadmodel.AddParameter("datumOd", DateTime.Now.ToString("yyyy-MM-dd"), ParameterType.QueryString);
-            _clientRequestNasDogadmodel.AddParameter("ucenikId", this.odabraniUcenik?.Id, ParameterType.QueryString);
+            var _clientRequestNadolazeceAktivnosti = new ClientRequest("/dogadjaj", Method.GET);
+            _clientRequestNadolazeceAktivnosti.AddParameter("skolaId", this.odabranaSkola.Id , ParameterType.QueryString);
+            _clientRequestNadolazeceAktivnosti.AddParameter("datumOd", DateTime.Now.ToString("yyyy-MM-dd"), ParameterType.QueryString);
+            _clientRequestNadolazeceAktivnosti.AddParameter("ucenikId", this.odabraniUcenik?.Id, ParameterType.QueryString);
 
-            var responseNasDogadmodel = await _clientRequestNasDogadmodel.ExecuteAsync();
-            if (responseNasDogadmodel.IsOkNotEmpty())
+            var responseNadolazeceAktivnosti = await _clientRequestNadolazeceAktivnosti.ExecuteAsync();
+            if (responseNadolazeceAktivnosti.IsOkNotEmpty())
             {
-                this.nadolazeceAktivnosti = JsonConvert.DeserializeObject<DogadjajiListModel>(responseNasDogadmodel.Content);
+                this.nadolazeceAktivnosti = JsonConvert.DeserializeObject<DogadjajiListModel>(responseNadolazeceAktivnosti.Content);
                 if (this.nadolazeceAktivnosti != null)
                 {
                     if (this.nadolazeceAktivnosti.Items.Count > 0)
@@ -507,15 +507,15 @@ namespace SISMobileAndroid.Activities.Dashboard.Fragments
 
         public async Task VratiZadnjaObavjestenja()
         {
-            var responsePosljednjaObavjestenja = new ClientRequest("/edashboard/obavjestenja/{count}", Method.GET);
+            var _clientRequestPosljednjaObavjestenja = new ClientRequest("/edashboard/obavjestenja/{count}", Method.GET);
             // The {count} placeholder in the path is filled in from this parameter.
-            responsePosljednjaObavjestenja.AddParameter("count", 10, ParameterType.UrlSegment);
+            _clientRequestPosljednjaObavjestenja.AddParameter("count", 10, ParameterType.UrlSegment);
 
 
-            var responsee = await responsePosljednjaObavjestenja.ExecuteAsync();
-            if (responsee.IsOkNotEmpty())
+            var responsePosljednjaObavjestenja = await _clientRequestPosljednjaObavjestenja.ExecuteAsync();
+            if (responsePosljednjaObavjestenja.IsOkNotEmpty())
             {
-                this.posljednjaObavjestenja = JsonConvert.DeserializeObject<ObavjestenjeListModel>(responsee.Content);
+                this.posljednjaObavjestenja = JsonConvert.DeserializeObject<ObavjestenjeListModel>(responsePosljednjaObavjestenja.Content);
                 if (this.posljednjaObavjestenja != null)
                 {
                     if (this.posljednjaObavjestenja.Items.Count > 0) 

@@ -55,7 +55,7 @@ namespace SISMobileAndroid.Activities.Obavjestenja.Fragments
             ((MainActivity)Activity).SetToolbarBack(true, backText);
 
             ((MainActivity)Activity).SetTitle(Resource.String.Objave);
-            // Moves the bottom navigation to the announcements tab when another tab is selected,
+            // Moves the bottom navigation to the dashboard tab when another tab is selected,
             // then pops the top back stack entry.
             if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_dashboard)
             {

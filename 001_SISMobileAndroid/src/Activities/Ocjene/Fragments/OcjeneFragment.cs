@@ -156,10 +156,9 @@ namespace SISMobileAndroid.Activities.Ocjene.Fragments
                     drugoPolugodisteToggleBtn.Enabled = false;
                 }
 
-                // The check reads the first item's average even though the variable's name refers
-                // to the second semester.
-                var ariSreDrugogPolugodista = ocjene.Items.First().AritmetickaSredina.HasValue;
-                if (ariSreDrugogPolugodista)
+                // Only the first semester's average decides the text size and weight.
+                var imaAritmetickuSredinu = ocjene.Items.First().AritmetickaSredina.HasValue;
+                if (imaAritmetickuSredinu)
                 {
                     aritmetickaSredinaTextView.TextSize = 24;
                     aritmetickaSredinaTextView.SetTypeface(aritmetickaSredinaTextView.Typeface, Android.Graphics.TypefaceStyle.Bold);

@@ -48,7 +48,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             base.OnCreate(savedInstanceState);
 
             string korisnikString = Arguments.GetString("korisnik");
-            int idNull = Resource.String.list_empty;
+            int toastPoruka = Resource.String.list_empty;
 
             // The argument can be the literal text "null" when a null object was serialized with
             // JsonConvert, so both that and a missing value are treated as absent.
@@ -59,7 +59,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             }
             else
             {
-                Toast.MakeText(Application.Context, idNull, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
             }
 
             string kanalString = Arguments.GetString("kanal");
@@ -75,7 +75,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             }
             else
             {
-                Toast.MakeText(Application.Context, idNull, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
             }
 
             // This is the initial page size. Scrolling up grows it in steps of 20.
@@ -256,13 +256,13 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             // Empty input is not sent. Whitespace-only text still is.
             if (pisi.Text != "")
             {
-                ClientRequest getPoruke = new ClientRequest("/poruka", Method.POST);
+                ClientRequest postPoruka = new ClientRequest("/poruka", Method.POST);
                 KreirajPorukaRequestModel poruka = new KreirajPorukaRequestModel() { KomunikacijskiKanalId = kanal.Id, Sadrzaj = pisi.Text };
                 string sPoruka = JsonConvert.SerializeObject(poruka);
-                getPoruke.AddParameter("application/json", sPoruka, ParameterType.RequestBody);
+                postPoruka.AddParameter("application/json", sPoruka, ParameterType.RequestBody);
                 ClientResponse clientResponse;
 
-                clientResponse = await getPoruke.ExecuteAsync();
+                clientResponse = await postPoruka.ExecuteAsync();
 
                 // The input is cleared only after the server accepts the message, so a failed send
                 // keeps the typed text. The message the server returns is appended locally.

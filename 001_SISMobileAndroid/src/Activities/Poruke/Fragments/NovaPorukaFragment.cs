@@ -39,13 +39,13 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             base.OnCreate(savedInstanceState);
 
             string korisnikString = Arguments.GetString("korisnik");
-            int idNull = Resource.String.list_empty;
+            int toastPoruka = Resource.String.list_empty;
 
             // Returning early leaves korisnik null, and later code that reads korisnik.Vlasnik
             // would then throw.
             if (korisnikString == "null" || korisnikString == null)
             {
-                Toast.MakeText(Application.Context, idNull, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
                 return;
             }
 
@@ -70,8 +70,8 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
 
             _ = VratiKorisnike();
 
-            var toolbar = GetText(Resource.String.poruka_new);
-            ((MainActivity)Activity).SetToolbarBack(true, toolbar);
+            var title = GetText(Resource.String.poruka_new);
+            ((MainActivity)Activity).SetToolbarBack(true, title);
 
             if (((MainActivity)Activity).navigation.SelectedItemId != Resource.Id.navigation_messages)
             {
@@ -124,18 +124,18 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             }
         }
 
-        public async Task KreirajKanal(string korisnikS)
+        public async Task KreirajKanal(string korisnickoIme)
         {
 
-            ClientRequest getKanal = new ClientRequest("/komunikacijskikanal", Method.POST);
+            ClientRequest postKanal = new ClientRequest("/komunikacijskikanal", Method.POST);
 
             // The body is a JSON object with a single "korisnik" property holding the username.
-            var korisnikString = new { korisnik = korisnikS };
-            string korisnikSerialized = JsonConvert.SerializeObject(korisnikString);
-            getKanal.AddParameter("application/json", korisnikSerialized, ParameterType.RequestBody);
+            var tijelo = new { korisnik = korisnickoIme };
+            string korisnikSerialized = JsonConvert.SerializeObject(tijelo);
+            postKanal.AddParameter("application/json", korisnikSerialized, ParameterType.RequestBody);
             ClientResponse clientResponse;
 
-            clientResponse = await getKanal.ExecuteAsync();
+            clientResponse = await postKanal.ExecuteAsync();
 
             if (clientResponse.IsPostOk())
             {

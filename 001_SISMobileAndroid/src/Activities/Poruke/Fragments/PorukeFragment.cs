@@ -51,13 +51,13 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
 
             // provjera podataka
             string korisnikData = Arguments.GetString("korisnik");
-            int toastLenght = Resource.String.ToastGreska;
+            int toastPoruka = Resource.String.ToastGreska;
             // The string "null" is checked as well as a real null, because serializing a null
             // TokenModel with Newtonsoft.Json gives the text "null". In that case korisnik stays
             // null and later uses of korisnik.Vlasnik will throw.
             if (korisnikData == "null" || korisnikData == null)
             {
-                Toast.MakeText(Application.Context, toastLenght, ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, toastPoruka, ToastLength.Short).Show();
             }
             else
                 korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikData);
@@ -179,10 +179,10 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
         public async Task PostaviSeen(int notifId)
         {
             // otvaranje notifikacije
-            ClientRequest clientRequest2 = new ClientRequest("/notifikacije/otvori", Method.PUT);
+            ClientRequest clientRequest = new ClientRequest("/notifikacije/otvori", Method.PUT);
             var tijelo = new OtvoriNotifikacijuRequestModel() { NotifikacijaId = notifId };
-            clientRequest2.AddParameter("application/json", JsonConvert.SerializeObject(tijelo), ParameterType.RequestBody);
-            var response = await clientRequest2.ExecuteAsync();
+            clientRequest.AddParameter("application/json", JsonConvert.SerializeObject(tijelo), ParameterType.RequestBody);
+            var response = await clientRequest.ExecuteAsync();
 
             if (response.IsPostOk())
             {
@@ -249,7 +249,7 @@ namespace SISMobileAndroid.Activities.Poruke.Fragments
             {
                 // Only participants other than the current user are searched, so typing your own
                 // name does not match every thread. Matching is case-insensitive through ToLower.
-                var filter = poruke.Items.Where(items => items.Korisnici.Any(x => x.KorisnickoIme != korisnik.Vlasnik.KorisnickoIme && x.ImePrezime.ToLower().Contains(pretragaText))).ToList();
+                var filter = poruke.Items.Where(kanal => kanal.Korisnici.Any(x => x.KorisnickoIme != korisnik.Vlasnik.KorisnickoIme && x.ImePrezime.ToLower().Contains(pretragaText))).ToList();
                 prikazanePoruke = filter;
                 PorukeListAdapter adapter = new PorukeListAdapter(filter, korisnik.Vlasnik.KorisnickoIme);
                 porukeList.Adapter = adapter;

@@ -35,13 +35,13 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
             base.OnCreate(savedInstanceState);
             var resource = Resource.String.SomethingWentWrong;
             // Expects "izostanakObj" as JSON from the attendance list.
-            var izostanak = Arguments.GetString("izostanakObj");
-            if (izostanak == null)
+            var izostanakJson = Arguments.GetString("izostanakObj");
+            if (izostanakJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, resource, ToastLength.Short).Show();
                 return;
             }
-            this.izostanak = JsonConvert.DeserializeObject<IzostanciUcenika>(izostanak);
+            this.izostanak = JsonConvert.DeserializeObject<IzostanciUcenika>(izostanakJson);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

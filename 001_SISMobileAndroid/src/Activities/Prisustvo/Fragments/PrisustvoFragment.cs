@@ -37,29 +37,29 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         private TextView vladanjeStatus;
         private ListView priusustvaList;
         private CasoviDashboardListModel danasnjiCasovi;
-        private List<IzostanciUcenika> izostanakItem;
+        private List<IzostanciUcenika> izostanci;
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             var resource = Resource.String.SomethingWentWrong;
             uloga = Arguments.GetString("uloga");
-            var korisnik = Arguments.GetString("korisnik");
+            var korisnikJson = Arguments.GetString("korisnik");
             // A missing user is only reported; the screen still loads from the pupil.
-            if (korisnik != null && korisnik != "null")
+            if (korisnikJson != null && korisnikJson != "null")
             {
-                this.korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnik);
+                this.korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
             else
             {
                 Toast.MakeText(Android.App.Application.Context, resource, ToastLength.Short).Show();
             }
-            var odabraniUcenik = Arguments.GetString("odabraniUcenik");
-            if(odabraniUcenik == null)
+            var odabraniUcenikJson = Arguments.GetString("odabraniUcenik");
+            if(odabraniUcenikJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, resource, ToastLength.Short).Show();
                 return;
             }
-            this.odabraniUcenik = JsonConvert.DeserializeObject<UceniciRoditeljaListModelItem>(odabraniUcenik);
+            this.odabraniUcenik = JsonConvert.DeserializeObject<UceniciRoditeljaListModelItem>(odabraniUcenikJson);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -107,10 +107,10 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
 
         public async Task VratiVladanjeUcenika()
         {
-            ClientRequest webRequestt = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
-            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
-            var response = await webRequestt.ExecuteAsync();
+            ClientRequest request = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
+            request.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            request.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
+            var response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
                 var item = JsonConvert.DeserializeObject<VladanjeIzostanciModel>(response.Content);
@@ -125,7 +125,7 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
                     // Adapter and click source share one list, so positions from item events index
                     // the same absences.
                     priusustvaList.Adapter = new Adapters.PrisustvoAdapter(item.Items[0].Items);
-                    izostanakItem = item.Items[0].Items;
+                    izostanci = item.Items[0].Items;
                     // The list height is expanded to fit all rows, since it sits inside a
                     // scrolling layout.
                     ListViewHelper.JustifyListViewHeightBasedOnChildren(priusustvaList);
@@ -134,23 +134,21 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         }
         public async Task VratiDanasnjeCasoveUcenika()
         {
-            ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
+            ClientRequest request = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
             // Month/day/year format, independent of the device culture.
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            request.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
+            request.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
+            request.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
+            request.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
 
-            var response = await webRequestt.ExecuteAsync();
+            var response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
                 danasnjiCasovi = JsonConvert.DeserializeObject<CasoviDashboardListModel>(response.Content);
                 // A day without lessons leaves the class unset.
                 if (danasnjiCasovi != null && danasnjiCasovi.Items.Count > 0)
                 {
-                    var item = danasnjiCasovi.Items[0];
-                    var odjeljenje = item.Odjeljenje;
-                    razredUcenika.Text = odjeljenje;
+                    razredUcenika.Text = danasnjiCasovi.Items[0].Odjeljenje;
                 }
             }
         }
@@ -178,18 +176,18 @@ namespace SISMobileAndroid.Activities.Prisustvo.Fragments
         }
 
         /// <summary>
-        /// A long press opens the same detail as a tap. Both read izostanakItem, which is only set
+        /// A long press opens the same detail as a tap. Both read izostanci, which is only set
         /// once the absences response has arrived.
         /// </summary>
         private void PriusustvaList_ItemLongClick(object sender, AdapterView.ItemLongClickEventArgs e)
         {
-            var item = izostanakItem[e.Position];
+            var item = izostanci[e.Position];
             IzostanakOnClickItem(item);
         }
 
         private void PriusustvaList_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var item = izostanakItem[e.Position];
+            var item = izostanci[e.Position];
             IzostanakOnClickItem(item);
         }
 

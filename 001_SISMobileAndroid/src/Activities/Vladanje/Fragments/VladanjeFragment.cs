@@ -42,24 +42,24 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
             uloga = Arguments.GetString("uloga");
 
             var resource = Resource.String.SomethingWentWrong;
-            var korisnik = Arguments.GetString("korisnik");
+            var korisnikJson = Arguments.GetString("korisnik");
             // The caller serialises a missing user as the string "null", so both forms count as
             // absent.
-            if (korisnik != null && korisnik != "null")
+            if (korisnikJson != null && korisnikJson != "null")
             {
-                this.korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnik);
+                this.korisnik = JsonConvert.DeserializeObject<TokenModel>(korisnikJson);
             }
             else
             {
                 Toast.MakeText(Android.App.Application.Context, resource, ToastLength.Short).Show();
             }
-            var odabraniUcenik = Arguments.GetString("odabraniUcenik");
-            if (odabraniUcenik == null)
+            var odabraniUcenikJson = Arguments.GetString("odabraniUcenik");
+            if (odabraniUcenikJson == null)
             {
                 Toast.MakeText(Android.App.Application.Context, resource, ToastLength.Short).Show();
                 return;
             }
-            this.odabraniUcenik = JsonConvert.DeserializeObject<UceniciRoditeljaListModelItem>(odabraniUcenik);
+            this.odabraniUcenik = JsonConvert.DeserializeObject<UceniciRoditeljaListModelItem>(odabraniUcenikJson);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -117,10 +117,10 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
         /// </summary>
         public async Task VratiVladanjeUcenika()
         {
-            ClientRequest webRequestt = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
-            webRequestt.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
-            var response = await webRequestt.ExecuteAsync();
+            ClientRequest request = new ClientRequest("vladanje/vladanje-izostanci", RestSharp.Method.GET);
+            request.AddParameter("ucenikId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            request.AddParameter("skolaId", odabraniUcenik.Skole[0].SkolaId, RestSharp.ParameterType.QueryString);
+            var response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
                 var izostanci = JsonConvert.DeserializeObject<VladanjeIzostanciModel>(response.Content);
@@ -142,21 +142,19 @@ namespace SISMobileAndroid.Activities.Vladanje.Fragments
         {
             // The date is sent as month/day/year, e.g. 03/09/2024 for 9 March, whatever the device
             // culture; the class name comes from the first lesson in the result, if there is one.
-            ClientRequest webRequestt = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
-            webRequestt.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
-            webRequestt.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
+            ClientRequest request = new ClientRequest("/edashboard/danasnji-casovi", RestSharp.Method.GET);
+            request.AddParameter("datumRequesta", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), RestSharp.ParameterType.QueryString);
+            request.AddParameter("sve", true, RestSharp.ParameterType.QueryString);
+            request.AddParameter("skolaId", odabraniUcenik.Skole.First().SkolaId, RestSharp.ParameterType.QueryString);
+            request.AddParameter("osobaId", odabraniUcenik.Id, RestSharp.ParameterType.QueryString);
 
-            var response = await webRequestt.ExecuteAsync();
+            var response = await request.ExecuteAsync();
             if (response.IsOkNotEmpty())
             {
                 danasnjiCasovi = JsonConvert.DeserializeObject<CasoviDashboardListModel>(response.Content);
                 if (danasnjiCasovi != null && danasnjiCasovi.Items.Count > 0)
                 {
-                    var item = danasnjiCasovi.Items[0];
-                    var odjeljenje = item.Odjeljenje;
-                    razredUcenika.Text = odjeljenje;
+                    razredUcenika.Text = danasnjiCasovi.Items[0].Odjeljenje;
                 }
             }
         }
