@@ -133,8 +133,6 @@ namespace SISMobileAndroid.Activities.IzborSkole
 
         private void SkoleSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-            Spinner planiranjeSpinnerView = (Spinner)sender;
-
             // Spinner positions match skole.Items because the name list was built from Items in
             // the same order.
             odabranaSkola = skole.Items[e.Position];
@@ -148,9 +146,7 @@ namespace SISMobileAndroid.Activities.IzborSkole
             // Data served from the offline database is accepted the same way as a live response.
             if (response.Status == ClientResponseStatus.Ok || response.Status == ClientResponseStatus.FromOfflineDatabase)
             {
-                var skole = JsonConvert.DeserializeObject<SkoleNastavnikaModel>(response.Content);
-
-                return skole;
+                return JsonConvert.DeserializeObject<SkoleNastavnikaModel>(response.Content);
             }
             else
             {

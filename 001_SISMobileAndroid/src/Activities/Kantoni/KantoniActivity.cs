@@ -64,8 +64,8 @@ namespace SISMobileAndroid.Activities.Kantoni
 
                 Configuration.OdabraniKanton = odabraniKanton;
 
-                Intent intentggg = new Intent(this, typeof(PrijavaActivity));
-                StartActivity(intentggg);
+                Intent intent = new Intent(this, typeof(PrijavaActivity));
+                StartActivity(intent);
             }
         }
     }

@@ -199,27 +199,27 @@ namespace SISMobileAndroid.Activities.Main
             toolbarNazad = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbarNazad);
             toolbarNazad.SetTitleTextColor(System.Drawing.Color.White.ToArgb());
 
-            Drawable Dr = Android.Support.V4.Content.ContextCompat.GetDrawable(this, Resource.Drawable.ic_back);
+            Drawable drawable = Android.Support.V4.Content.ContextCompat.GetDrawable(this, Resource.Drawable.ic_back);
             // The cast needs ic_back to resolve to a bitmap drawable. The icon is rescaled into a
             // width by width square.
-            Bitmap BImage = ((BitmapDrawable)Dr).Bitmap;
+            Bitmap bitmap = ((BitmapDrawable)drawable).Bitmap;
             int rozmjer_icona = 60;
             //nize tri linije koda su dodane kako bi se icon sa navigation menu-a uredio na tablets uredjajima
             int width = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, rozmjer_icona, Application.Context.Resources.DisplayMetrics);
             // The display width is in physical pixels and is read through Convert.ToInt16, so the
             // value must fit in 16 bits.
-            int width1 = Convert.ToInt16(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width);
-            if (width1 >= 1080)
+            int screenWidth = Convert.ToInt16(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width);
+            if (screenWidth >= 1080)
             {
                 width = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Application.Context.Resources.DisplayMetrics);
             }
-            if (width1 >= 1440)
+            if (screenWidth >= 1440)
             {
                 width = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Application.Context.Resources.DisplayMetrics);
             }
-            Drawable B1 = new BitmapDrawable(Bitmap.CreateScaledBitmap(BImage, width, width, true));
+            Drawable icon = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, width, width, true));
 
-            toolbarNazad.NavigationIcon = B1;
+            toolbarNazad.NavigationIcon = icon;
             notifikacijeBtnNazad = FindViewById<Button>(Resource.Id.notifikacijeBtnNazad);
             notifikacijeBtnNazad.Click += NotifikacijeBtn_Click;
 
@@ -403,7 +403,7 @@ namespace SISMobileAndroid.Activities.Main
                 // The username is URL-escaped for the path, and a null username becomes an empty
                 // segment.
                 RestRequest restRequest = new RestRequest($"/analytics/audiences/{Uri.EscapeDataString(korisnickoIme ?? "")}", Method.PUT);
-                var obj = new Audience()
+                var audience = new Audience()
                 {
                     definition= $"username eq '{korisnickoIme?.Replace("'", "''")}'",
                     description= $"{korisnickoIme}",
@@ -412,10 +412,10 @@ namespace SISMobileAndroid.Activities.Main
                         username = "string"
                     }
                 };
-                var stringPayload = JsonConvert.SerializeObject(obj);
+                var stringPayload = JsonConvert.SerializeObject(audience);
                 restRequest.AddParameter("application/json", stringPayload, ParameterType.RequestBody);
                 restRequest.AddParameter("X-API-Token", "<APP_CENTER_API_TOKEN>", ParameterType.HttpHeader);
-                IRestResponse response2 = client.Execute(restRequest);
+                client.Execute(restRequest);
             }
         }
         /// <summary>
@@ -426,9 +426,8 @@ namespace SISMobileAndroid.Activities.Main
         {
             RestRequest restRequest = new RestRequest($"/analytics/audiences/{Uri.EscapeDataString(korisnickoIme ?? "")}", Method.GET);
             restRequest.AddParameter("X-API-Token", "<APP_CENTER_API_TOKEN>", ParameterType.HttpHeader);
-            IRestResponse response2 = klijent.Execute(restRequest);
-            // The enum is cast to int so the comparison is against the raw HTTP code.
-            if((int)response2.StatusCode == 200)
+            IRestResponse response = klijent.Execute(restRequest);
+            if(response.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 return true;
             }
@@ -864,8 +863,7 @@ namespace SISMobileAndroid.Activities.Main
         /// </summary>
         void UceniciSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-            Spinner spinner = (Spinner)sender;
-            odabraniUcenik = (UceniciRoditeljaListModelItem)ucenici.FilterLista[e.Position];
+            odabraniUcenik = ucenici.FilterLista[e.Position];
             RefreshFragment();
             drawerLayout.CloseDrawers();
         }
@@ -907,14 +905,14 @@ namespace SISMobileAndroid.Activities.Main
                     break;
                 // stavke odjeljenja se dodaju dinamicki (NazivOdjeljenja + " " + Predmet) i nemaju svoj kljuc
                 case 0:
-                    var menu = navigationView.Menu.FindItem(Resource.Id.nav_item_odjeljenja);
-                    var subMenu = menu.SubMenu;
-                    int submenuItem = -1;
+                    var parentItem = navigationView.Menu.FindItem(Resource.Id.nav_item_odjeljenja);
+                    var subMenu = parentItem.SubMenu;
+                    int submenuIndex = -1;
                     for (int i = 0; i < subMenu.Size(); i++)
                     {
                         if (menuItem == subMenu.GetItem(i))
                         {
-                            submenuItem = i;
+                            submenuIndex = i;
 
                             var odjeljenje = razredi.RazrediNastavnika[i];
                             razredOdjeljenje = true;
@@ -933,10 +931,10 @@ namespace SISMobileAndroid.Activities.Main
 
                     // The class-teacher submenu is searched only when no match was found among the
                     // taught classes.
-                    if (submenuItem == -1)
+                    if (submenuIndex == -1)
                     {
-                        menu = navigationView.Menu.FindItem(Resource.Id.nav_item_razrednik);
-                        subMenu = menu.SubMenu;
+                        parentItem = navigationView.Menu.FindItem(Resource.Id.nav_item_razrednik);
+                        subMenu = parentItem.SubMenu;
                         for (int i = 0; i < subMenu.Size(); i++)
                         {
                             if (menuItem == subMenu.GetItem(i))
@@ -999,13 +997,11 @@ namespace SISMobileAndroid.Activities.Main
                     SetSupportActionBar(toolbar);
                     SupportActionBar.SetDisplayShowTitleEnabled(true);
                     Title = title;
-                    var test = SupportActionBar.Title;
 
                     toolbar.Visibility = ViewStates.Visible;
                 }
             }
             SupportActionBar.Title = title;
-            var test2 = SupportActionBar.Title;
         }
 
         /// <summary>
@@ -1193,7 +1189,7 @@ namespace SISMobileAndroid.Activities.Main
         /// The drawer menu is inflated once per activity instance. The flag blocks a second
         /// inflate, which would duplicate items on later menu rebuilds.
         /// </summary>
-        public override bool OnCreateOptionsMenu(IMenu actionbarrightmenu)
+        public override bool OnCreateOptionsMenu(IMenu menu)
         {
             if (!navigationMenuKreiran)
             {
@@ -1280,8 +1276,8 @@ namespace SISMobileAndroid.Activities.Main
                 int totalFragments = this.SupportFragmentManager.BackStackEntryCount-2;
                 if (totalFragments >= 0)
                 {
-                    Android.Support.V4.App.FragmentManager.IBackStackEntry test3 = this.SupportFragmentManager.GetBackStackEntryAt(totalFragments);
-                    var test2 = test3.Name;
+                    Android.Support.V4.App.FragmentManager.IBackStackEntry previousEntry = this.SupportFragmentManager.GetBackStackEntryAt(totalFragments);
+                    var previousEntryName = previousEntry.Name;
                 }
 
                 base.OnBackPressed();

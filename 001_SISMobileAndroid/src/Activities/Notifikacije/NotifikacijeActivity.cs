@@ -84,11 +84,11 @@ namespace SISMobileAndroid.Activities.Notifikacije
             Drawable drawable = ContextCompat.GetDrawable(this, Resource.Drawable.arrow_back_white);
             Bitmap bitmap = ((BitmapDrawable)drawable).Bitmap;
 
-            int devisionDimens = 60;
+            int iconDp = 60;
 
             // Back-arrow icon size in pixels. At 60 dp and density 2.0 this is 120 px; the later
             // width checks replace it, with the 1440 check taking effect last.
-            int resizeDrawable = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, devisionDimens, Android.App.Application.Context.Resources.DisplayMetrics);
+            int iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, iconDp, Android.App.Application.Context.Resources.DisplayMetrics);
 
 
             // Convert.ToInt16 limits the width to 32767, which covers real display widths in
@@ -97,17 +97,17 @@ namespace SISMobileAndroid.Activities.Notifikacije
 
             if (width >= 1080)
             {
-                resizeDrawable = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Android.App.Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Android.App.Application.Context.Resources.DisplayMetrics);
             }
             // A width of 1440 or more also passes the 1080 check, so this 30 dp value overrides
             // the 80 dp one.
             if (width >= 1440)
             {
-                resizeDrawable = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Android.App.Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Android.App.Application.Context.Resources.DisplayMetrics);
             }
 
-            Drawable draw = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, resizeDrawable, resizeDrawable, true));
-            toolbarNazad.NavigationIcon = draw;
+            Drawable icon = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, iconPx, iconPx, true));
+            toolbarNazad.NavigationIcon = icon;
 
             drawerLayout.SetDrawerLockMode(DrawerLayout.LockModeLockedClosed);
 
@@ -173,10 +173,10 @@ namespace SISMobileAndroid.Activities.Notifikacije
         /// </summary>
         public async Task ConnectToSignalR()
         {
-            SignalRConnection SignalRConnection = new SignalRConnection(korisnik.Id);
-            await SignalRConnection.Connect();
+            SignalRConnection signalRConnection = new SignalRConnection(korisnik.Id);
+            await signalRConnection.Connect();
 
-            SignalRConnection.connection.On<NotifikacijeModel>("receiveMessage", (message) =>
+            signalRConnection.connection.On<NotifikacijeModel>("receiveMessage", (message) =>
             {
                 // SignalR callbacks run off the UI thread, and DodajNotifikaciju creates views, so
                 // it must run on the UI thread.
@@ -257,9 +257,9 @@ namespace SISMobileAndroid.Activities.Notifikacije
         {
             LinearLayout linearLayout = new LinearLayout(this);
             LinearLayout.LayoutParams parametri = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
-            int devisionDimens = 5;
+            int marginDp = 5;
 
-            int screenPadding = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, devisionDimens, Resources.DisplayMetrics);
+            int screenPadding = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, marginDp, Resources.DisplayMetrics);
             parametri.SetMargins(screenPadding, 0, screenPadding, 0);
 
             linearLayout.LayoutParameters = parametri;

@@ -13,7 +13,6 @@ namespace SISMobileAndroid.Activities.Notifikacije
 
 
             SetContentView(Resource.Layout.probaFragment);
-            Bundle b = this.Intent.Extras;
             // Throws if the activity is started without extras; the id is shown as plain text.
             string id = this.Intent.Extras.GetString("id");
             var tekstProba = FindViewById<TextView>(Resource.Id.tekstProba);
@@ -27,7 +26,6 @@ namespace SISMobileAndroid.Activities.Notifikacije
         protected override void OnNewIntent(Android.Content.Intent intent)
         {
             string id = intent.GetStringExtra("id");
-            string title = intent.GetStringExtra("Title");
             if (!string.IsNullOrEmpty(id))
             {
                 Toast.MakeText(this, "On new Intent", ToastLength.Short).Show();

@@ -44,9 +44,9 @@ namespace SISMobileAndroid.Activities.Postavke
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.jezici);
             SetTitle(Resource.String.jezici);
-            CheckInternet check_internet_conection = new CheckInternet();
-            bool CheckConnection = check_internet_conection.CheckInternetConection();
-            if (!CheckConnection)
+            CheckInternet checkInternet = new CheckInternet();
+            bool isConnected = checkInternet.CheckInternetConection();
+            if (!isConnected)
             {
                 Toast.MakeText(this, GetText(Resource.String.jezickiInternet),ToastLength.Long).Show();
             }
@@ -209,7 +209,6 @@ namespace SISMobileAndroid.Activities.Postavke
             switch (item.ItemId)
             {
                 case Android.Resource.Id.Home:
-                    Java.Util.Locale locale = Resources.Configuration.Locale;
                     OnBackPressed();
                     return true;
             }
@@ -220,10 +219,10 @@ namespace SISMobileAndroid.Activities.Postavke
         {
             // Back always opens settings again with the extras, because NoHistory leaves no
             // earlier screen to return to.
-            var intent1 = new Intent(this, typeof(PostavkeActivity));
-            intent1.PutExtra("uloga", uloga);
-            intent1.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
-            StartActivity(intent1);
+            var intent = new Intent(this, typeof(PostavkeActivity));
+            intent.PutExtra("uloga", uloga);
+            intent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
+            StartActivity(intent);
         }
 
         protected override void OnRestart()

@@ -43,7 +43,7 @@ namespace SISMobileAndroid.Activities.Postavke
         private ScrollView scrollView;
         private FaqModel faqModel;
         List<string> group = new List<string>();
-        Dictionary<string, List<FAQPitanje>> dicMyMap = new Dictionary<string, List<FAQPitanje>>();
+        Dictionary<string, List<FAQPitanje>> pitanjaPoGrupi = new Dictionary<string, List<FAQPitanje>>();
 
 
         /// <summary>
@@ -71,10 +71,10 @@ namespace SISMobileAndroid.Activities.Postavke
             SupportActionBar.SetHomeButtonEnabled(true);
 
             //za navigation icon
-            Drawable unwrappedDrawable = ContextCompat.GetDrawable(this, Resource.Drawable.ic_action_nazad);
-            Bitmap bitmap = ((BitmapDrawable)unwrappedDrawable).Bitmap;
-            int pixels = 60;
-            int dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels, Application.Context.Resources.DisplayMetrics);
+            Drawable drawable = ContextCompat.GetDrawable(this, Resource.Drawable.ic_action_nazad);
+            Bitmap bitmap = ((BitmapDrawable)drawable).Bitmap;
+            int iconDp = 60;
+            int iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, iconDp, Application.Context.Resources.DisplayMetrics);
 
             // Convert.ToInt16 throws OverflowException if the reported width in pixels is above
             // 32767.
@@ -84,16 +84,16 @@ namespace SISMobileAndroid.Activities.Postavke
             // the 30 dp value, not 80.
             if (deviceWidth >= 1080)
             {
-                dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Application.Context.Resources.DisplayMetrics);
             }
             if (deviceWidth >= 1440)
             {
-                dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Application.Context.Resources.DisplayMetrics);
             }
 
-            // Width and height are both set to dps, so the icon is always made square whatever its
-            // original shape.
-            var final = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, dps, dps, true));
+            // Width and height are both set to iconPx, so the icon is always made square whatever
+            // its original shape.
+            var final = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, iconPx, iconPx, true));
             toolbar.NavigationIcon = final;
             int porukaNoviKorisnik = Resource.String.onemoguceno_prijavljivanje_za_nove_korisnike;
             //rješavanje korisnika
@@ -143,16 +143,16 @@ namespace SISMobileAndroid.Activities.Postavke
 
         /// <summary>
         /// Each FAQ item's Naziv becomes a key; Dictionary.Add throws ArgumentException on a
-        /// duplicate Naziv, or when the same items are added twice to the shared dicMyMap.
+        /// duplicate Naziv, or when the same items are added twice to the shared pitanjaPoGrupi.
         /// </summary>
         private void SetData(out ExpandableListAdapter mAdapter)
         {
             foreach (var item in faqModel.Items)
             {
-                dicMyMap.Add(item.Naziv, item.Pitanja);
+                pitanjaPoGrupi.Add(item.Naziv, item.Pitanja);
             }
 
-            mAdapter = new ExpandableListAdapter(this, faqModel.Items, dicMyMap);
+            mAdapter = new ExpandableListAdapter(this, faqModel.Items, pitanjaPoGrupi);
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
@@ -160,7 +160,6 @@ namespace SISMobileAndroid.Activities.Postavke
             {
                 case Android.Resource.Id.Home:
                     // app icon in action bar clicked; go home
-                    var locale = Resources.Configuration.Locale;
                     OnBackPressed();
                     return true;
                 default:

@@ -43,9 +43,9 @@ namespace SISMobileAndroid.Activities.Postavke
             myContext = this;
             SetContentView(Resource.Layout.postavke);
             SetTitle(Resource.String.postavke);
-            CheckInternet check_internet_conection = new CheckInternet();
-            bool CheckConnection = check_internet_conection.CheckInternetConection();
-            if (!CheckConnection)
+            CheckInternet checkInternet = new CheckInternet();
+            bool isConnected = checkInternet.CheckInternetConection();
+            if (!isConnected)
             {
                 Toast.MakeText(this, "Uključen je izvanmrežni način rada", ToastLength.Long).Show();
             }
@@ -80,7 +80,7 @@ namespace SISMobileAndroid.Activities.Postavke
             toolbar.NavigationIcon = result;
 
 
-            var ulogaString = GetString(Resource.String.nemaPristupaGreska);
+            var porukaGreske = GetString(Resource.String.nemaPristupaGreska);
             
 
             korisnikJson = Intent.GetStringExtra("korisnik");
@@ -88,7 +88,7 @@ namespace SISMobileAndroid.Activities.Postavke
             // and a missing extra count as no user.
             if (korisnikJson == "null" || korisnikJson is null)
             {
-                Toast.MakeText(this, ulogaString, ToastLength.Short).Show();
+                Toast.MakeText(this, porukaGreske, ToastLength.Short).Show();
             }
             else
             {
@@ -98,7 +98,7 @@ namespace SISMobileAndroid.Activities.Postavke
             uloga = Intent.GetStringExtra("uloga");
             if (uloga == null)
             {
-                Toast.MakeText(this, ulogaString, ToastLength.Short).Show();
+                Toast.MakeText(this, porukaGreske, ToastLength.Short).Show();
             }
 
             listaPostavki = new List<string>
@@ -167,7 +167,6 @@ namespace SISMobileAndroid.Activities.Postavke
             switch (item.ItemId)
             {
                 case Android.Resource.Id.Home:
-                    Java.Util.Locale locale = this.Resources.Configuration.Locale;
                     OnBackPressed();
                     return true;
             }

@@ -56,10 +56,10 @@ namespace SISMobileAndroid.Activities.Postavke
             SupportActionBar.SetHomeButtonEnabled(true);
 
             //za navigation icon
-            Drawable unwrappedDrawable = ContextCompat.GetDrawable(this, Resource.Drawable.ic_action_nazad);
-            Bitmap bitmap = ((BitmapDrawable)unwrappedDrawable).Bitmap;
-            int pixels = 60;
-            int dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels, Application.Context.Resources.DisplayMetrics);
+            Drawable drawable = ContextCompat.GetDrawable(this, Resource.Drawable.ic_action_nazad);
+            Bitmap bitmap = ((BitmapDrawable)drawable).Bitmap;
+            int iconDp = 60;
+            int iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, iconDp, Application.Context.Resources.DisplayMetrics);
 
             // Convert.ToInt16 throws OverflowException when the width in pixels is larger than
             // 32767.
@@ -69,16 +69,16 @@ namespace SISMobileAndroid.Activities.Postavke
             // with 30 dp, overriding the 80 dp set for 1080 and above.
             if (deviceWidth >= 1080)
             {
-                dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 80, Application.Context.Resources.DisplayMetrics);
             }
             if (deviceWidth >= 1440)
             {
-                dps = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Application.Context.Resources.DisplayMetrics);
+                iconPx = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 30, Application.Context.Resources.DisplayMetrics);
             }
 
-            // Using dps for both sides always gives a square icon whatever the shape of the source
-            // bitmap.
-            var final = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, dps, dps, true));
+            // Using iconPx for both sides always gives a square icon whatever the shape of the
+            // source bitmap.
+            var final = new BitmapDrawable(Bitmap.CreateScaledBitmap(bitmap, iconPx, iconPx, true));
             toolbar.NavigationIcon = final;
 
             int porukaNoviKorisnik = Resource.String.onemoguceno_prijavljivanje_za_nove_korisnike;
@@ -156,7 +156,6 @@ namespace SISMobileAndroid.Activities.Postavke
             {
                 case Android.Resource.Id.Home:
                     // app icon in action bar clicked; go home
-                    var locale = Resources.Configuration.Locale;
                     OnBackPressed();
                     return true;
                 default:

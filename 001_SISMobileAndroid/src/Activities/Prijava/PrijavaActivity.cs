@@ -32,7 +32,7 @@ namespace SISMobileAndroid.Activities.Prijava
     public class PrijavaActivity: Activity
     {
         Button prijavaBtn;
-        Button reggistracijaBtn;
+        Button registracijaBtn;
         EditText lozinkaEditText;
         EditText korisnickoImeEditText;
         LinearLayout loader;
@@ -46,9 +46,9 @@ namespace SISMobileAndroid.Activities.Prijava
             SetContentView(Resource.Layout.login);
             SetTitle(Resource.String.prijava);
             Platform.Init(this, savedInstanceState);
-            CheckInternet check_internet_conection = new CheckInternet();
-            bool CheckConnection = check_internet_conection.CheckInternetConection();
-            if (!CheckConnection)
+            CheckInternet checkInternet = new CheckInternet();
+            bool isConnected = checkInternet.CheckInternetConection();
+            if (!isConnected)
             {
                 Toast.MakeText(this, "Uključen je izvanmrežni način rada", ToastLength.Long).Show();
             }
@@ -57,16 +57,16 @@ namespace SISMobileAndroid.Activities.Prijava
             prijavaBtn = FindViewById<Button>(Resource.Id.prijavaBtn);
             lozinkaEditText = FindViewById<EditText>(Resource.Id.lozinkaEditText);
             korisnickoImeEditText = FindViewById<EditText>(Resource.Id.korisnickoImeEditText);
-            reggistracijaBtn = FindViewById<Button>(Resource.Id.registracijaBtn);
+            registracijaBtn = FindViewById<Button>(Resource.Id.registracijaBtn);
             nazivKantona = FindViewById<TextView>(Resource.Id.nazivKantona);
             nazivKantona.Text = Configuration.OdabraniKanton?.Naziv ?? "";
             nazivKantona.Click += NazivKantona_Click;
 
             prijavaBtn.Click += PrijavaBtn_Click;
-            reggistracijaBtn.Click += ReggistracijaBtn_Click;
+            registracijaBtn.Click += RegistracijaBtn_Click;
         }
 
-        private void ReggistracijaBtn_Click(object sender, EventArgs e)
+        private void RegistracijaBtn_Click(object sender, EventArgs e)
         {
             var intent = new Intent(this, typeof(RegistracijaActivity));
             StartActivity(intent);
@@ -215,19 +215,19 @@ namespace SISMobileAndroid.Activities.Prijava
                     // the user's current school list.
                     if (skola != null && ids.Contains(skola.Id))
                     {
-                        var intent1 = new Intent(this, typeof(MainActivity));
-                        intent1.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
-                        intent1.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
-                        intent1.PutExtra("skola", JsonConvert.SerializeObject(skola));
-                        StartActivity(intent1);
+                        var intent = new Intent(this, typeof(MainActivity));
+                        intent.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
+                        intent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
+                        intent.PutExtra("skola", JsonConvert.SerializeObject(skola));
+                        StartActivity(intent);
                     }
                     else if (skole.Items.Count > 1)
                     {
-                        var intent1 = new Intent(this, typeof(IzborSkoleActivity));
-                        intent1.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
-                        intent1.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
-                        intent1.PutExtra("skole", JsonConvert.SerializeObject(skole));
-                        StartActivity(intent1);
+                        var intent = new Intent(this, typeof(IzborSkoleActivity));
+                        intent.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
+                        intent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
+                        intent.PutExtra("skole", JsonConvert.SerializeObject(skole));
+                        StartActivity(intent);
                     }
                     else if (skole.Items.Count == 0)
                     {
@@ -236,13 +236,13 @@ namespace SISMobileAndroid.Activities.Prijava
                     else
                     {
                         // With exactly one school, it is opened directly and saved for next time.
-                        var intent1 = new Intent(this, typeof(MainActivity));
-                        intent1.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
-                        intent1.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
-                        intent1.PutExtra("skola", JsonConvert.SerializeObject(skole.Items[0]));
+                        var intent = new Intent(this, typeof(MainActivity));
+                        intent.PutExtra("uloga", JsonConvert.SerializeObject(ulogaNakonProvjere.Naziv));
+                        intent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
+                        intent.PutExtra("skola", JsonConvert.SerializeObject(skole.Items[0]));
                         config = new SQLiteConfig();
                         config.ZapamtiSkolu(skole.Items[0]);
-                        StartActivity(intent1);
+                        StartActivity(intent);
                     }
                 }
                 else

@@ -34,7 +34,7 @@ namespace SISMobileAndroid.Activities.Prijava
     public class RegistracijaActivity : AppCompatActivity,ISurfaceHolderCallback, Android.Gms.Vision.Detector.IProcessor
     {
         EditText sisKod;
-        EditText oID;
+        EditText eID;
         ProvjeriSISKodRequestModel provjeriSISKodRequestModel;
         Button provjeraBtn;
         SurfaceView surfaceView;
@@ -49,7 +49,7 @@ namespace SISMobileAndroid.Activities.Prijava
             SetTitle(Resource.String.registracija_title);
 
             sisKod = FindViewById<EditText>(Resource.Id.sisKod);
-            oID = FindViewById<EditText>(Resource.Id.eID);
+            eID = FindViewById<EditText>(Resource.Id.eID);
             provjeraBtn = FindViewById<Button>(Resource.Id.provjeraBtn);
             surfaceView = FindViewById<SurfaceView>(Resource.Id.surfaceView);
 
@@ -92,10 +92,10 @@ namespace SISMobileAndroid.Activities.Prijava
                 return;
             }
 
-            await ProvjeraSISKoda(sisKod.Text,oID.Text);
+            await ProvjeraSISKoda(sisKod.Text,eID.Text);
         }
 
-        private async Task ProvjeraSISKoda(string sisKod,string oID)
+        private async Task ProvjeraSISKoda(string sisKod,string eID)
         {
             surfaceView.Visibility = ViewStates.Gone;
             RestClient restClient = new RestClient(Configuration.ApiUrl);
@@ -104,7 +104,7 @@ namespace SISMobileAndroid.Activities.Prijava
             ZahtevZaProvjeru.RequestFormat = DataFormat.Json;
             provjeriSISKodRequestModel = new ProvjeriSISKodRequestModel();
             provjeriSISKodRequestModel.SisKod = sisKod;
-            provjeriSISKodRequestModel.EID = oID;
+            provjeriSISKodRequestModel.EID = eID;
             
             string json = JsonConvert.SerializeObject(provjeriSISKodRequestModel);
             ZahtevZaProvjeru.AddParameter("application/json", json, ParameterType.RequestBody);
@@ -122,7 +122,7 @@ namespace SISMobileAndroid.Activities.Prijava
                 // the account request.
                 intent.PutExtra("ucenikId", korisnik.Ucenik);
                 intent.PutExtra("siskod", sisKod);
-                intent.PutExtra("eID", oID);
+                intent.PutExtra("eID", eID);
                 
                 StartActivity(intent);
             }

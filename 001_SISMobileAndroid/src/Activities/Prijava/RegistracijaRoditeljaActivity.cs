@@ -33,7 +33,7 @@ namespace SISMobileAndroid.Activities.Prijava
         EditText brojMobitela;
         TextView textViewPotvrdiLozinku;
         Button kreirajRoditeljaBtn;
-        int ucenikRod;
+        int ucenikId;
         string sisKod;
         string eID;
 
@@ -131,7 +131,7 @@ namespace SISMobileAndroid.Activities.Prijava
         private async Task KreirajKorisnika()
         {
             // 0 is used when the extra is missing, so the request then carries student id 0.
-            ucenikRod = Intent.GetIntExtra("ucenikId", 0);
+            ucenikId = Intent.GetIntExtra("ucenikId", 0);
             sisKod = Intent.GetStringExtra("siskod");
             eID = Intent.GetStringExtra("eID");
             RestClient restClient = new RestClient(Configuration.ApiUrl);
@@ -154,7 +154,7 @@ namespace SISMobileAndroid.Activities.Prijava
             DodavanjeUlogeKorisnika dodavanjeUlogeKorisnika = new DodavanjeUlogeKorisnika()
             {
                 VrstaUlogeId = 24,
-                Ucenici = new List<int> { ucenikRod },
+                Ucenici = new List<int> { ucenikId },
                 OsobaId = 0,
                 SkolaId = 0,
                 GrupaSkoleId = 0,

@@ -111,7 +111,7 @@ namespace SISMobileAndroid.Activities.Splash
                         else
                         {
                             var jezik = korisnik.Vlasnik.Jezik;
-                            Intent uceniciIntent = new Intent(this, typeof(MainActivity));
+                            Intent mainIntent = new Intent(this, typeof(MainActivity));
                             // Language codes: 0 Bosnian (Latin), 1 Croatian, 2 Serbian (Cyrillic),
                             // and anything else falls back to Bosnian. Both the Android resources
                             // and the .NET default culture are set so strings and formatting
@@ -146,8 +146,8 @@ namespace SISMobileAndroid.Activities.Splash
                             // The main screen reads "uloga", "korisnik" and "skola" as JSON
                             // strings; the fragments compare "korisnik" against the literal
                             // "null".
-                            uceniciIntent.PutExtra("uloga", JsonConvert.SerializeObject(token.Uloga));
-                            uceniciIntent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
+                            mainIntent.PutExtra("uloga", JsonConvert.SerializeObject(token.Uloga));
+                            mainIntent.PutExtra("korisnik", JsonConvert.SerializeObject(korisnik));
 
                             SQLiteConfig mySQLiteConfSkola = new SQLiteConfig();
                             SifarnikModel skola = mySQLiteConfSkola.GetSkolu();
@@ -155,7 +155,7 @@ namespace SISMobileAndroid.Activities.Splash
                             // opening the main screen half configured.
                             if (skola != null)
                             {
-                                uceniciIntent.PutExtra("skola", JsonConvert.SerializeObject(skola));
+                                mainIntent.PutExtra("skola", JsonConvert.SerializeObject(skola));
                             }
                             else
                             {
@@ -169,9 +169,9 @@ namespace SISMobileAndroid.Activities.Splash
                             }
                             if (Intent.Extras != null)
                             {
-                                uceniciIntent.PutExtras(Intent.Extras);
+                                mainIntent.PutExtras(Intent.Extras);
                             }
-                            StartActivity(uceniciIntent);
+                            StartActivity(mainIntent);
                         }
                     }
                 }
@@ -228,8 +228,8 @@ namespace SISMobileAndroid.Activities.Splash
         /// </summary>
         public async Task<bool> VratiPostavke()
         {
-            ClientRequest webRequestt = new ClientRequest("ednevnik/ucenici/skole-osobe", RestSharp.Method.GET);
-            var response = await webRequestt.ExecuteAsync();
+            ClientRequest request = new ClientRequest("ednevnik/ucenici/skole-osobe", RestSharp.Method.GET);
+            var response = await request.ExecuteAsync();
             if (response.Status == (ClientResponseStatus.Ok))
             {
                 return true;
