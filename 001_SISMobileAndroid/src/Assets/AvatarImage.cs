@@ -29,7 +29,7 @@ namespace SISMobileAndroid.Assets
             var rectDest = new RectF(rect);
 
             // // fill the entire canvas with a transparent background
-            canvas.DrawARGB(0, 0, 0, 0);;
+            canvas.DrawARGB(0, 0, 0, 0);
 
             // // draw a circle of appropriate size in the middle of canvas
             canvas.DrawOval(rectDest, paint);
@@ -63,9 +63,8 @@ namespace SISMobileAndroid.Assets
             string prefix = "data:image/png;base64,";
             var textString = base64String.Substring(prefix.Length);
 
-            byte[] decodedString = Convert.FromBase64String(textString);
-            Bitmap decodedByte = BitmapFactory.DecodeByteArray(decodedString, 0, decodedString.Length);
-            return decodedByte;
+            byte[] decodedBytes = Convert.FromBase64String(textString);
+            return BitmapFactory.DecodeByteArray(decodedBytes, 0, decodedBytes.Length);
         }
 
         public SlikaUcenikaModel VratiSlikuUcenika(string imePrezime)

@@ -125,15 +125,15 @@ namespace SISMobileAndroid.Auth
 
         public void UpdateJezik(int jezikId, string korIme)
         {
-            var vlasnik = connection.Table<Vlasnik>().Where(c => c.KorisnickoIme == korIme);
-            if (vlasnik != null)
+            var query = connection.Table<Vlasnik>().Where(c => c.KorisnickoIme == korIme);
+            if (query != null)
             {
-                var v = vlasnik.FirstOrDefault();
-                if(v != null)
+                var vlasnik = query.FirstOrDefault();
+                if(vlasnik != null)
                 {
-                    v.Jezik = jezikId;
+                    vlasnik.Jezik = jezikId;
                     connection.BeginTransaction();
-                    connection.Update(v);
+                    connection.Update(vlasnik);
                     connection.Commit();
                 }             
             }

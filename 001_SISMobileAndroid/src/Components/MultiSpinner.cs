@@ -26,12 +26,12 @@ namespace SISMobileAndroid.Components
 			_context = context;
 		}
 
-		public MultiSpinner(Context context, IAttributeSet arg1) : base(context, arg1)
+		public MultiSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
 			_context = context;
 		}
 
-		public MultiSpinner(Context context, IAttributeSet arg1, int arg2) : base(context, arg1, arg2)
+		public MultiSpinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
 		{
 			_context = context;
 		}
@@ -136,7 +136,6 @@ namespace SISMobileAndroid.Components
 			if (listener != null)
 				listener.onItemsSelected(selected);
 
-            EventArgs eventArgs = new EventArgs();
             OnItemsSelected(this, new EventArgs());
 		}
 	}

@@ -15,12 +15,11 @@ namespace SISMobileAndroid.Helpers
                 return;
             }
 
-            ViewGroup vg = listView;
             int totalHeight = 0;
 
             for (int i = 0; i < adapter.Count; i++)
             {
-                View listItem = adapter.GetView(i, null, vg);
+                View listItem = adapter.GetView(i, null, listView);
                 listItem.Measure(0, 0);
                 totalHeight += listItem.MeasuredHeight;
             }

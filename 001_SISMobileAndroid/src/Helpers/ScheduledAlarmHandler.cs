@@ -44,8 +44,7 @@ namespace SISMobileAndroid.Helpers
 
             using (var reader = new StringReader(notificationString))
             {
-                var notification = (LocalNotification)xmlSerializer.Deserialize(reader);
-                return notification;
+                return (LocalNotification)xmlSerializer.Deserialize(reader);
             }
 
 
@@ -161,8 +160,7 @@ namespace SISMobileAndroid.Helpers
                 }
                 else
                 {
-                    var intent = new Intent(Application.Context, typeof(Activities.Prijava.PrijavaActivity));
-                    return intent;
+                    return new Intent(Application.Context, typeof(Activities.Prijava.PrijavaActivity));
                 }
             }
             else

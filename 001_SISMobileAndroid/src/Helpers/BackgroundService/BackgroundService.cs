@@ -85,8 +85,6 @@ namespace SISMobileAndroid.Helpers.BackgroundService
             timer = null;
             isStarted = false;
 
-            TimeSpan runtime = DateTime.UtcNow.Subtract(startTime);
-
             signalRConnection.connection.StopAsync();
 
             base.OnDestroy();
@@ -97,7 +95,7 @@ namespace SISMobileAndroid.Helpers.BackgroundService
         {
             // The task is not awaited, so the timer thread is not blocked and exceptions from
             // connecting are not seen here.
-            Task connect = ConnectToSignalR();
+            _ = ConnectToSignalR();
 
             TimeSpan runtime = DateTime.UtcNow.Subtract(startTime);
 
@@ -128,10 +126,8 @@ namespace SISMobileAndroid.Helpers.BackgroundService
                     {
                         Log.Debug("SIGNALR", "receiveMessage");
 
-                        int iconLocation = Resource.Drawable.schoolicon;
-
                         NotificationHandler notification = new NotificationHandler();
-                        notification.Show(message.Poruka, message.Poruka, message.NotifikacijaId, DateTime.Now, iconLocation, token.Uloga, token.KorisnikJson, "", true, token.Token);
+                        notification.Show(message.Poruka, message.Poruka, message.NotifikacijaId, DateTime.Now, Resource.Drawable.schoolicon, token.Uloga, token.KorisnikJson, "", true, token.Token);
                     }
                 });
 
@@ -139,11 +135,9 @@ namespace SISMobileAndroid.Helpers.BackgroundService
                 {
                     Log.Debug("SIGNALR", "receiveChatMessage");
 
-                    int iconLocation = Resource.Drawable.schoolicon;
-
                     NotificationHandler notification = new NotificationHandler();
                     // The "novaporuka" fragment tells MainActivity to open the messages screen.
-                    notification.Show(message.Korisnik.ImePrezime, message.Sadrzaj, message.Id, DateTime.Now, iconLocation, token.Uloga, token.KorisnikJson, "novaporuka", true, token.Token);
+                    notification.Show(message.Korisnik.ImePrezime, message.Sadrzaj, message.Id, DateTime.Now, Resource.Drawable.schoolicon, token.Uloga, token.KorisnikJson, "novaporuka", true, token.Token);
                 });
             }
         }

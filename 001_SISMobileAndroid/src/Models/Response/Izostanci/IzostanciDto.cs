@@ -9,7 +9,7 @@ namespace SISMobileAndroid.Models.Response.Izostanci
     public class ItemsPage
     {
         public List<IzostanciUcenika> Items { get; set; }
-    };
+    }
     public class IzostanciUcenika
     {
         public int PredmetId { get; set; }
@@ -27,7 +27,7 @@ namespace SISMobileAndroid.Models.Response.Izostanci
     {
         public string Text { get; set; }
         public int Boja { get; set; }
-    };
+    }
     public class Izostanci
     {
         public int Id { get; set; }
