@@ -1272,14 +1272,6 @@ namespace SISMobileAndroid.Activities.Main
             }
             else
             {
-                // Broj elemenata u bekstek u prošlom fragmentu jer kada je otišlo u naredni fragment onda se pojavljuje novi onBackStackChanged()
-                int totalFragments = this.SupportFragmentManager.BackStackEntryCount-2;
-                if (totalFragments >= 0)
-                {
-                    Android.Support.V4.App.FragmentManager.IBackStackEntry previousEntry = this.SupportFragmentManager.GetBackStackEntryAt(totalFragments);
-                    var previousEntryName = previousEntry.Name;
-                }
-
                 base.OnBackPressed();
             }
         }
